@@ -187,7 +187,7 @@ internal unsafe partial class Module1{
     internal static void Release(vectorFloat* vector){
         UInt32 first = (UInt32)(*(Int32*)((byte*)vector + 4));
         if (first != 0){
-            delete(first);
+            delete((void*)first);
         }
         
         *(Int32*)((byte*)vector + 4) = 0;

@@ -5,6 +5,7 @@ using System.Runtime.InteropServices;
 using System.Runtime.CompilerServices;
 using System.Runtime.ConstrainedExecution;
 using Microsoft.VisualC;
+using ManagedStringRoot = StringHandle;
 
 #pragma warning disable 0626
 #pragma warning disable 0649
@@ -28,15 +29,15 @@ internal partial class Module1
         // Accepted ids are this control's own class, the project-control base and the plugin base.
         // Any other id goes to the base object. This list must match the ids registered in
         // RegisterProjectControlClasses.
-        if (classId == GetCadCamProjectControlClassId())
+        if (classId == CadCamProjectControlTypeId())
         {
             return true;
         }
-        if (classId == GetProjectControlBaseClassId())
+        if (classId == HiCadCamProjectControlViewTypeId())
         {
             return true;
         }
-        if (classId == GetPluginBaseClassId())
+        if (classId == PluginTypeId())
         {
             return true;
         }
@@ -47,9 +48,9 @@ internal partial class Module1
     {
         // Registers the same three ids that CanCreateCadCamProjectControl accepts, then lets the
         // base object add its own.
-        SetHandleFlags(container, GetCadCamProjectControlClassId());
-        SetHandleFlags(container, GetProjectControlBaseClassId());
-        SetHandleFlags(container, GetPluginBaseClassId());
+        SetHandleFlags(container, CadCamProjectControlTypeId());
+        SetHandleFlags(container, HiCadCamProjectControlViewTypeId());
+        SetHandleFlags(container, PluginTypeId());
         SetBaseObjectHandle((CJObjectBase*)factory, container);
     }
 

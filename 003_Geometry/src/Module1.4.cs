@@ -1,0 +1,181 @@
+using System;
+using HiLib.GeomObjects;
+
+/// <summary>
+/// The constructors, gates and class answers of this module's plugins and interactors. A
+/// constructed object starts with the framework's 12-byte object header; a plugin keeps its factory
+/// and an interactor its parent view in slot 3.
+/// </summary>
+internal unsafe partial class Module1
+{
+    private static void* ConstructObject(void* block, uint size, void* owner)
+    {
+        for (uint i = 0; i < size / 4; i++)
+        {
+            *((int*)block + i) = 0;
+        }
+        *((int*)block + 3) = (int)owner;
+        return block;
+    }
+
+    /// <summary>
+    /// The project serializer's handle goes to slot 31; items, surface model and WAG offset start
+    /// empty.
+    /// </summary>
+    internal static CJHiCadCamProjectControl* ConstructCadCamProjectControl(CJHiCadCamProjectControl* l, CJPluginFactory* factory)
+    {
+        ConstructObject(l, 132u, factory);
+        AllocateGCHandle((StringHandle*)((int*)l + 31));
+        return l;
+    }
+
+    internal static CJHiDataOpticalImpression* edp(CJHiDataOpticalImpression* l, CJPluginFactory* factory)
+    {
+        return (CJHiDataOpticalImpression*)ConstructObject(l, 472u, factory);
+    }
+
+    internal static CJHiDataRestoration* efz(CJHiDataRestoration* l, CJPluginFactory* factory)
+    {
+        return (CJHiDataRestoration*)ConstructObject(l, 216u, factory);
+    }
+
+    internal static CJHiDataLandmarks* eaj(CJHiDataLandmarks* l, CJPluginFactory* factory)
+    {
+        return (CJHiDataLandmarks*)ConstructObject(l, 168u, factory);
+    }
+
+    /// <summary>
+    /// The renderer starts with no display list (slot 17 is 0).
+    /// </summary>
+    internal static CJHiRendererLandmarks3D* cmr(CJHiRendererLandmarks3D* l, CJPluginFactory* factory)
+    {
+        return (CJHiRendererLandmarks3D*)ConstructObject(l, 72u, factory);
+    }
+
+    internal static CJHiInteractorSurfaceModelPanorama* ehm(CJHiInteractorSurfaceModelPanorama* l, CJHiVis* pParentVis)
+    {
+        return (CJHiInteractorSurfaceModelPanorama*)ConstructObject(l, 224u, pParentVis);
+    }
+
+    internal static CJHiInteractorSurfaceModelPanSlice* ell(CJHiInteractorSurfaceModelPanSlice* l, CJHiVis* pParentVis)
+    {
+        return (CJHiInteractorSurfaceModelPanSlice*)ConstructObject(l, 240u, pParentVis);
+    }
+
+    internal static CJHiInteractorSurfaceModelSlice* epu(CJHiInteractorSurfaceModelSlice* l, CJHiVis* pParentVis)
+    {
+        return (CJHiInteractorSurfaceModelSlice*)ConstructObject(l, 240u, pParentVis);
+    }
+
+    /// <summary>
+    /// A surface-model interactor needs a parent view that shows a surface model, which the view
+    /// keeps in slot 3.
+    /// </summary>
+    internal static bool ehp(CJHiVis* pParentVis)
+    {
+        return pParentVis != null && *((int*)pParentVis + 3) != 0;
+    }
+
+    internal static bool elo(CJHiVis* pParentVis)
+    {
+        return ehp(pParentVis);
+    }
+
+    internal static bool epx(CJHiVis* pParentVis)
+    {
+        return ehp(pParentVis);
+    }
+
+    /// <summary>
+    /// The standard interactor answers for its own id, the interactor base and the shared base, the
+    /// ids WriteSliceBaseClassIds writes after the slice base.
+    /// </summary>
+    internal static bool eha(CJHiStandardInteractor* l, uint classId)
+    {
+        if (classId == egz())
+        {
+            return true;
+        }
+        return classId == egt() || classId == ckb() || IsBaseObjectFlagged((CJObjectBase*)l, classId);
+    }
+
+    internal static bool IsProjectControlClass(uint classId)
+    {
+        return IsCadCamProjectControlClass(null, classId);
+    }
+
+    internal static bool IsLandmarks3DRendererClass(uint classId)
+    {
+        return IsHiRendererLandmarks3DClass(null, classId);
+    }
+
+    internal static bool ewd(uint classId)
+    {
+        return classId == OpticalImpressionTypeId() || IsDataPluginClass(classId);
+    }
+
+    internal static bool ewf(uint classId)
+    {
+        return classId == RestorationTypeId() || IsDataPluginClass(classId);
+    }
+
+    internal static bool evg(uint classId)
+    {
+        return classId == LandmarksTypeId() || IsDataPluginClass(classId);
+    }
+
+    private static bool IsDataPluginClass(uint classId)
+    {
+        return classId == PluginTypeId() || classId == SharedBaseTypeId() || IsBaseObjectFlagged(null, classId);
+    }
+
+    /// <summary>
+    /// The renderer's display list goes first, then its object.
+    /// </summary>
+    internal static void DestroyHiRendererLandmarks3D(CJHiRendererLandmarks3D* l)
+    {
+        ClearDisplayList(l);
+        ReleaseBaseObject((CJObjectBase*)l);
+    }
+
+    /// <summary>
+    /// The number of points the buffer says it holds, at byte offset 28, just before its point
+    /// vector.
+    /// </summary>
+    internal static int GetPointCount(GeometryBuffer* buffer)
+    {
+        return *(int*)((byte*)buffer + 28);
+    }
+
+    /// <summary>
+    /// Keeps the case in the flag byte 116. A WAG case numbers its offsets after the control's
+    /// items, so slot 32 gets the item count; otherwise 0.
+    /// </summary>
+    internal static void ApplyWagCase(CJHiCadCamProjectControl* l, bool wagCase)
+    {
+        *((byte*)l + 116) = (byte)(wagCase ? 1 : 0);
+        *((int*)l + 32) = wagCase ? GetCadCamProjectControlItemCount(l) : 0;
+    }
+
+    /// <summary>
+    /// An offset slot that was never set holds a negative value and counts as 0.
+    /// </summary>
+    internal static int GetOffsetBase(int offset)
+    {
+        return Math.Max(offset, 0);
+    }
+}
+
+namespace HiLib
+{
+    internal partial class ProgressForwarder
+    {
+        /// <summary>
+        /// Forwards a progress report of the model reader to the native progress handler.
+        /// </summary>
+        private unsafe void ProgressUpdateEvent(int currentProgress, int totalCount)
+        {
+            Module1.ReportProgress((NewCadCamProgressHandler*)m_pNativeTarget, currentProgress, totalCount);
+        }
+    }
+}
