@@ -60,11 +60,11 @@ internal unsafe partial class Module1
     internal static CrtImplementationDetails.Progress.State CurrentProgress;
     internal static void* FiberPointer;
     internal static int FiberCount;
-    internal static delegate*<void>* OnExitBegin;
-    internal static delegate*<void>* OnExitEnd;
+    internal static void* OnExitBegin;
+    internal static void* OnExitEnd;
     internal static uint ExitListSize;
-    internal static delegate*<void>* __onexitbegin_app_domain;
-    internal static delegate*<void>* __onexitend_app_domain;
+    internal static void* __onexitbegin_app_domain;
+    internal static void* __onexitend_app_domain;
     internal static uint __exit_list_size_app_domain;
     private static readonly nint PointerCookie = new Random().Next(1, int.MaxValue);
 
@@ -136,10 +136,10 @@ internal unsafe partial class Module1
     /// <summary>
     /// Runs the entries of an encoded at-exit list, last first, and frees the list.
     /// </summary>
-    private static void RunExitList(delegate*<void>* begin, delegate*<void>* end)
+    private static void RunExitList(void* begin, void* end)
     {
-        delegate*<void>* first = (delegate*<void>*)_encode_pointer(begin);
-        for (delegate*<void>* entry = (delegate*<void>*)_encode_pointer(end); entry > first; )
+        void** first = (void**)_encode_pointer(begin);
+        for (void** entry = (void**)_encode_pointer(end); entry > first; )
         {
             entry--;
             ((delegate*<void>)_encode_pointer(*entry))();
