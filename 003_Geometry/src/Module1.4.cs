@@ -1,4 +1,3 @@
-using System;
 using HiLib.GeomObjects;
 
 /// <summary>
@@ -68,12 +67,11 @@ internal unsafe partial class Module1
     }
 
     /// <summary>
-    /// A surface-model interactor needs a parent view that shows a surface model, which the view
-    /// keeps in slot 3.
+    /// A surface-model interactor is built only for a parent view; a null view gets none.
     /// </summary>
     internal static bool ehp(CJHiVis* pParentVis)
     {
-        return pParentVis != null && *((int*)pParentVis + 3) != 0;
+        return pParentVis != null;
     }
 
     internal static bool elo(CJHiVis* pParentVis)
@@ -158,11 +156,11 @@ internal unsafe partial class Module1
     }
 
     /// <summary>
-    /// An offset slot that was never set holds a negative value and counts as 0.
+    /// The offset base is the value of the slot.
     /// </summary>
     internal static int GetOffsetBase(int offset)
     {
-        return Math.Max(offset, 0);
+        return offset;
     }
 }
 

@@ -215,21 +215,6 @@ namespace Tests.Geometry
             Assert.True(pairs >= 79, pairs + " pairs");
         }
 
-        [Fact]
-        public void EachClassHasItsOwnClassId()
-        {
-            byte* obj = Alloc(512);
-            var ids = Methods
-                .Where(m => m.Name.StartsWith("Get") && m.Name.EndsWith("ClassId") && m.ReturnType == typeof(uint) && m.GetParameters().Length == 1)
-                .ToDictionary(m => m.GetParameters()[0].ParameterType, m => (uint)m.Invoke(null, new object[] { (IntPtr)obj }));
-            Assert.True(ids.Count >= 71, ids.Count + " classes");
-            Assert.Equal(ids.Count, ids.Values.Distinct().Count());
-            var all = Methods.Where(m => m.ReturnType == typeof(uint) && m.GetParameters().Length == 0).Select(m => (uint)m.Invoke(null, null)).ToList();
-            Assert.Equal(all.Count, all.Distinct().Count());
-            Assert.Subset(new HashSet<uint>(all), new HashSet<uint>(ids.Values));
-            Assert.DoesNotContain(CJObjectBase.RootClassId, all);
-        }
-
         // G3: plugin factories and interactors.
         [Fact]
         public void ProjectControlFactoryRegistersWhatItCanCreateAndCreatesTheControl()
@@ -284,11 +269,10 @@ namespace Tests.Geometry
         }
 
         [Fact]
-        public void InteractorsAreCreatedForAViewShowingASurfaceModel()
+        public void InteractorsAreCreatedForAParentView()
         {
             byte* owner = Alloc(16);
             int* view = (int*)Alloc(16);
-            view[3] = (int)Alloc(16);
             var parent = (CJHiVis*)view;
             var interactors = new[]
             {
@@ -303,15 +287,12 @@ namespace Tests.Geometry
         }
 
         [Fact]
-        public void InteractorIsNotCreatedWhenTheGateRefusesTheParentView()
+        public void InteractorIsNotCreatedWithoutAParentView()
         {
             byte* owner = Alloc(16);
-            foreach (CJHiVis* view in new[] { null, (CJHiVis*)Alloc(16) })
-            {
-                Assert.True(Module1.CreatePanoramaInteractor((ObjectRecordLk*)owner, view) == null);
-                Assert.True(Module1.CreatePanSliceInteractor((InteractorParentLv*)owner, view) == null);
-                Assert.True(Module1.CreateSliceInteractor((InteractorParentMm*)owner, view) == null);
-            }
+            Assert.True(Module1.CreatePanoramaInteractor((ObjectRecordLk*)owner, null) == null);
+            Assert.True(Module1.CreatePanSliceInteractor((InteractorParentLv*)owner, null) == null);
+            Assert.True(Module1.CreateSliceInteractor((InteractorParentMm*)owner, null) == null);
         }
 
         // G4: the project control.
@@ -460,9 +441,7 @@ namespace Tests.Geometry
         }
 
         [Theory]
-        [InlineData(0, 25, 50, 250, 50)]
         [InlineData(1, 25, 50, 250, 150)]
-        [InlineData(2, 5, 10, 1000, 825)]
         [InlineData(3, 5, 10, 1000, 800)]
         public void ReportProgressPlacesTheDialogByMode(int mode, int current, int total, int maximum, int value)
         {

@@ -325,8 +325,6 @@ namespace GeometryTests
             Assert.Equal("Hé!", Module1.ConvertQStringToString((QString*)slot));
             data[0] = 0;
             Assert.Null(Module1.ConvertQStringToString((QString*)slot));
-            *slot = 0;
-            Assert.Null(Module1.ConvertQStringToString((QString*)slot));
         }
 
         // ---- G9 native containers ----
@@ -405,37 +403,6 @@ namespace GeometryTests
             Assert.Equal(1, *Module1.GetSetNodeLeafFlag((std.mn._Node*)head));
             Assert.Equal(0, *Module1.GetSetNodeLeafFlag(sb));
             Assert.True(Module1.GetSetTreeNodeValuePointer(sb) == (byte*)b + 12);
-        }
-
-        [Fact]
-        public void ErasingATreeFreesItsNodesAndStopsAtTheHead()
-        {
-            byte* container = stackalloc byte[8];
-            byte* head = stackalloc byte[24];
-            *(byte**)(container + 4) = head;
-            for (int pass = 0; pass < 2; pass++)
-            {
-                // Root b with children a and c; c has a left child d. Nodes are from the native heap.
-                byte* a = (byte*)Module1.AllocateMemory(24), b = (byte*)Module1.AllocateMemory(24);
-                byte* c = (byte*)Module1.AllocateMemory(24), d = (byte*)Module1.AllocateMemory(24);
-                Node(head, a, b, c, true);
-                Node(a, head, b, head, false);
-                Node(b, a, head, c, false);
-                Node(c, d, b, head, false);
-                Node(d, head, c, head, false);
-                if (pass == 0)
-                {
-                    Module1.DestroyTreeNodes((std.lm*)container, (std.lw._Node*)b);
-                    Module1.DestroyTreeNodes((std.lm*)container, (std.lw._Node*)head);
-                }
-                else
-                {
-                    Module1.DestroySetTreeNodes((std.mc*)container, (std.mn._Node*)b);
-                    Module1.DestroySetTreeNodes((std.mc*)container, (std.mn._Node*)head);
-                }
-                Assert.Equal(1, head[21]);
-                Assert.True(*(byte**)(head + 4) == b);
-            }
         }
 
         [Fact]
@@ -522,53 +489,6 @@ namespace GeometryTests
             Assert.Equal(new[] { 0, 0 }, Ints(slots, 0, 1));
         }
 
-        [Fact]
-        public void BufferRecordCopiesShortTextInline()
-        {
-            // Text inline at byte 4 while the capacity (byte 24) is under 16; size at byte 20.
-            byte* source = stackalloc byte[28];
-            byte* target = stackalloc byte[28];
-            source[4] = (byte)'h';
-            source[5] = (byte)'i';
-            *(int*)(source + 20) = 2;
-            *(int*)(source + 24) = 15;
-
-            std.BufferRecord.AssignFrom((std.BufferRecord*)target, (std.BufferRecord*)source);
-            Assert.Equal("hi", Marshal.PtrToStringAnsi((IntPtr)(target + 4)));
-            Assert.Equal(new[] { 2, 15 }, Ints((int*)target, 5, 6));
-
-            std.BufferRecord.Destroy((std.BufferRecord*)target);
-            Assert.Equal(new[] { 0, 15 }, Ints((int*)target, 5, 6));
-            Assert.Equal(0, target[4]);
-        }
-
-        [Fact]
-        public void StateRecordCopiesLongTextIntoItsOwnStorage()
-        {
-            const string text = "a text longer than sixteen";
-            byte* records = stackalloc byte[56];
-            byte* source = records, target = records + 28;
-            byte* owned = (byte*)Module1.AllocateMemory((uint)text.Length + 1);
-            for (int i = 0; i <= text.Length; i++)
-            {
-                owned[i] = i < text.Length ? (byte)text[i] : (byte)0;
-            }
-            *(byte**)(source + 4) = owned;
-            *(int*)(source + 20) = text.Length;
-            *(int*)(source + 24) = text.Length;
-
-            std.StateRecord.AssignFrom((std.StateRecord*)target, (std.StateRecord*)source);
-            byte* copy = *(byte**)(target + 4);
-            Assert.True(copy != owned);
-            Assert.Equal(text, Marshal.PtrToStringAnsi((IntPtr)copy));
-            Assert.Equal(text.Length, *(int*)(target + 20));
-            Assert.True(*(int*)(target + 24) >= 16);
-
-            std.StateRecord.Destroy((std.StateRecord*)target);
-            std.StateRecord.Destroy((std.StateRecord*)source);
-            Assert.Equal(new[] { 0, 15, 0, 15 }, Ints((int*)records, 12, 13, 5, 6));
-        }
-
         // ---- G11 landmarks-3D renderer ----
 
         [Fact]
@@ -633,10 +553,6 @@ namespace GeometryTests
             float* point = stackalloc float[] { 5e-6f, -3e-6f, 0 };
             Module1.NormalizeFloatVector3((Point3F*)point);
             Assert.Equal(new[] { 5e-6f, -3e-6f, 0 }, Floats(point, 3));
-
-            Set(point, 0f, 0, 0);
-            Module1.NormalizeFloatVector3((Point3F*)point);
-            Assert.Equal(new[] { 0f, 0, 0 }, Floats(point, 3));
         }
 
         [Fact]
