@@ -343,147 +343,147 @@ internal partial class Module1
         return 0x143;
     }
 
-    internal static uint eip()
+    internal static uint ObjectRecordLgTypeId()
     {
         return 0x144;
     }
 
-    internal static uint eiq()
+    internal static uint ObjectRecordLhTypeId()
     {
         return 0x145;
     }
 
-    internal static uint eir()
+    internal static uint ObjectRecordLjTypeId()
     {
         return 0x146;
     }
 
-    internal static uint eim()
+    internal static uint ObjectRecordLjBaseTypeId()
     {
         return 0x147;
     }
 
-    internal static uint eky()
+    internal static uint SliceBaseInteractorTypeId()
     {
         return 0x148;
     }
 
-    internal static uint egz()
+    internal static uint StandardInteractorTypeId()
     {
         return 0x149;
     }
 
-    internal static uint egt()
+    internal static uint InteractorTypeId()
     {
         return 0x14A;
     }
 
-    internal static uint ckb()
+    internal static uint ObjectTypeId()
     {
         return 0x14B;
     }
 
-    internal static uint elc()
+    internal static uint PanSliceInteractorTypeId()
     {
         return 0x14C;
     }
 
-    internal static uint emt()
+    internal static uint ObjectRecordLrTypeId()
     {
         return 0x14D;
     }
 
-    internal static uint dkn()
+    internal static uint ObjectRecordLrBaseTypeId()
     {
         return 0x14E;
     }
 
-    internal static uint emu()
+    internal static uint ObjectRecordLsTypeId()
     {
         return 0x14F;
     }
 
-    internal static uint emv()
+    internal static uint ObjectRecordLtTypeId()
     {
         return 0x150;
     }
 
-    internal static uint emw()
+    internal static uint ObjectRecordLuTypeId()
     {
         return 0x151;
     }
 
-    internal static uint eub()
+    internal static uint ObjectRecordHsTypeId()
     {
         return 0x152;
     }
 
-    internal static uint euc()
+    internal static uint ObjectRecordMsTypeId()
     {
         return 0x153;
     }
 
-    internal static uint eud()
+    internal static uint ObjectRecordMtTypeId()
     {
         return 0x154;
     }
 
-    internal static uint euz()
+    internal static uint PluginFactoryServerBaseTypeId()
     {
         return 0x155;
     }
 
-    internal static uint ewh()
+    internal static uint PluginFactoryServerTypeId()
     {
         return 0x156;
     }
 
-    internal static uint ewr()
+    internal static uint OpticalImpressionFactoryTypeId()
     {
         return 0x157;
     }
 
-    internal static uint euw()
+    internal static uint PluginFactoryTypeId()
     {
         return 0x158;
     }
 
-    internal static uint exf()
+    internal static uint RestorationFactoryTypeId()
     {
         return 0x159;
     }
 
-    internal static uint ext()
+    internal static uint LandmarksFactoryTypeId()
     {
         return 0x15A;
     }
 
-    internal static uint eyh()
+    internal static uint Landmarks3DFactoryTypeId()
     {
         return 0x15B;
     }
 
-    internal static uint eqq()
+    internal static uint ObjectRecordMiTypeId()
     {
         return 0x15C;
     }
 
-    internal static uint eqp()
+    internal static uint ObjectRecordMiBaseTypeId()
     {
         return 0x15D;
     }
 
-    internal static uint eqz()
+    internal static uint ObjectRecordMkTypeId()
     {
         return 0x15E;
     }
 
-    internal static uint era()
+    internal static uint ObjectRecordMlTypeId()
     {
         return 0x15F;
     }
 
-    internal static uint epl()
+    internal static uint SliceInteractorTypeId()
     {
         return 0x160;
     }

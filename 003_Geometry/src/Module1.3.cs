@@ -4,32 +4,33 @@ using HiLib.GeomObjects;
 internal unsafe partial class Module1
 {
     /// <summary>
-    /// The IDs accepted here must match the ones WriteLgClassIds registers (eip, eiq, then the base
-    /// object's). Otherwise a class-ID query and the written container disagree.
+    /// The IDs accepted here must match the ones WriteLgClassIds registers (ObjectRecordLgTypeId,
+    /// ObjectRecordLhTypeId, then the base object's). Otherwise a class-ID query and the written
+    /// container disagree.
     /// </summary>
     internal unsafe static bool IsInstanceOfLgClass(ObjectRecordLg* l, uint classId)
     {
-        if (classId == eip())
+        if (classId == ObjectRecordLgTypeId())
         {
             return true;
         }
-        // eiq is also what GetLhClassId returns, so an Lg record answers true for the Lh ID as
-        // well.
-        return classId == eiq() || IsBaseObjectFlagged((CJObjectBase*)l, classId);
+        // ObjectRecordLhTypeId is also what GetLhClassId returns, so an Lg record answers true for
+        // the Lh ID as well.
+        return classId == ObjectRecordLhTypeId() || IsBaseObjectFlagged((CJObjectBase*)l, classId);
     }
     internal unsafe static void WriteLgClassIds(ObjectRecordLg* l, ClassIdContainer* rContainer)
     {
-        SetHandleFlags(rContainer, eip());
-        SetHandleFlags(rContainer, eiq());
+        SetHandleFlags(rContainer, ObjectRecordLgTypeId());
+        SetHandleFlags(rContainer, ObjectRecordLhTypeId());
         SetBaseObjectHandle((CJObjectBase*)l, rContainer);
     }
     internal unsafe static uint GetLhClassId(ObjectRecordLh* l)
     {
-        return eiq();
+        return ObjectRecordLhTypeId();
     }
     internal unsafe static bool IsInstanceOfLhClass(ObjectRecordLh* l, uint classId)
     {
-        if (classId == eiq())
+        if (classId == ObjectRecordLhTypeId())
         {
             return true;
         }
@@ -37,45 +38,46 @@ internal unsafe partial class Module1
     }
     internal unsafe static void WriteLhClassIds(ObjectRecordLh* l, ClassIdContainer* rContainer)
     {
-        SetHandleFlags(rContainer, eiq());
+        SetHandleFlags(rContainer, ObjectRecordLhTypeId());
         SetBaseObjectHandle((CJObjectBase*)l, rContainer);
     }
     internal unsafe static uint GetLjClassId(ObjectRecordLj* l)
     {
-        return eir();
+        return ObjectRecordLjTypeId();
     }
     internal unsafe static bool IsInstanceOfLjClass(ObjectRecordLj* l, uint classId)
     {
-        if (classId == eir())
+        if (classId == ObjectRecordLjTypeId())
         {
             return true;
         }
-        // eim is accepted here and also written by WriteLjClassIds; the two lists must change
-        // together.
-        return classId == eim() || IsBaseObjectFlagged((CJObjectBase*)l, classId);
+        // ObjectRecordLjBaseTypeId is accepted here and also written by WriteLjClassIds; the two
+        // lists must change together.
+        return classId == ObjectRecordLjBaseTypeId() || IsBaseObjectFlagged((CJObjectBase*)l, classId);
     }
     internal unsafe static void WriteLjClassIds(ObjectRecordLj* l, ClassIdContainer* rContainer)
     {
-        SetHandleFlags(rContainer, eir());
-        SetHandleFlags(rContainer, eim());
+        SetHandleFlags(rContainer, ObjectRecordLjTypeId());
+        SetHandleFlags(rContainer, ObjectRecordLjBaseTypeId());
         SetBaseObjectHandle((CJObjectBase*)l, rContainer);
     }
-    internal unsafe static CJHiInteractor* CreatePanoramaInteractor(ObjectRecordLk* l, CJHiVis* pParentVis)
+    internal unsafe static CJHiInteractor* CreatePanoramaInteractor(PanoramaInteractorCreator* l, CJHiVis* pParentVis)
     {
-        // No interactor is built unless ehp accepts the parent view. Callers get null in that
-        // case, and also when the allocation returns null.
-        if (ehp(pParentVis))
+        // No interactor is built unless AcceptsPanoramaParent accepts the parent view. Callers get
+        // null in that case, and also when the allocation returns null.
+        if (AcceptsPanoramaParent(pParentVis))
         {
             CJHiInteractorSurfaceModelPanorama* _Result;
             CJHiInteractorSurfaceModelPanorama* _Ptr = (CJHiInteractorSurfaceModelPanorama*)AllocateMemory(224u);
             bool flag = false;
-            // If ehm throws, flag is still false and the finally block frees the raw block. Once
-            // flag is set, the block belongs to the constructed object and is not freed here.
+            // If ConstructPanoramaInteractor throws, flag is still false and the finally block
+            // frees the raw block. Once flag is set, the block belongs to the constructed object
+            // and is not freed here.
             try
             {
                 if (_Ptr != null)
                 {
-                    _Result = ehm(_Ptr, pParentVis);
+                    _Result = ConstructPanoramaInteractor(_Ptr, pParentVis);
                 }
                 else
                 {
@@ -149,24 +151,25 @@ internal unsafe partial class Module1
     /// </summary>
     internal unsafe static void WriteSliceBaseClassIds(CJHiInteractorSurfaceModelSliceBase* l, ClassIdContainer* rContainer)
     {
-        SetHandleFlags(rContainer, eky());
-        SetHandleFlags(rContainer, egz());
-        SetHandleFlags(rContainer, egt());
-        SetHandleFlags(rContainer, ckb());
+        SetHandleFlags(rContainer, SliceBaseInteractorTypeId());
+        SetHandleFlags(rContainer, StandardInteractorTypeId());
+        SetHandleFlags(rContainer, InteractorTypeId());
+        SetHandleFlags(rContainer, ObjectTypeId());
         SetBaseObjectHandle((CJObjectBase*)l, rContainer);
     }
     internal unsafe static bool IsInstanceOfPanSlice(CJHiInteractorSurfaceModelPanSlice* l, uint classId)
     {
-        if (classId == elc())
+        if (classId == PanSliceInteractorTypeId())
         {
             return true;
         }
-        // Besides its own ID, eky is accepted directly; every other ID is left to eha.
-        return classId == eky() || eha((CJHiStandardInteractor*)l, classId);
+        // Besides its own ID, SliceBaseInteractorTypeId is accepted directly; every other ID is
+        // left to IsInstanceOfStandardInteractor.
+        return classId == SliceBaseInteractorTypeId() || IsInstanceOfStandardInteractor((CJHiStandardInteractor*)l, classId);
     }
     internal unsafe static void WritePanSliceClassIds(CJHiInteractorSurfaceModelPanSlice* l, ClassIdContainer* rContainer)
     {
-        SetHandleFlags(rContainer, elc());
+        SetHandleFlags(rContainer, PanSliceInteractorTypeId());
         WriteSliceBaseClassIds((CJHiInteractorSurfaceModelSliceBase*)l, rContainer);
     }
     internal unsafe static bool IsPanSliceHidden(CJHiInteractorSurfaceModelPanSlice* l)
@@ -186,81 +189,81 @@ internal unsafe partial class Module1
         return t;
     }
     /// <summary>
-    /// The iterator pairs the owning container, which ListConstIteratorEquals checks, with the node
-    /// pointer held at offset 4 of that container.
+    /// The iterator pairs the owning container, which SliceSetConstIteratorEquals checks, with the
+    /// node pointer held at offset 4 of that container.
     /// </summary>
-    internal unsafe static std.lm.iterator* MakeListIterator(std.lm* l, std.lm.iterator* t)
+    internal unsafe static std.SliceSet.iterator* MakeSliceSetIterator(std.SliceSet* l, std.SliceSet.iterator* t)
     {
         *(nint*)((nint)t + 4) = *(nint*)((nint)l + 4);
-        *(std.lm**)t = l;
+        *(std.SliceSet**)t = l;
         return t;
     }
-    internal unsafe static std.lm.iterator* AdvanceListIterator(std.lm.iterator* l)
+    internal unsafe static std.SliceSet.iterator* AdvanceSliceSetIterator(std.SliceSet.iterator* l)
     {
-        enk((std.lm.const_iterator*)l);
+        IncrementSliceSetConstIterator((std.SliceSet.const_iterator*)l);
         return l;
     }
     internal unsafe static uint GetLrClassId(ObjectRecordLr* l)
     {
-        return emt();
+        return ObjectRecordLrTypeId();
     }
     internal unsafe static bool IsInstanceOfLrClass(ObjectRecordLr* l, uint classId)
     {
-        if (classId == emt())
+        if (classId == ObjectRecordLrTypeId())
         {
             return true;
         }
-        return classId == dkn() || IsBaseObjectFlagged((CJObjectBase*)l, classId);
+        return classId == ObjectRecordLrBaseTypeId() || IsBaseObjectFlagged((CJObjectBase*)l, classId);
     }
     internal unsafe static void WriteLrClassIds(ObjectRecordLr* l, ClassIdContainer* rContainer)
     {
-        SetHandleFlags(rContainer, emt());
-        SetHandleFlags(rContainer, dkn());
+        SetHandleFlags(rContainer, ObjectRecordLrTypeId());
+        SetHandleFlags(rContainer, ObjectRecordLrBaseTypeId());
         SetBaseObjectHandle((CJObjectBase*)l, rContainer);
     }
     internal unsafe static uint GetLsClassId(ObjectRecordLs* l)
     {
-        return emu();
+        return ObjectRecordLsTypeId();
     }
     internal unsafe static bool IsInstanceOfLsClass(ObjectRecordLs* l, uint classId)
     {
-        if (classId == emu())
+        if (classId == ObjectRecordLsTypeId())
         {
             return true;
         }
-        return classId == ckb() || IsBaseObjectFlagged((CJObjectBase*)l, classId);
+        return classId == ObjectTypeId() || IsBaseObjectFlagged((CJObjectBase*)l, classId);
     }
     internal unsafe static void WriteLsClassIds(ObjectRecordLs* l, ClassIdContainer* rContainer)
     {
-        SetHandleFlags(rContainer, emu());
-        SetHandleFlags(rContainer, ckb());
+        SetHandleFlags(rContainer, ObjectRecordLsTypeId());
+        SetHandleFlags(rContainer, ObjectTypeId());
         SetBaseObjectHandle((CJObjectBase*)l, rContainer);
     }
     internal unsafe static uint GetLtClassId(ObjectRecordLt* l)
     {
-        return emv();
+        return ObjectRecordLtTypeId();
     }
     internal unsafe static bool IsInstanceOfLtClass(ObjectRecordLt* l, uint classId)
     {
-        if (classId == emv())
+        if (classId == ObjectRecordLtTypeId())
         {
             return true;
         }
-        return classId == emw() || IsBaseObjectFlagged((CJObjectBase*)l, classId);
+        return classId == ObjectRecordLuTypeId() || IsBaseObjectFlagged((CJObjectBase*)l, classId);
     }
     internal unsafe static void WriteLtClassIds(ObjectRecordLt* l, ClassIdContainer* rContainer)
     {
-        SetHandleFlags(rContainer, emv());
-        SetHandleFlags(rContainer, emw());
+        SetHandleFlags(rContainer, ObjectRecordLtTypeId());
+        SetHandleFlags(rContainer, ObjectRecordLuTypeId());
         SetBaseObjectHandle((CJObjectBase*)l, rContainer);
     }
     internal unsafe static uint GetLuClassId(ObjectRecordLu* l)
     {
-        return emw();
+        return ObjectRecordLuTypeId();
     }
     internal unsafe static bool IsInstanceOfLuClass(ObjectRecordLu* l, uint classId)
     {
-        if (classId == emw())
+        if (classId == ObjectRecordLuTypeId())
         {
             return true;
         }
@@ -268,10 +271,10 @@ internal unsafe partial class Module1
     }
     internal unsafe static void WriteLuClassIds(ObjectRecordLu* l, ClassIdContainer* rContainer)
     {
-        SetHandleFlags(rContainer, emw());
+        SetHandleFlags(rContainer, ObjectRecordLuTypeId());
         SetBaseObjectHandle((CJObjectBase*)l, rContainer);
     }
-    internal unsafe static VJHiRendererPanExactPolymeshSlice** GetTreeNodeValuePointer(std.lw._Node* _Pnode)
+    internal unsafe static VJHiRendererPanExactPolymeshSlice** GetTreeNodeValuePointer(std.SliceTree._Node* _Pnode)
     {
         return (VJHiRendererPanExactPolymeshSlice**)((nint)_Pnode + 12);
     }
@@ -281,17 +284,17 @@ internal unsafe partial class Module1
     /// child at offset 8 is handled by recursion and the one at offset 0 by the loop, so stack
     /// depth grows only along offset-8 links.
     /// </summary>
-    internal unsafe static void DestroyTreeNodes(std.lm* l, std.lw._Node* _Rootnode)
+    internal unsafe static void DestroyTreeNodes(std.SliceSet* l, std.SliceTree._Node* _Rootnode)
     {
-        std.lw._Node* _Node = _Rootnode;
+        std.SliceTree._Node* _Node = _Rootnode;
         if (*(sbyte*)((nint)_Rootnode + 21) == 0)
         {
             do
             {
-                DestroyTreeNodes(l, *(std.lw._Node**)((nint)_Node + 8));
+                DestroyTreeNodes(l, *(std.SliceTree._Node**)((nint)_Node + 8));
                 // The next node is read before the current one is deleted, because reading it
                 // afterwards would touch freed memory.
-                _Node = *(std.lw._Node**)_Node;
+                _Node = *(std.SliceTree._Node**)_Node;
                 // Deletes the node just left, not _Node, which now holds the next node to visit.
                 delete((void*)_Rootnode);
                 _Rootnode = _Node;
@@ -299,13 +302,13 @@ internal unsafe partial class Module1
             while (*(sbyte*)((nint)_Node + 21) == 0);
         }
     }
-    internal unsafe static std.lw._Node** GetTreeHeadNodePointer(std.lm* l)
+    internal unsafe static std.SliceTree._Node** GetTreeHeadNodePointer(std.SliceSet* l)
     {
-        return (std.lw._Node**)(*(nint*)((nint)l + 4) + 8);
+        return (std.SliceTree._Node**)(*(nint*)((nint)l + 4) + 8);
     }
-    internal unsafe static std.lw._Node** GetTreeSentinelNodePointer(std.lm* l)
+    internal unsafe static std.SliceTree._Node** GetTreeSentinelNodePointer(std.SliceSet* l)
     {
-        return (std.lw._Node**)(*(nint*)((nint)l + 4) + 4);
+        return (std.SliceTree._Node**)(*(nint*)((nint)l + 4) + 4);
     }
     /// <summary>
     /// Compares the two stored slice pointers themselves as unsigned 32-bit values, so the tree is
@@ -313,11 +316,11 @@ internal unsafe partial class Module1
     /// directions, which is what makes them duplicates. Without the unsigned cast, addresses at or
     /// above 0x80000000 would sort before lower ones.
     /// </summary>
-    internal unsafe static bool IsSliceLess(std.ln* l, VJHiRendererPanExactPolymeshSlice** _Left, VJHiRendererPanExactPolymeshSlice** _Right)
+    internal unsafe static bool IsSliceLess(std.SliceLess* l, VJHiRendererPanExactPolymeshSlice** _Left, VJHiRendererPanExactPolymeshSlice** _Right)
     {
         return (uint)(*(int*)_Left) < (uint)(*(int*)_Right);
     }
-    internal unsafe static bool ListConstIteratorEquals(std.lm.const_iterator* l, std.lm.const_iterator* _Right)
+    internal unsafe static bool SliceSetConstIteratorEquals(std.SliceSet.const_iterator* l, std.SliceSet.const_iterator* _Right)
     {
         nint container = *(nint*)l;
         // Iterators from different containers, or one not attached to any container, are reported
@@ -328,15 +331,15 @@ internal unsafe partial class Module1
         }
         return *(nint*)((nint)l + 4) == *(nint*)((nint)_Right + 4);
     }
-    internal unsafe static std.lw._Node* GetListConstIteratorNode(std.lm.const_iterator* l)
+    internal unsafe static std.SliceTree._Node* GetSliceSetConstIteratorNode(std.SliceSet.const_iterator* l)
     {
-        return *(std.lw._Node**)((nint)l + 4);
+        return *(std.SliceTree._Node**)((nint)l + 4);
     }
-    internal unsafe static CJHiInteractor* CreatePanSliceInteractor(InteractorParentLv* l, CJHiVis* pParentVis)
+    internal unsafe static CJHiInteractor* CreatePanSliceInteractor(PanSliceInteractorCreator* l, CJHiVis* pParentVis)
     {
         // The same allocate, construct and free-on-throw sequence as CreatePanoramaInteractor,
-        // gated by elo instead of ehp.
-        if (elo(pParentVis))
+        // gated by AcceptsPanSliceParent instead of AcceptsPanoramaParent.
+        if (AcceptsPanSliceParent(pParentVis))
         {
             CJHiInteractorSurfaceModelPanSlice* _Result;
             CJHiInteractorSurfaceModelPanSlice* _Ptr = (CJHiInteractorSurfaceModelPanSlice*)AllocateMemory(240u);
@@ -345,7 +348,7 @@ internal unsafe partial class Module1
             {
                 if (_Ptr != null)
                 {
-                    _Result = ell(_Ptr, pParentVis);
+                    _Result = ConstructPanSliceInteractor(_Ptr, pParentVis);
                 }
                 else
                 {
@@ -365,36 +368,36 @@ internal unsafe partial class Module1
         }
         return null;
     }
-    internal unsafe static sbyte* GetTreeNodeLeafFlag(std.lw._Node* _Pnode)
+    internal unsafe static sbyte* GetTreeNodeLeafFlag(std.SliceTree._Node* _Pnode)
     {
         return (sbyte*)((nint)_Pnode + 21);
     }
-    internal unsafe static std.lw._Node** GetTreeNodeHeadLink(std.lw._Node* _Pnode)
+    internal unsafe static std.SliceTree._Node** GetTreeNodeHeadLink(std.SliceTree._Node* _Pnode)
     {
-        return (std.lw._Node**)_Pnode;
+        return (std.SliceTree._Node**)_Pnode;
     }
-    internal unsafe static std.lw._Node** GetTreeNodeLeftLink(std.lw._Node* _Pnode)
+    internal unsafe static std.SliceTree._Node** GetTreeNodeLeftLink(std.SliceTree._Node* _Pnode)
     {
-        return (std.lw._Node**)((nint)_Pnode + 4);
+        return (std.SliceTree._Node**)((nint)_Pnode + 4);
     }
-    internal unsafe static std.lw._Node** GetTreeNodeRightLink(std.lw._Node* _Pnode)
+    internal unsafe static std.SliceTree._Node** GetTreeNodeRightLink(std.SliceTree._Node* _Pnode)
     {
-        return (std.lw._Node**)((nint)_Pnode + 8);
+        return (std.SliceTree._Node**)((nint)_Pnode + 8);
     }
-    internal unsafe static VJHiRendererPanExactPolymeshSlice** GetSliceFromValue(std.lq* _Val)
+    internal unsafe static VJHiRendererPanExactPolymeshSlice** GetSliceFromValue(std.SliceValue* _Val)
     {
         return (VJHiRendererPanExactPolymeshSlice**)_Val;
     }
-    internal unsafe static void DeallocateTreeNode(std.ly* l, std.lw._Node* _Ptr, uint __unnamed001)
+    internal unsafe static void DeallocateTreeNode(std.SliceNodeAllocator* l, std.SliceTree._Node* _Ptr, uint __unnamed001)
     {
         delete((void*)_Ptr);
     }
-    internal unsafe static std.lm.iterator* DecrementListIterator(std.lm.iterator* l)
+    internal unsafe static std.SliceSet.iterator* DecrementSliceSetIterator(std.SliceSet.iterator* l)
     {
-        enz((std.lm.const_iterator*)l);
+        DecrementSliceSetConstIterator((std.SliceSet.const_iterator*)l);
         return l;
     }
-    internal unsafe static sbyte* GetTreeNodeNilFlag(std.lw._Node* _Pnode)
+    internal unsafe static sbyte* GetTreeNodeNilFlag(std.SliceTree._Node* _Pnode)
     {
         return (sbyte*)((nint)_Pnode + 20);
     }
@@ -430,16 +433,17 @@ internal unsafe partial class Module1
     }
     internal unsafe static bool IsInstanceOfSlice(CJHiInteractorSurfaceModelSlice* l, uint classId)
     {
-        if (classId == epl())
+        if (classId == SliceInteractorTypeId())
         {
             return true;
         }
-        // Accepts epl and eky directly, like IsInstanceOfPanSlice, and leaves the rest to eha.
-        return classId == eky() || eha((CJHiStandardInteractor*)l, classId);
+        // Accepts SliceInteractorTypeId and SliceBaseInteractorTypeId directly, like
+        // IsInstanceOfPanSlice, and leaves the rest to IsInstanceOfStandardInteractor.
+        return classId == SliceBaseInteractorTypeId() || IsInstanceOfStandardInteractor((CJHiStandardInteractor*)l, classId);
     }
     internal unsafe static void WriteSliceClassIds(CJHiInteractorSurfaceModelSlice* l, ClassIdContainer* rContainer)
     {
-        SetHandleFlags(rContainer, epl());
+        SetHandleFlags(rContainer, SliceInteractorTypeId());
         WriteSliceBaseClassIds((CJHiInteractorSurfaceModelSliceBase*)l, rContainer);
     }
     internal unsafe static bool IsSliceHidden(CJHiInteractorSurfaceModelSlice* l)
@@ -448,62 +452,62 @@ internal unsafe partial class Module1
     }
     internal unsafe static uint GetMiClassId(ObjectRecordMi* l)
     {
-        return eqq();
+        return ObjectRecordMiTypeId();
     }
     internal unsafe static bool IsInstanceOfMiClass(ObjectRecordMi* l, uint classId)
     {
-        if (classId == eqq())
+        if (classId == ObjectRecordMiTypeId())
         {
             return true;
         }
-        return classId == eqp() || IsBaseObjectFlagged((CJObjectBase*)l, classId);
+        return classId == ObjectRecordMiBaseTypeId() || IsBaseObjectFlagged((CJObjectBase*)l, classId);
     }
     internal unsafe static void WriteMiClassIds(ObjectRecordMi* l, ClassIdContainer* rContainer)
     {
-        SetHandleFlags(rContainer, eqq());
-        SetHandleFlags(rContainer, eqp());
+        SetHandleFlags(rContainer, ObjectRecordMiTypeId());
+        SetHandleFlags(rContainer, ObjectRecordMiBaseTypeId());
         SetBaseObjectHandle((CJObjectBase*)l, rContainer);
     }
     /// <summary>
     /// Builds the iterator the same way: container at offset 0 and the container's offset-4 node
     /// pointer at offset 4.
     /// </summary>
-    internal unsafe static std.mc.iterator* MakeSetIterator(std.mc* l, std.mc.iterator* t)
+    internal unsafe static std.MeshSliceSet.iterator* MakeSetIterator(std.MeshSliceSet* l, std.MeshSliceSet.iterator* t)
     {
         *(nint*)((nint)t + 4) = *(nint*)((nint)l + 4);
-        *(std.mc**)t = l;
+        *(std.MeshSliceSet**)t = l;
         return t;
     }
-    internal unsafe static std.mc.iterator* AdvanceSetIterator(std.mc.iterator* l)
+    internal unsafe static std.MeshSliceSet.iterator* AdvanceSetIterator(std.MeshSliceSet.iterator* l)
     {
-        erp((std.mc.const_iterator*)l);
+        IncrementSetConstIterator((std.MeshSliceSet.const_iterator*)l);
         return l;
     }
     internal unsafe static uint GetMkClassId(ObjectRecordMk* l)
     {
-        return eqz();
+        return ObjectRecordMkTypeId();
     }
     internal unsafe static bool IsInstanceOfMkClass(ObjectRecordMk* l, uint classId)
     {
-        if (classId == eqz())
+        if (classId == ObjectRecordMkTypeId())
         {
             return true;
         }
-        return classId == era() || IsBaseObjectFlagged((CJObjectBase*)l, classId);
+        return classId == ObjectRecordMlTypeId() || IsBaseObjectFlagged((CJObjectBase*)l, classId);
     }
     internal unsafe static void WriteMkClassIds(ObjectRecordMk* l, ClassIdContainer* rContainer)
     {
-        SetHandleFlags(rContainer, eqz());
-        SetHandleFlags(rContainer, era());
+        SetHandleFlags(rContainer, ObjectRecordMkTypeId());
+        SetHandleFlags(rContainer, ObjectRecordMlTypeId());
         SetBaseObjectHandle((CJObjectBase*)l, rContainer);
     }
     internal unsafe static uint GetMlClassId(ObjectRecordMl* l)
     {
-        return era();
+        return ObjectRecordMlTypeId();
     }
     internal unsafe static bool IsInstanceOfMlClass(ObjectRecordMl* l, uint classId)
     {
-        if (classId == era())
+        if (classId == ObjectRecordMlTypeId())
         {
             return true;
         }
@@ -511,49 +515,49 @@ internal unsafe partial class Module1
     }
     internal unsafe static void WriteMlClassIds(ObjectRecordMl* l, ClassIdContainer* rContainer)
     {
-        SetHandleFlags(rContainer, era());
+        SetHandleFlags(rContainer, ObjectRecordMlTypeId());
         SetBaseObjectHandle((CJObjectBase*)l, rContainer);
     }
-    internal unsafe static VJHiRendererTriangleMeshSlice** GetSetTreeNodeValuePointer(std.mn._Node* _Pnode)
+    internal unsafe static VJHiRendererTriangleMeshSlice** GetSetTreeNodeValuePointer(std.MeshSliceTree._Node* _Pnode)
     {
         return (VJHiRendererTriangleMeshSlice**)((nint)_Pnode + 12);
     }
     /// <summary>
-    /// Same walk as DestroyTreeNodes, for std.mn nodes. Recursion follows offset 8, the loop
-    /// follows offset 0, and a nonzero byte at offset 21 stops a branch.
+    /// Same walk as DestroyTreeNodes, for std.MeshSliceTree nodes. Recursion follows offset 8, the
+    /// loop follows offset 0, and a nonzero byte at offset 21 stops a branch.
     /// </summary>
-    internal unsafe static void DestroySetTreeNodes(std.mc* l, std.mn._Node* _Rootnode)
+    internal unsafe static void DestroySetTreeNodes(std.MeshSliceSet* l, std.MeshSliceTree._Node* _Rootnode)
     {
-        std.mn._Node* _Node = _Rootnode;
+        std.MeshSliceTree._Node* _Node = _Rootnode;
         if (*(sbyte*)((nint)_Rootnode + 21) == 0)
         {
             do
             {
-                DestroySetTreeNodes(l, *(std.mn._Node**)((nint)_Node + 8));
+                DestroySetTreeNodes(l, *(std.MeshSliceTree._Node**)((nint)_Node + 8));
                 // The next node must be read before the delete below.
-                _Node = *(std.mn._Node**)_Node;
+                _Node = *(std.MeshSliceTree._Node**)_Node;
                 delete((void*)_Rootnode);
                 _Rootnode = _Node;
             }
             while (*(sbyte*)((nint)_Node + 21) == 0);
         }
     }
-    internal unsafe static std.mn._Node** GetSetHeadNodePointer(std.mc* l)
+    internal unsafe static std.MeshSliceTree._Node** GetSetHeadNodePointer(std.MeshSliceSet* l)
     {
-        return (std.mn._Node**)(*(nint*)((nint)l + 4) + 8);
+        return (std.MeshSliceTree._Node**)(*(nint*)((nint)l + 4) + 8);
     }
-    internal unsafe static std.mn._Node** GetSetSentinelNodePointer(std.mc* l)
+    internal unsafe static std.MeshSliceTree._Node** GetSetSentinelNodePointer(std.MeshSliceSet* l)
     {
-        return (std.mn._Node**)(*(nint*)((nint)l + 4) + 4);
+        return (std.MeshSliceTree._Node**)(*(nint*)((nint)l + 4) + 4);
     }
     /// <summary>
     /// Orders mesh slices by pointer address as unsigned values, in the same way as IsSliceLess.
     /// </summary>
-    internal unsafe static bool IsMeshSliceLess(std.md* l, VJHiRendererTriangleMeshSlice** _Left, VJHiRendererTriangleMeshSlice** _Right)
+    internal unsafe static bool IsMeshSliceLess(std.MeshSliceLess* l, VJHiRendererTriangleMeshSlice** _Left, VJHiRendererTriangleMeshSlice** _Right)
     {
         return (uint)(*(int*)_Left) < (uint)(*(int*)_Right);
     }
-    internal unsafe static bool SetConstIteratorEquals(std.mc.const_iterator* l, std.mc.const_iterator* _Right)
+    internal unsafe static bool SetConstIteratorEquals(std.MeshSliceSet.const_iterator* l, std.MeshSliceSet.const_iterator* _Right)
     {
         nint container = *(nint*)l;
         // Both iterators must belong to the same non-null container before their nodes are
@@ -564,14 +568,15 @@ internal unsafe partial class Module1
         }
         return *(nint*)((nint)l + 4) == *(nint*)((nint)_Right + 4);
     }
-    internal unsafe static std.mn._Node* GetSetConstIteratorNode(std.mc.const_iterator* l)
+    internal unsafe static std.MeshSliceTree._Node* GetSetConstIteratorNode(std.MeshSliceSet.const_iterator* l)
     {
-        return *(std.mn._Node**)((nint)l + 4);
+        return *(std.MeshSliceTree._Node**)((nint)l + 4);
     }
-    internal unsafe static CJHiInteractor* CreateSliceInteractor(InteractorParentMm* l, CJHiVis* pParentVis)
+    internal unsafe static CJHiInteractor* CreateSliceInteractor(SliceInteractorCreator* l, CJHiVis* pParentVis)
     {
-        // The same sequence again, gated by epx and constructed by epu.
-        if (epx(pParentVis))
+        // The same sequence again, gated by AcceptsSliceParent and constructed by
+        // ConstructSliceInteractor.
+        if (AcceptsSliceParent(pParentVis))
         {
             CJHiInteractorSurfaceModelSlice* _Result;
             CJHiInteractorSurfaceModelSlice* _Ptr = (CJHiInteractorSurfaceModelSlice*)AllocateMemory(240u);
@@ -580,7 +585,7 @@ internal unsafe partial class Module1
             {
                 if (_Ptr != null)
                 {
-                    _Result = epu(_Ptr, pParentVis);
+                    _Result = ConstructSliceInteractor(_Ptr, pParentVis);
                 }
                 else
                 {
@@ -600,36 +605,36 @@ internal unsafe partial class Module1
         }
         return null;
     }
-    internal unsafe static sbyte* GetSetNodeLeafFlag(std.mn._Node* _Pnode)
+    internal unsafe static sbyte* GetSetNodeLeafFlag(std.MeshSliceTree._Node* _Pnode)
     {
         return (sbyte*)((nint)_Pnode + 21);
     }
-    internal unsafe static std.mn._Node** GetSetNodeHeadLink(std.mn._Node* _Pnode)
+    internal unsafe static std.MeshSliceTree._Node** GetSetNodeHeadLink(std.MeshSliceTree._Node* _Pnode)
     {
-        return (std.mn._Node**)_Pnode;
+        return (std.MeshSliceTree._Node**)_Pnode;
     }
-    internal unsafe static std.mn._Node** GetSetNodeLeftLink(std.mn._Node* _Pnode)
+    internal unsafe static std.MeshSliceTree._Node** GetSetNodeLeftLink(std.MeshSliceTree._Node* _Pnode)
     {
-        return (std.mn._Node**)((nint)_Pnode + 4);
+        return (std.MeshSliceTree._Node**)((nint)_Pnode + 4);
     }
-    internal unsafe static std.mn._Node** GetSetNodeRightLink(std.mn._Node* _Pnode)
+    internal unsafe static std.MeshSliceTree._Node** GetSetNodeRightLink(std.MeshSliceTree._Node* _Pnode)
     {
-        return (std.mn._Node**)((nint)_Pnode + 8);
+        return (std.MeshSliceTree._Node**)((nint)_Pnode + 8);
     }
-    internal unsafe static VJHiRendererTriangleMeshSlice** GetMeshSliceFromValue(std.mj* _Val)
+    internal unsafe static VJHiRendererTriangleMeshSlice** GetMeshSliceFromValue(std.MeshSliceValue* _Val)
     {
         return (VJHiRendererTriangleMeshSlice**)_Val;
     }
-    internal unsafe static void DeallocateSetTreeNode(std.mp* l, std.mn._Node* _Ptr, uint __unnamed001)
+    internal unsafe static void DeallocateSetTreeNode(std.MeshSliceNodeAllocator* l, std.MeshSliceTree._Node* _Ptr, uint __unnamed001)
     {
         delete((void*)_Ptr);
     }
-    internal unsafe static std.mc.iterator* DecrementSetIterator(std.mc.iterator* l)
+    internal unsafe static std.MeshSliceSet.iterator* DecrementSetIterator(std.MeshSliceSet.iterator* l)
     {
-        esc((std.mc.const_iterator*)l);
+        DecrementSetConstIterator((std.MeshSliceSet.const_iterator*)l);
         return l;
     }
-    internal unsafe static sbyte* GetSetNodeNilFlag(std.mn._Node* _Pnode)
+    internal unsafe static sbyte* GetSetNodeNilFlag(std.MeshSliceTree._Node* _Pnode)
     {
         return (sbyte*)((nint)_Pnode + 20);
     }
@@ -641,15 +646,15 @@ internal unsafe partial class Module1
     }
     internal unsafe static uint GetSliceBaseClassId(CJHiInteractorSurfaceModelSliceBase* l)
     {
-        return eky();
+        return SliceBaseInteractorTypeId();
     }
     internal unsafe static bool IsInstanceOfSliceBase(CJHiInteractorSurfaceModelSliceBase* l, uint classId)
     {
-        if (classId == eky())
+        if (classId == SliceBaseInteractorTypeId())
         {
             return true;
         }
-        return eha((CJHiStandardInteractor*)l, classId);
+        return IsInstanceOfStandardInteractor((CJHiStandardInteractor*)l, classId);
     }
     internal unsafe static bool IsSliceBaseHidden(CJHiInteractorSurfaceModelSliceBase* l)
     {
@@ -657,11 +662,11 @@ internal unsafe partial class Module1
     }
     internal unsafe static uint GetHsClassId(ObjectRecordHs* l)
     {
-        return eub();
+        return ObjectRecordHsTypeId();
     }
     internal unsafe static bool IsInstanceOfHsClass(ObjectRecordHs* l, uint classId)
     {
-        if (classId == eub())
+        if (classId == ObjectRecordHsTypeId())
         {
             return true;
         }
@@ -669,7 +674,7 @@ internal unsafe partial class Module1
     }
     internal unsafe static void WriteHsClassIds(ObjectRecordHs* l, ClassIdContainer* rContainer)
     {
-        SetHandleFlags(rContainer, eub());
+        SetHandleFlags(rContainer, ObjectRecordHsTypeId());
         SetBaseObjectHandle((CJObjectBase*)l, rContainer);
     }
     /// <summary>
@@ -697,39 +702,39 @@ internal unsafe partial class Module1
     }
     internal unsafe static uint GetMsClassId(ObjectRecordMs* l)
     {
-        return euc();
+        return ObjectRecordMsTypeId();
     }
     internal unsafe static bool IsInstanceOfMsClass(ObjectRecordMs* l, uint classId)
     {
-        if (classId == euc())
+        if (classId == ObjectRecordMsTypeId())
         {
             return true;
         }
-        return classId == eub() || IsBaseObjectFlagged((CJObjectBase*)l, classId);
+        return classId == ObjectRecordHsTypeId() || IsBaseObjectFlagged((CJObjectBase*)l, classId);
     }
     internal unsafe static void WriteMsClassIds(ObjectRecordMs* l, ClassIdContainer* rContainer)
     {
-        SetHandleFlags(rContainer, euc());
-        SetHandleFlags(rContainer, eub());
+        SetHandleFlags(rContainer, ObjectRecordMsTypeId());
+        SetHandleFlags(rContainer, ObjectRecordHsTypeId());
         SetBaseObjectHandle((CJObjectBase*)l, rContainer);
     }
     internal unsafe static uint GetMtClassId(ObjectRecordMt* l)
     {
-        return eud();
+        return ObjectRecordMtTypeId();
     }
     internal unsafe static bool IsInstanceOfMtClass(ObjectRecordMt* l, uint classId)
     {
-        if (classId == eud())
+        if (classId == ObjectRecordMtTypeId())
         {
             return true;
         }
-        // Mt accepts eiq too, so it answers true for the Lh ID just as Lg does.
-        return classId == eiq() || IsBaseObjectFlagged((CJObjectBase*)l, classId);
+        // Mt accepts ObjectRecordLhTypeId too, so it answers true for the Lh ID just as Lg does.
+        return classId == ObjectRecordLhTypeId() || IsBaseObjectFlagged((CJObjectBase*)l, classId);
     }
     internal unsafe static void WriteMtClassIds(ObjectRecordMt* l, ClassIdContainer* rContainer)
     {
-        SetHandleFlags(rContainer, eud());
-        SetHandleFlags(rContainer, eiq());
+        SetHandleFlags(rContainer, ObjectRecordMtTypeId());
+        SetHandleFlags(rContainer, ObjectRecordLhTypeId());
         SetBaseObjectHandle((CJObjectBase*)l, rContainer);
     }
     internal unsafe static void ResetHs(ObjectRecordHs* l)
@@ -740,27 +745,27 @@ internal unsafe partial class Module1
     }
     internal unsafe static void WritePluginFactoryBaseClassIds(CJPluginFactoryServerBase* l, ClassIdContainer* rContainer)
     {
-        SetHandleFlags(rContainer, euz());
-        SetHandleFlags(rContainer, ckb());
+        SetHandleFlags(rContainer, PluginFactoryServerBaseTypeId());
+        SetHandleFlags(rContainer, ObjectTypeId());
         SetBaseObjectHandle((CJObjectBase*)l, rContainer);
     }
     internal unsafe static uint GetPluginFactoryServerClassId(_CJPluginFactoryServer* l)
     {
-        return ewh();
+        return PluginFactoryServerTypeId();
     }
     internal unsafe static bool IsInstanceOfPluginFactoryServer(_CJPluginFactoryServer* l, uint classId)
     {
-        if (classId == ewh())
+        if (classId == PluginFactoryServerTypeId())
         {
             return true;
         }
         // Accepts its own ID plus the two that WritePluginFactoryBaseClassIds writes, which keeps
         // the query and the written IDs in step.
-        return classId == euz() || classId == ckb() || IsBaseObjectFlagged((CJObjectBase*)l, classId);
+        return classId == PluginFactoryServerBaseTypeId() || classId == ObjectTypeId() || IsBaseObjectFlagged((CJObjectBase*)l, classId);
     }
     internal unsafe static void WritePluginFactoryServerClassIds(_CJPluginFactoryServer* l, ClassIdContainer* rContainer)
     {
-        SetHandleFlags(rContainer, ewh());
+        SetHandleFlags(rContainer, PluginFactoryServerTypeId());
         WritePluginFactoryBaseClassIds((CJPluginFactoryServerBase*)l, rContainer);
     }
     internal unsafe static bool HasNoPluginFactoryChildren(_CJPluginFactoryServer* l)
@@ -773,33 +778,33 @@ internal unsafe partial class Module1
     }
     internal unsafe static bool IsInstanceOfOpticalImpressionFactory(Plugins.__l3._CJPluginFactoryCJHiDataOpticalImpression* l, uint classId)
     {
-        if (classId == ewr())
+        if (classId == OpticalImpressionFactoryTypeId())
         {
             return true;
         }
-        // Accepts its own ID and the shared euw and ckb, matching what
+        // Accepts its own ID and the shared PluginFactoryTypeId and ObjectTypeId, matching what
         // WriteOpticalImpressionFactoryClassIds registers.
-        return classId == euw() || classId == ckb() || IsBaseObjectFlagged((CJObjectBase*)l, classId);
+        return classId == PluginFactoryTypeId() || classId == ObjectTypeId() || IsBaseObjectFlagged((CJObjectBase*)l, classId);
     }
     internal unsafe static void WriteOpticalImpressionFactoryClassIds(Plugins.__l3._CJPluginFactoryCJHiDataOpticalImpression* l, ClassIdContainer* rContainer)
     {
-        SetHandleFlags(rContainer, ewr());
-        SetHandleFlags(rContainer, euw());
-        SetHandleFlags(rContainer, ckb());
+        SetHandleFlags(rContainer, OpticalImpressionFactoryTypeId());
+        SetHandleFlags(rContainer, PluginFactoryTypeId());
+        SetHandleFlags(rContainer, ObjectTypeId());
         SetBaseObjectHandle((CJObjectBase*)l, rContainer);
     }
     internal unsafe static CJPlugin* CreateOpticalImpressionPlugin(Plugins.__l3._CJPluginFactoryCJHiDataOpticalImpression* l)
     {
         CJHiDataOpticalImpression* _Result;
-        // The factory itself is passed to the constructor. If edp throws, the raw block is freed
-        // in the finally block, and a null allocation gives a null plugin.
+        // The factory itself is passed to the constructor. If ConstructOpticalImpression throws,
+        // the raw block is freed in the finally block, and a null allocation gives a null plugin.
         CJHiDataOpticalImpression* _Ptr = (CJHiDataOpticalImpression*)AllocateMemory(472u);
         bool flag = false;
         try
         {
             if (_Ptr != null)
             {
-                _Result = edp(_Ptr, (CJPluginFactory*)l);
+                _Result = ConstructOpticalImpression(_Ptr, (CJPluginFactory*)l);
             }
             else
             {
@@ -818,38 +823,39 @@ internal unsafe partial class Module1
     }
     internal unsafe static bool SupportsOpticalImpressionClass(Plugins.__l3._CJPluginFactoryCJHiDataOpticalImpression* l, uint classId)
     {
-        // Which class IDs this factory can create is decided by ewd alone; the factory instance is
-        // not consulted.
-        return ewd(classId);
+        // Which class IDs this factory can create is decided by IsOpticalImpressionClass alone; the
+        // factory instance is not consulted.
+        return IsOpticalImpressionClass(classId);
     }
     internal unsafe static bool IsInstanceOfRestorationFactory(Plugins.__l5._CJPluginFactoryCJHiDataRestoration* l, uint classId)
     {
-        if (classId == exf())
+        if (classId == RestorationFactoryTypeId())
         {
             return true;
         }
-        // Accepts its own ID and the shared euw and ckb, matching WriteRestorationFactoryClassIds.
-        return classId == euw() || classId == ckb() || IsBaseObjectFlagged((CJObjectBase*)l, classId);
+        // Accepts its own ID and the shared PluginFactoryTypeId and ObjectTypeId, matching
+        // WriteRestorationFactoryClassIds.
+        return classId == PluginFactoryTypeId() || classId == ObjectTypeId() || IsBaseObjectFlagged((CJObjectBase*)l, classId);
     }
     internal unsafe static void WriteRestorationFactoryClassIds(Plugins.__l5._CJPluginFactoryCJHiDataRestoration* l, ClassIdContainer* rContainer)
     {
-        SetHandleFlags(rContainer, exf());
-        SetHandleFlags(rContainer, euw());
-        SetHandleFlags(rContainer, ckb());
+        SetHandleFlags(rContainer, RestorationFactoryTypeId());
+        SetHandleFlags(rContainer, PluginFactoryTypeId());
+        SetHandleFlags(rContainer, ObjectTypeId());
         SetBaseObjectHandle((CJObjectBase*)l, rContainer);
     }
     internal unsafe static CJPlugin* CreateRestorationPlugin(Plugins.__l5._CJPluginFactoryCJHiDataRestoration* l)
     {
         CJHiDataRestoration* _Result;
-        // The same free-on-throw pattern, with efz as constructor; the factory is passed in as the
-        // plugin's creator.
+        // The same free-on-throw pattern, with ConstructRestoration as constructor; the factory is
+        // passed in as the plugin's creator.
         CJHiDataRestoration* _Ptr = (CJHiDataRestoration*)AllocateMemory(216u);
         bool flag = false;
         try
         {
             if (_Ptr != null)
             {
-                _Result = efz(_Ptr, (CJPluginFactory*)l);
+                _Result = ConstructRestoration(_Ptr, (CJPluginFactory*)l);
             }
             else
             {
@@ -868,36 +874,37 @@ internal unsafe partial class Module1
     }
     internal unsafe static bool SupportsRestorationClass(Plugins.__l5._CJPluginFactoryCJHiDataRestoration* l, uint classId)
     {
-        // Support is decided by ewf from the class ID only.
-        return ewf(classId);
+        // Support is decided by IsRestorationClass from the class ID only.
+        return IsRestorationClass(classId);
     }
     internal unsafe static bool IsInstanceOfLandmarksFactory(Plugins.__l7._CJPluginFactoryCJHiDataLandmarks* l, uint classId)
     {
-        if (classId == ext())
+        if (classId == LandmarksFactoryTypeId())
         {
             return true;
         }
-        // Accepts its own ID and the shared euw and ckb, matching WriteLandmarksFactoryClassIds.
-        return classId == euw() || classId == ckb() || IsBaseObjectFlagged((CJObjectBase*)l, classId);
+        // Accepts its own ID and the shared PluginFactoryTypeId and ObjectTypeId, matching
+        // WriteLandmarksFactoryClassIds.
+        return classId == PluginFactoryTypeId() || classId == ObjectTypeId() || IsBaseObjectFlagged((CJObjectBase*)l, classId);
     }
     internal unsafe static void WriteLandmarksFactoryClassIds(Plugins.__l7._CJPluginFactoryCJHiDataLandmarks* l, ClassIdContainer* rContainer)
     {
-        SetHandleFlags(rContainer, ext());
-        SetHandleFlags(rContainer, euw());
-        SetHandleFlags(rContainer, ckb());
+        SetHandleFlags(rContainer, LandmarksFactoryTypeId());
+        SetHandleFlags(rContainer, PluginFactoryTypeId());
+        SetHandleFlags(rContainer, ObjectTypeId());
         SetBaseObjectHandle((CJObjectBase*)l, rContainer);
     }
     internal unsafe static CJPlugin* CreateLandmarksPlugin(Plugins.__l7._CJPluginFactoryCJHiDataLandmarks* l)
     {
         CJHiDataLandmarks* _Result;
-        // The same free-on-throw pattern, with eaj as constructor.
+        // The same free-on-throw pattern, with ConstructLandmarks as constructor.
         CJHiDataLandmarks* _Ptr = (CJHiDataLandmarks*)AllocateMemory(168u);
         bool flag = false;
         try
         {
             if (_Ptr != null)
             {
-                _Result = eaj(_Ptr, (CJPluginFactory*)l);
+                _Result = ConstructLandmarks(_Ptr, (CJPluginFactory*)l);
             }
             else
             {
@@ -916,36 +923,37 @@ internal unsafe partial class Module1
     }
     internal unsafe static bool SupportsLandmarksClass(Plugins.__l7._CJPluginFactoryCJHiDataLandmarks* l, uint classId)
     {
-        // Support is decided by evg from the class ID only.
-        return evg(classId);
+        // Support is decided by IsLandmarksClass from the class ID only.
+        return IsLandmarksClass(classId);
     }
     internal unsafe static bool IsInstanceOfLandmarks3DFactory(Plugins.__l9._CJPluginFactoryCJHiRendererLandmarks3D* l, uint classId)
     {
-        if (classId == eyh())
+        if (classId == Landmarks3DFactoryTypeId())
         {
             return true;
         }
-        // Accepts its own ID and the shared euw and ckb, matching WriteLandmarks3DFactoryClassIds.
-        return classId == euw() || classId == ckb() || IsBaseObjectFlagged((CJObjectBase*)l, classId);
+        // Accepts its own ID and the shared PluginFactoryTypeId and ObjectTypeId, matching
+        // WriteLandmarks3DFactoryClassIds.
+        return classId == PluginFactoryTypeId() || classId == ObjectTypeId() || IsBaseObjectFlagged((CJObjectBase*)l, classId);
     }
     internal unsafe static void WriteLandmarks3DFactoryClassIds(Plugins.__l9._CJPluginFactoryCJHiRendererLandmarks3D* l, ClassIdContainer* rContainer)
     {
-        SetHandleFlags(rContainer, eyh());
-        SetHandleFlags(rContainer, euw());
-        SetHandleFlags(rContainer, ckb());
+        SetHandleFlags(rContainer, Landmarks3DFactoryTypeId());
+        SetHandleFlags(rContainer, PluginFactoryTypeId());
+        SetHandleFlags(rContainer, ObjectTypeId());
         SetBaseObjectHandle((CJObjectBase*)l, rContainer);
     }
     internal unsafe static CJPlugin* CreateLandmarks3DPlugin(Plugins.__l9._CJPluginFactoryCJHiRendererLandmarks3D* l)
     {
         CJHiRendererLandmarks3D* _Result;
-        // The same free-on-throw pattern, with cmr as constructor.
+        // The same free-on-throw pattern, with ConstructLandmarks3DRenderer as constructor.
         CJHiRendererLandmarks3D* _Ptr = (CJHiRendererLandmarks3D*)AllocateMemory(72u);
         bool flag = false;
         try
         {
             if (_Ptr != null)
             {
-                _Result = cmr(_Ptr, (CJPluginFactory*)l);
+                _Result = ConstructLandmarks3DRenderer(_Ptr, (CJPluginFactory*)l);
             }
             else
             {

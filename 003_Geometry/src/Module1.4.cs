@@ -28,17 +28,17 @@ internal unsafe partial class Module1
         return l;
     }
 
-    internal static CJHiDataOpticalImpression* edp(CJHiDataOpticalImpression* l, CJPluginFactory* factory)
+    internal static CJHiDataOpticalImpression* ConstructOpticalImpression(CJHiDataOpticalImpression* l, CJPluginFactory* factory)
     {
         return (CJHiDataOpticalImpression*)ConstructObject(l, 472u, factory);
     }
 
-    internal static CJHiDataRestoration* efz(CJHiDataRestoration* l, CJPluginFactory* factory)
+    internal static CJHiDataRestoration* ConstructRestoration(CJHiDataRestoration* l, CJPluginFactory* factory)
     {
         return (CJHiDataRestoration*)ConstructObject(l, 216u, factory);
     }
 
-    internal static CJHiDataLandmarks* eaj(CJHiDataLandmarks* l, CJPluginFactory* factory)
+    internal static CJHiDataLandmarks* ConstructLandmarks(CJHiDataLandmarks* l, CJPluginFactory* factory)
     {
         return (CJHiDataLandmarks*)ConstructObject(l, 168u, factory);
     }
@@ -46,22 +46,22 @@ internal unsafe partial class Module1
     /// <summary>
     /// The renderer starts with no display list (slot 17 is 0).
     /// </summary>
-    internal static CJHiRendererLandmarks3D* cmr(CJHiRendererLandmarks3D* l, CJPluginFactory* factory)
+    internal static CJHiRendererLandmarks3D* ConstructLandmarks3DRenderer(CJHiRendererLandmarks3D* l, CJPluginFactory* factory)
     {
         return (CJHiRendererLandmarks3D*)ConstructObject(l, 72u, factory);
     }
 
-    internal static CJHiInteractorSurfaceModelPanorama* ehm(CJHiInteractorSurfaceModelPanorama* l, CJHiVis* pParentVis)
+    internal static CJHiInteractorSurfaceModelPanorama* ConstructPanoramaInteractor(CJHiInteractorSurfaceModelPanorama* l, CJHiVis* pParentVis)
     {
         return (CJHiInteractorSurfaceModelPanorama*)ConstructObject(l, 224u, pParentVis);
     }
 
-    internal static CJHiInteractorSurfaceModelPanSlice* ell(CJHiInteractorSurfaceModelPanSlice* l, CJHiVis* pParentVis)
+    internal static CJHiInteractorSurfaceModelPanSlice* ConstructPanSliceInteractor(CJHiInteractorSurfaceModelPanSlice* l, CJHiVis* pParentVis)
     {
         return (CJHiInteractorSurfaceModelPanSlice*)ConstructObject(l, 240u, pParentVis);
     }
 
-    internal static CJHiInteractorSurfaceModelSlice* epu(CJHiInteractorSurfaceModelSlice* l, CJHiVis* pParentVis)
+    internal static CJHiInteractorSurfaceModelSlice* ConstructSliceInteractor(CJHiInteractorSurfaceModelSlice* l, CJHiVis* pParentVis)
     {
         return (CJHiInteractorSurfaceModelSlice*)ConstructObject(l, 240u, pParentVis);
     }
@@ -69,32 +69,32 @@ internal unsafe partial class Module1
     /// <summary>
     /// A surface-model interactor is built only for a parent view; a null view gets none.
     /// </summary>
-    internal static bool ehp(CJHiVis* pParentVis)
+    internal static bool AcceptsPanoramaParent(CJHiVis* pParentVis)
     {
         return pParentVis != null;
     }
 
-    internal static bool elo(CJHiVis* pParentVis)
+    internal static bool AcceptsPanSliceParent(CJHiVis* pParentVis)
     {
-        return ehp(pParentVis);
+        return AcceptsPanoramaParent(pParentVis);
     }
 
-    internal static bool epx(CJHiVis* pParentVis)
+    internal static bool AcceptsSliceParent(CJHiVis* pParentVis)
     {
-        return ehp(pParentVis);
+        return AcceptsPanoramaParent(pParentVis);
     }
 
     /// <summary>
     /// The standard interactor answers for its own id, the interactor base and the shared base, the
     /// ids WriteSliceBaseClassIds writes after the slice base.
     /// </summary>
-    internal static bool eha(CJHiStandardInteractor* l, uint classId)
+    internal static bool IsInstanceOfStandardInteractor(CJHiStandardInteractor* l, uint classId)
     {
-        if (classId == egz())
+        if (classId == StandardInteractorTypeId())
         {
             return true;
         }
-        return classId == egt() || classId == ckb() || IsBaseObjectFlagged((CJObjectBase*)l, classId);
+        return classId == InteractorTypeId() || classId == ObjectTypeId() || IsBaseObjectFlagged((CJObjectBase*)l, classId);
     }
 
     internal static bool IsProjectControlClass(uint classId)
@@ -107,17 +107,17 @@ internal unsafe partial class Module1
         return IsHiRendererLandmarks3DClass(null, classId);
     }
 
-    internal static bool ewd(uint classId)
+    internal static bool IsOpticalImpressionClass(uint classId)
     {
         return classId == OpticalImpressionTypeId() || IsDataPluginClass(classId);
     }
 
-    internal static bool ewf(uint classId)
+    internal static bool IsRestorationClass(uint classId)
     {
         return classId == RestorationTypeId() || IsDataPluginClass(classId);
     }
 
-    internal static bool evg(uint classId)
+    internal static bool IsLandmarksClass(uint classId)
     {
         return classId == LandmarksTypeId() || IsDataPluginClass(classId);
     }

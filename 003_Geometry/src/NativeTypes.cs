@@ -212,12 +212,12 @@ internal struct CJHiVis
 }
 
 [NativeCppClass]
-internal struct InteractorParentLv
+internal struct PanSliceInteractorCreator
 {
 }
 
 [NativeCppClass]
-internal struct InteractorParentMm
+internal struct SliceInteractorCreator
 {
 }
 
@@ -242,7 +242,7 @@ internal struct ObjectRecordLj
 }
 
 [NativeCppClass]
-internal struct ObjectRecordLk
+internal struct PanoramaInteractorCreator
 {
 }
 
@@ -591,38 +591,38 @@ namespace std
     }
 
     [NativeCppClass]
-    internal struct ln
+    internal struct SliceLess
     {
     }
 
     [NativeCppClass]
-    internal struct lq
+    internal struct SliceValue
     {
     }
 
     [NativeCppClass]
-    internal struct ly
+    internal struct SliceNodeAllocator
     {
     }
 
     [NativeCppClass]
-    internal struct md
+    internal struct MeshSliceLess
     {
     }
 
     [NativeCppClass]
-    internal struct mj
+    internal struct MeshSliceValue
     {
     }
 
     [NativeCppClass]
-    internal struct mp
+    internal struct MeshSliceNodeAllocator
     {
     }
 
     [StructLayout(LayoutKind.Sequential, Size = 8)]
     [NativeCppClass]
-    internal struct lm
+    internal struct SliceSet
     {
         [StructLayout(LayoutKind.Sequential, Size = 8)]
         [NativeCppClass]
@@ -638,7 +638,7 @@ namespace std
     }
 
     [NativeCppClass]
-    internal struct lw
+    internal struct SliceTree
     {
         [StructLayout(LayoutKind.Sequential, Size = 24)]
         [NativeCppClass]
@@ -649,7 +649,7 @@ namespace std
 
     [StructLayout(LayoutKind.Sequential, Size = 8)]
     [NativeCppClass]
-    internal struct mc
+    internal struct MeshSliceSet
     {
         [StructLayout(LayoutKind.Sequential, Size = 8)]
         [NativeCppClass]
@@ -665,7 +665,7 @@ namespace std
     }
 
     [NativeCppClass]
-    internal struct mn
+    internal struct MeshSliceTree
     {
         [StructLayout(LayoutKind.Sequential, Size = 24)]
         [NativeCppClass]

@@ -50,16 +50,16 @@ internal unsafe partial class Module1
     internal static bool PerProcessInitialized;
     internal static bool PerAppDomainInitialized;
     internal static bool NativeStartupOwned;
-    internal static bool IsInitialized;
-    internal static int ErrorCount;
-    internal static int InitCount;
+    internal static bool UnloadRegistered;
+    internal static int ExitRegistered;
+    internal static int ExitGuard;
     internal static int ActiveDomainCount;
-    internal static CrtImplementationDetails.Progress.State LastProgress;
-    internal static CrtImplementationDetails.Progress.State PendingProgress;
-    internal static CrtImplementationDetails.Progress.State DefaultProgress;
-    internal static CrtImplementationDetails.Progress.State CurrentProgress;
-    internal static void* FiberPointer;
-    internal static int FiberCount;
+    internal static CrtImplementationDetails.Progress.State ExitProgress;
+    internal static CrtImplementationDetails.Progress.State RegistrationProgress;
+    internal static CrtImplementationDetails.Progress.State UnloadProgress;
+    internal static CrtImplementationDetails.Progress.State DomainInitProgress;
+    internal static void* GcHandleLockPointer;
+    internal static int GcHandleLockCount;
     internal static void* OnExitBegin;
     internal static void* OnExitEnd;
     internal static uint ExitListSize;
@@ -97,25 +97,25 @@ internal unsafe partial class Module1
 
     internal static void InitializeDefaultAppDomain()
     {
-        if (CurrentProgress != CrtImplementationDetails.Progress.State.NotStarted)
+        if (DomainInitProgress != CrtImplementationDetails.Progress.State.NotStarted)
         {
             throw new InvalidOperationException("The default appdomain is already initialized.");
         }
-        CurrentProgress = CrtImplementationDetails.Progress.State.Completed;
+        DomainInitProgress = CrtImplementationDetails.Progress.State.Completed;
     }
 
     internal static void UninitializeDefaultDomain()
     {
-        DefaultProgress = CrtImplementationDetails.Progress.State.Completed;
+        UnloadProgress = CrtImplementationDetails.Progress.State.Completed;
     }
 
     internal static void RegisterEventHandler(EventHandler handler)
     {
         AppDomain.CurrentDomain.DomainUnload += handler;
         AppDomain.CurrentDomain.ProcessExit += handler;
-        ErrorCount = 1;
-        IsInitialized = true;
-        PendingProgress = CrtImplementationDetails.Progress.State.Completed;
+        ExitRegistered = 1;
+        UnloadRegistered = true;
+        RegistrationProgress = CrtImplementationDetails.Progress.State.Completed;
     }
 
     internal static bool IsPerProcessInitRequired()
@@ -145,7 +145,7 @@ internal unsafe partial class Module1
             ((delegate*<void>)_encode_pointer(*entry))();
         }
         Marshal.FreeHGlobal((IntPtr)first);
-        ReleaseInitLock();
+        ReleaseGcHandle();
     }
 
     internal static void _exit_callback()
@@ -156,7 +156,7 @@ internal unsafe partial class Module1
             OnExitBegin = OnExitEnd = null;
             ExitListSize = 0;
         }
-        LastProgress = CrtImplementationDetails.Progress.State.Completed;
+        ExitProgress = CrtImplementationDetails.Progress.State.Completed;
     }
 
     internal static void _app_exit_callback()
@@ -185,27 +185,27 @@ internal unsafe partial class Module1
         }
     }
 
-    internal static void fio(string message, Exception innerException)
+    internal static void ThrowModuleLoadException(string message, Exception innerException)
     {
         throw new CrtImplementationDetails.ModuleLoadException(message, innerException);
     }
 
     internal static object GetGcHandleLock()
     {
-        return FiberPointer == null ? null : GCHandle.FromIntPtr((IntPtr)FiberPointer).Target;
+        return GcHandleLockPointer == null ? null : GCHandle.FromIntPtr((IntPtr)GcHandleLockPointer).Target;
     }
 
     internal static void StoreGcHandleLock(object lockObject)
     {
-        FiberPointer = GCHandle.ToIntPtr(GCHandle.Alloc(lockObject)).ToPointer();
+        GcHandleLockPointer = GCHandle.ToIntPtr(GCHandle.Alloc(lockObject)).ToPointer();
     }
 
     internal static void ClearGcHandle()
     {
-        if (FiberPointer != null)
+        if (GcHandleLockPointer != null)
         {
-            GCHandle.FromIntPtr((IntPtr)FiberPointer).Free();
-            FiberPointer = null;
+            GCHandle.FromIntPtr((IntPtr)GcHandleLockPointer).Free();
+            GcHandleLockPointer = null;
         }
     }
 

@@ -63,22 +63,22 @@ internal unsafe partial class Module1
         *(byte**)((byte*)iterator + 4) = next;
     }
 
-    internal static void enk(std.lm.const_iterator* l)
+    internal static void IncrementSliceSetConstIterator(std.SliceSet.const_iterator* l)
     {
         StepForward(l);
     }
 
-    internal static void enz(std.lm.const_iterator* l)
+    internal static void DecrementSliceSetConstIterator(std.SliceSet.const_iterator* l)
     {
         StepBack(l);
     }
 
-    internal static void erp(std.mc.const_iterator* l)
+    internal static void IncrementSetConstIterator(std.MeshSliceSet.const_iterator* l)
     {
         StepForward(l);
     }
 
-    internal static void esc(std.mc.const_iterator* l)
+    internal static void DecrementSetConstIterator(std.MeshSliceSet.const_iterator* l)
     {
         StepBack(l);
     }

@@ -40,7 +40,7 @@ namespace Tests.Geometry
             }
             *Module1.__imp_qApp = null;
             Module1.ClearGcHandle();
-            Module1.FiberCount = 0;
+            Module1.GcHandleLockCount = 0;
             Module1.OnExitBegin = Module1.OnExitEnd = Module1.__onexitbegin_app_domain = Module1.__onexitend_app_domain = null;
             Module1.PerProcessInitialized = Module1.PerAppDomainInitialized = Module1.NativeStartupOwned = false;
             Module1.__native_startup_state = __enative_startup_state.__uninitialized;
@@ -164,9 +164,9 @@ namespace Tests.Geometry
             Assert.True(Module1.TryExitGcHandleLock());
             Assert.False(Monitor.IsEntered(gate));
 
-            Module1.ReleaseInitLock();
+            Module1.ReleaseGcHandle();
             Assert.Same(gate, Module1.GetGcHandleLock());
-            Module1.ReleaseInitLock();
+            Module1.ReleaseGcHandle();
             Assert.False(Module1.HasGcHandle());
         }
 
@@ -276,9 +276,9 @@ namespace Tests.Geometry
             var parent = (CJHiVis*)view;
             var interactors = new[]
             {
-                Own(Module1.CreatePanoramaInteractor((ObjectRecordLk*)owner, parent)),
-                Own(Module1.CreatePanSliceInteractor((InteractorParentLv*)owner, parent)),
-                Own(Module1.CreateSliceInteractor((InteractorParentMm*)owner, parent)),
+                Own(Module1.CreatePanoramaInteractor((PanoramaInteractorCreator*)owner, parent)),
+                Own(Module1.CreatePanSliceInteractor((PanSliceInteractorCreator*)owner, parent)),
+                Own(Module1.CreateSliceInteractor((SliceInteractorCreator*)owner, parent)),
             };
             foreach (int* interactor in interactors)
             {
@@ -290,9 +290,9 @@ namespace Tests.Geometry
         public void InteractorIsNotCreatedWithoutAParentView()
         {
             byte* owner = Alloc(16);
-            Assert.True(Module1.CreatePanoramaInteractor((ObjectRecordLk*)owner, null) == null);
-            Assert.True(Module1.CreatePanSliceInteractor((InteractorParentLv*)owner, null) == null);
-            Assert.True(Module1.CreateSliceInteractor((InteractorParentMm*)owner, null) == null);
+            Assert.True(Module1.CreatePanoramaInteractor((PanoramaInteractorCreator*)owner, null) == null);
+            Assert.True(Module1.CreatePanSliceInteractor((PanSliceInteractorCreator*)owner, null) == null);
+            Assert.True(Module1.CreateSliceInteractor((SliceInteractorCreator*)owner, null) == null);
         }
 
         // G4: the project control.
@@ -472,7 +472,7 @@ namespace Tests.Geometry
                 Assert.IsType<InvalidOperationException>(error.InnerException);
                 Assert.Equal("The default appdomain is already initialized.", error.InnerException.Message);
                 Assert.Equal(0, Module1.ActiveDomainCount);
-                Assert.Equal(Progress.State.Completed, Module1.DefaultProgress);
+                Assert.Equal(Progress.State.Completed, Module1.UnloadProgress);
                 Assert.True(Module1.IsNativeModuleStopped());
             }
             finally
@@ -484,21 +484,21 @@ namespace Tests.Geometry
         [Fact]
         public void AppDomainExitRunsOnceUntilRearmed()
         {
-            Module1.ErrorCount = 1;
+            Module1.ExitRegistered = 1;
             Module1.ActiveDomainCount = 1;
             Module1.OnAppDomainExit(null, EventArgs.Empty);
-            Assert.Equal(Progress.State.Completed, Module1.DefaultProgress);
+            Assert.Equal(Progress.State.Completed, Module1.UnloadProgress);
             Assert.Equal(0, Module1.ActiveDomainCount);
 
             Module1.ResetUnloadProgressState();
             Module1.ActiveDomainCount = 1;
             Module1.OnAppDomainExit(null, EventArgs.Empty);
-            Assert.Equal(Progress.State.NotStarted, Module1.DefaultProgress);
+            Assert.Equal(Progress.State.NotStarted, Module1.UnloadProgress);
             Assert.Equal(1, Module1.ActiveDomainCount);
 
             Module1.ResetExitGuard();
             Module1.OnAppDomainExit(null, EventArgs.Empty);
-            Assert.Equal(Progress.State.Completed, Module1.DefaultProgress);
+            Assert.Equal(Progress.State.Completed, Module1.UnloadProgress);
             Assert.Equal(0, Module1.ActiveDomainCount);
         }
     }

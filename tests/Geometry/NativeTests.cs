@@ -335,23 +335,23 @@ namespace GeometryTests
             byte* tree = stackalloc byte[104];
             ThreeNodeTree(tree);
             int* iterators = stackalloc int[4];
-            std.lm.iterator* it = (std.lm.iterator*)iterators, end = (std.lm.iterator*)(iterators + 2);
-            var node = (std.lm.const_iterator*)it;
-            Assert.True(Module1.MakeListIterator((std.lm*)tree, it) == it);
-            Module1.MakeListIterator((std.lm*)tree, end);
-            Assert.True(Module1.GetListConstIteratorNode(node) == (std.lw._Node*)(tree + 8));
+            std.SliceSet.iterator* it = (std.SliceSet.iterator*)iterators, end = (std.SliceSet.iterator*)(iterators + 2);
+            var node = (std.SliceSet.const_iterator*)it;
+            Assert.True(Module1.MakeSliceSetIterator((std.SliceSet*)tree, it) == it);
+            Module1.MakeSliceSetIterator((std.SliceSet*)tree, end);
+            Assert.True(Module1.GetSliceSetConstIteratorNode(node) == (std.SliceTree._Node*)(tree + 8));
 
-            Assert.True(Module1.DecrementListIterator(it) == it);
-            Assert.True(Module1.GetListConstIteratorNode(node) == (std.lw._Node*)(tree + 80));
-            Module1.DecrementListIterator(it);
-            Module1.DecrementListIterator(it);
-            Assert.True(Module1.GetListConstIteratorNode(node) == (std.lw._Node*)(tree + 32));
-            Assert.True(Module1.AdvanceListIterator(it) == it);
-            Assert.True(Module1.GetListConstIteratorNode(node) == (std.lw._Node*)(tree + 56));
-            Assert.False(Module1.ListConstIteratorEquals(node, (std.lm.const_iterator*)end));
-            Module1.AdvanceListIterator(it);
-            Module1.AdvanceListIterator(it);
-            Assert.True(Module1.ListConstIteratorEquals(node, (std.lm.const_iterator*)end));
+            Assert.True(Module1.DecrementSliceSetIterator(it) == it);
+            Assert.True(Module1.GetSliceSetConstIteratorNode(node) == (std.SliceTree._Node*)(tree + 80));
+            Module1.DecrementSliceSetIterator(it);
+            Module1.DecrementSliceSetIterator(it);
+            Assert.True(Module1.GetSliceSetConstIteratorNode(node) == (std.SliceTree._Node*)(tree + 32));
+            Assert.True(Module1.AdvanceSliceSetIterator(it) == it);
+            Assert.True(Module1.GetSliceSetConstIteratorNode(node) == (std.SliceTree._Node*)(tree + 56));
+            Assert.False(Module1.SliceSetConstIteratorEquals(node, (std.SliceSet.const_iterator*)end));
+            Module1.AdvanceSliceSetIterator(it);
+            Module1.AdvanceSliceSetIterator(it);
+            Assert.True(Module1.SliceSetConstIteratorEquals(node, (std.SliceSet.const_iterator*)end));
         }
 
         [Fact]
@@ -360,23 +360,23 @@ namespace GeometryTests
             byte* tree = stackalloc byte[104];
             ThreeNodeTree(tree);
             int* iterators = stackalloc int[4];
-            std.mc.iterator* it = (std.mc.iterator*)iterators, end = (std.mc.iterator*)(iterators + 2);
-            var node = (std.mc.const_iterator*)it;
-            Assert.True(Module1.MakeSetIterator((std.mc*)tree, it) == it);
-            Module1.MakeSetIterator((std.mc*)tree, end);
-            Assert.True(Module1.GetSetConstIteratorNode(node) == (std.mn._Node*)(tree + 8));
+            std.MeshSliceSet.iterator* it = (std.MeshSliceSet.iterator*)iterators, end = (std.MeshSliceSet.iterator*)(iterators + 2);
+            var node = (std.MeshSliceSet.const_iterator*)it;
+            Assert.True(Module1.MakeSetIterator((std.MeshSliceSet*)tree, it) == it);
+            Module1.MakeSetIterator((std.MeshSliceSet*)tree, end);
+            Assert.True(Module1.GetSetConstIteratorNode(node) == (std.MeshSliceTree._Node*)(tree + 8));
 
             Assert.True(Module1.DecrementSetIterator(it) == it);
-            Assert.True(Module1.GetSetConstIteratorNode(node) == (std.mn._Node*)(tree + 80));
+            Assert.True(Module1.GetSetConstIteratorNode(node) == (std.MeshSliceTree._Node*)(tree + 80));
             Module1.DecrementSetIterator(it);
             Module1.DecrementSetIterator(it);
-            Assert.True(Module1.GetSetConstIteratorNode(node) == (std.mn._Node*)(tree + 32));
+            Assert.True(Module1.GetSetConstIteratorNode(node) == (std.MeshSliceTree._Node*)(tree + 32));
             Assert.True(Module1.AdvanceSetIterator(it) == it);
-            Assert.True(Module1.GetSetConstIteratorNode(node) == (std.mn._Node*)(tree + 56));
-            Assert.False(Module1.SetConstIteratorEquals(node, (std.mc.const_iterator*)end));
+            Assert.True(Module1.GetSetConstIteratorNode(node) == (std.MeshSliceTree._Node*)(tree + 56));
+            Assert.False(Module1.SetConstIteratorEquals(node, (std.MeshSliceSet.const_iterator*)end));
             Module1.AdvanceSetIterator(it);
             Module1.AdvanceSetIterator(it);
-            Assert.True(Module1.SetConstIteratorEquals(node, (std.mc.const_iterator*)end));
+            Assert.True(Module1.SetConstIteratorEquals(node, (std.MeshSliceSet.const_iterator*)end));
         }
 
         [Fact]
@@ -384,9 +384,9 @@ namespace GeometryTests
         {
             byte* tree = stackalloc byte[104];
             ThreeNodeTree(tree);
-            std.lw._Node* head = (std.lw._Node*)(tree + 8), a = head + 1, b = head + 2, c = head + 3;
-            Assert.True(*Module1.GetTreeSentinelNodePointer((std.lm*)tree) == b);
-            Assert.True(*Module1.GetTreeHeadNodePointer((std.lm*)tree) == c);
+            std.SliceTree._Node* head = (std.SliceTree._Node*)(tree + 8), a = head + 1, b = head + 2, c = head + 3;
+            Assert.True(*Module1.GetTreeSentinelNodePointer((std.SliceSet*)tree) == b);
+            Assert.True(*Module1.GetTreeHeadNodePointer((std.SliceSet*)tree) == c);
             Assert.True(*Module1.GetTreeNodeHeadLink(b) == a);
             Assert.True(*Module1.GetTreeNodeLeftLink(a) == b);
             Assert.True(*Module1.GetTreeNodeRightLink(b) == c);
@@ -394,13 +394,13 @@ namespace GeometryTests
             Assert.Equal(0, *Module1.GetTreeNodeLeafFlag(b));
             Assert.True(Module1.GetTreeNodeValuePointer(b) == (byte*)b + 12);
 
-            std.mn._Node* sa = (std.mn._Node*)a, sb = (std.mn._Node*)b, sc = (std.mn._Node*)c;
-            Assert.True(*Module1.GetSetSentinelNodePointer((std.mc*)tree) == sb);
-            Assert.True(*Module1.GetSetHeadNodePointer((std.mc*)tree) == sc);
+            std.MeshSliceTree._Node* sa = (std.MeshSliceTree._Node*)a, sb = (std.MeshSliceTree._Node*)b, sc = (std.MeshSliceTree._Node*)c;
+            Assert.True(*Module1.GetSetSentinelNodePointer((std.MeshSliceSet*)tree) == sb);
+            Assert.True(*Module1.GetSetHeadNodePointer((std.MeshSliceSet*)tree) == sc);
             Assert.True(*Module1.GetSetNodeHeadLink(sb) == sa);
             Assert.True(*Module1.GetSetNodeLeftLink(sa) == sb);
             Assert.True(*Module1.GetSetNodeRightLink(sb) == sc);
-            Assert.Equal(1, *Module1.GetSetNodeLeafFlag((std.mn._Node*)head));
+            Assert.Equal(1, *Module1.GetSetNodeLeafFlag((std.MeshSliceTree._Node*)head));
             Assert.Equal(0, *Module1.GetSetNodeLeafFlag(sb));
             Assert.True(Module1.GetSetTreeNodeValuePointer(sb) == (byte*)b + 12);
         }
@@ -538,11 +538,11 @@ namespace GeometryTests
             // Three iterators on the same node: of container 0x1000, of container 0x2000, of none.
             int* node = stackalloc int[6];
             int* iterators = stackalloc int[] { 0x1000, (int)node, 0x2000, (int)node, 0, (int)node };
-            var list = (std.lm.const_iterator*)iterators;
-            var set = (std.mc.const_iterator*)iterators;
+            var list = (std.SliceSet.const_iterator*)iterators;
+            var set = (std.MeshSliceSet.const_iterator*)iterators;
 
-            Assert.Throws<ArgumentException>(() => Module1.ListConstIteratorEquals(list, list + 1));
-            Assert.Throws<ArgumentException>(() => Module1.ListConstIteratorEquals(list + 2, list + 2));
+            Assert.Throws<ArgumentException>(() => Module1.SliceSetConstIteratorEquals(list, list + 1));
+            Assert.Throws<ArgumentException>(() => Module1.SliceSetConstIteratorEquals(list + 2, list + 2));
             Assert.Throws<ArgumentException>(() => Module1.SetConstIteratorEquals(set, set + 1));
             Assert.Throws<ArgumentException>(() => Module1.SetConstIteratorEquals(set + 2, set + 2));
         }

@@ -5,7 +5,6 @@ using System.Runtime.InteropServices;
 using System.Runtime.CompilerServices;
 using System.Runtime.ConstrainedExecution;
 using Microsoft.VisualC;
-using ManagedStringRoot = StringHandle;
 
 #pragma warning disable 0626
 #pragma warning disable 0649
@@ -128,47 +127,47 @@ internal partial class Module1
 
     internal static void ResetExitRegistered()
     {
-        // Clears the ErrorCount value that OnAppDomainExit tests before it runs.
-        ErrorCount = 0;
+        // Clears the ExitRegistered value that OnAppDomainExit tests before it runs.
+        ExitRegistered = 0;
     }
 
     internal static void ResetExitGuard()
     {
-        // Clearing InitCount lets OnAppDomainExit run again after it has already fired once.
-        InitCount = 0;
+        // Clearing ExitGuard lets OnAppDomainExit run again after it has already fired once.
+        ExitGuard = 0;
     }
 
     internal static void ResetUnloadRegistered()
     {
-        IsInitialized = false;
+        UnloadRegistered = false;
     }
 
     internal static void ResetExitProgressState()
     {
         // Puts this progress field back to NotStarted so the matching step can run again.
-        LastProgress = CrtImplementationDetails.Progress.State.NotStarted;
+        ExitProgress = CrtImplementationDetails.Progress.State.NotStarted;
     }
 
     internal static void ResetRegistrationState()
     {
-        PendingProgress = CrtImplementationDetails.Progress.State.NotStarted;
+        RegistrationProgress = CrtImplementationDetails.Progress.State.NotStarted;
     }
 
     internal static void ResetUnloadProgressState()
     {
-        DefaultProgress = CrtImplementationDetails.Progress.State.NotStarted;
+        UnloadProgress = CrtImplementationDetails.Progress.State.NotStarted;
     }
 
     internal static void ResetDomainInitState()
     {
-        CurrentProgress = CrtImplementationDetails.Progress.State.NotStarted;
+        DomainInitProgress = CrtImplementationDetails.Progress.State.NotStarted;
     }
 
     internal static unsafe void ReportAppDomainInitFailure(CrtImplementationDetails.LanguageSupport* support)
     {
         // The message is set before initializing the default app domain, so a failure there
         // reports this text.
-        SetHandleTarget((ManagedStringRoot*)support, "The C++ module failed to load while attempting to initialize the default appdomain.\n");
+        SetHandleTarget((StringHandle*)support, "The C++ module failed to load while attempting to initialize the default appdomain.\n");
         InitializeDefaultAppDomain();
     }
 
@@ -177,7 +176,7 @@ internal partial class Module1
     {
         // OnAppDomainExit is subscribed only after the message is set, so a failed registration
         // carries this text.
-        SetHandleTarget((ManagedStringRoot*)support, "The C++ module failed to load during registration for the unload events.\n");
+        SetHandleTarget((StringHandle*)support, "The C++ module failed to load during registration for the unload events.\n");
         RegisterEventHandler(new EventHandler(OnAppDomainExit));
     }
 
@@ -208,10 +207,10 @@ internal partial class Module1
     [PrePrepareMethod]
     internal static void OnAppDomainExit(object source, EventArgs arguments)
     {
-        // Runs at most once per armed state: it needs ErrorCount to be non-zero, and InitCount
-        // must flip from 0 to 1. A repeated exit event sees InitCount already 1 and does nothing.
+        // Runs at most once per armed state: it needs ExitRegistered to be non-zero, and ExitGuard
+        // must flip from 0 to 1. A repeated exit event sees ExitGuard already 1 and does nothing.
         // ResetExitRegistered and ResetExitGuard clear these two fields.
-        if (ErrorCount != 0 && Interlocked.Exchange(ref InitCount, 1) == 0)
+        if (ExitRegistered != 0 && Interlocked.Exchange(ref ExitGuard, 1) == 0)
         {
             // The decrement happens before the exit callback and its result is kept, so only the
             // domain that takes the count to zero uninitializes the default domain.
@@ -264,7 +263,7 @@ internal partial class Module1
         {
             // The message is stored before any step that can throw, so the failure path reports it
             // together with the caught exception.
-            SetHandleTarget((ManagedStringRoot*)support, "The C++ module failed to load.\n");
+            SetHandleTarget((StringHandle*)support, "The C++ module failed to load.\n");
             RuntimeHelpers.PrepareConstrainedRegions();
             try
             {
@@ -284,7 +283,7 @@ internal partial class Module1
             {
                 HandleInitFailure(support, ex);
             }
-            fio(GetHandleTarget((ManagedStringRoot*)support), ex);
+            ThrowModuleLoadException(GetHandleTarget((StringHandle*)support), ex);
         }
         catch
         {
@@ -292,29 +291,29 @@ internal partial class Module1
             {
                 HandleInitFailure(support, null);
             }
-            fio(GetHandleTarget((ManagedStringRoot*)support), (Exception)null);
+            ThrowModuleLoadException(GetHandleTarget((StringHandle*)support), (Exception)null);
         }
     }
 
     internal static unsafe CrtImplementationDetails.LanguageSupport* BeginLanguageSupport(CrtImplementationDetails.LanguageSupport* support)
     {
         // Allocates a GC handle that EndLanguageSupport frees, so each begin needs one end.
-        AllocateGCHandle((ManagedStringRoot*)support);
+        AllocateGCHandle((StringHandle*)support);
         return support;
     }
 
     internal static unsafe void EndLanguageSupport(CrtImplementationDetails.LanguageSupport* support)
     {
-        FreeGCHandle((ManagedStringRoot*)support);
+        FreeGCHandle((StringHandle*)support);
     }
 
     [DebuggerStepThrough]
     internal static unsafe ValueType GetGcHandleTarget()
     {
         // Returns the GCHandle boxed as a ValueType, or null when no pointer is stored.
-        if (FiberPointer != null)
+        if (GcHandleLockPointer != null)
         {
-            IntPtr handle = new IntPtr(FiberPointer);
+            IntPtr handle = new IntPtr(GcHandleLockPointer);
             return GCHandle.FromIntPtr(handle);
         }
         return null;
@@ -331,17 +330,17 @@ internal partial class Module1
     internal static unsafe void EnsureGcHandle()
     {
         // The lock object and counters are reset only on first use. Each later call just adds one
-        // to FiberCount.
+        // to GcHandleLockCount.
         if (!HasGcHandle())
         {
             object lockObject = new object();
-            FiberPointer = null;
+            GcHandleLockPointer = null;
             StoreGcHandleLock(lockObject);
-            FiberCount = 0;
+            GcHandleLockCount = 0;
         }
-        // Every call must be matched by one ReleaseInitLock. The handle is cleared only when the
+        // Every call must be matched by one ReleaseGcHandle. The handle is cleared only when the
         // count returns to zero.
-        FiberCount = FiberCount + 1;
+        GcHandleLockCount = GcHandleLockCount + 1;
     }
 
     [DebuggerStepThrough]
@@ -383,12 +382,12 @@ internal partial class Module1
     }
 
     [DebuggerStepThrough]
-    internal static void ReleaseInitLock()
+    internal static void ReleaseGcHandle()
     {
         // Clearing at zero assumes calls are paired with EnsureGcHandle. An extra release would
         // clear the handle while another user still holds it.
-        FiberCount = FiberCount - 1;
-        if (FiberCount == 0)
+        GcHandleLockCount = GcHandleLockCount - 1;
+        if (GcHandleLockCount == 0)
         {
             ClearGcHandle();
         }
