@@ -40,8 +40,8 @@ static unsafe class Program
             foreach (int gray in new[] { values[1], values[0], values[0] + 300, 4080 })
             {
                 int index = Math.Min(gray, 4095) / 16;
-                HiLib.Geometry.ra c = technique->Lut->Entries[index];
-                HiLib.Geometry.ra g = technique->GradientLut->Entries[index];
+                HiLib.Geometry.LutEntry c = technique->Lut->Entries[index];
+                HiLib.Geometry.LutEntry g = technique->GradientLut->Entries[index];
                 Console.WriteLine("    gray {0,4}: colour RGBA {1},{2},{3},{4}  gradient RGBA {5},{6},{7},{8}", gray, c.R, c.G, c.B, c.A, g.R, g.G, g.B, g.A);
             }
             technique->SetLookUpTables(null, null);

@@ -8,15 +8,15 @@ namespace A10Proto.VisualizationCommon
 {
     public unsafe struct VolumeRenderingTechniqueBase
     {
-        public qz* Lut;
-        public qz* GradientLut;
+        public LookUpTable* Lut;
+        public LookUpTable* GradientLut;
         public int IsoValue;
         public int Color;
 
         /// <summary>
         /// Takes the tables, releasing the ones it held before.
         /// </summary>
-        public void SetLookUpTables(qz* lut, qz* gradientLut)
+        public void SetLookUpTables(LookUpTable* lut, LookUpTable* gradientLut)
         {
             Marshal.FreeHGlobal((System.IntPtr)Lut);
             Marshal.FreeHGlobal((System.IntPtr)GradientLut);

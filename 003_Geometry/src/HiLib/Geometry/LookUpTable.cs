@@ -6,7 +6,7 @@ namespace HiLib.Geometry
     /// One RGBA entry of a look-up table.
     /// </summary>
     [StructLayout(LayoutKind.Sequential, Size = 4)]
-    public struct ra
+    public struct LutEntry
     {
         public byte R;
         public byte G;
@@ -19,9 +19,9 @@ namespace HiLib.Geometry
     /// Entries points at, so one Marshal.FreeHGlobal releases both.
     /// </summary>
     [StructLayout(LayoutKind.Sequential)]
-    public unsafe struct qz
+    public unsafe struct LookUpTable
     {
         public int Count;
-        public ra* Entries;
+        public LutEntry* Entries;
     }
 }

@@ -55,7 +55,7 @@ public abstract class LutElement
         get { return m_LutSize; }
     }
 
-    public abstract unsafe qz* CreateLut(ra* colorScale);
+    public abstract unsafe LookUpTable* CreateLut(LutEntry* colorScale);
 
 }
 

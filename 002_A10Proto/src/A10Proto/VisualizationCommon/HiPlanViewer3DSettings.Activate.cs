@@ -20,12 +20,12 @@ namespace A10Proto.VisualizationCommon
         /// <summary>
         /// The table of all elements in order, or null for an empty definition.
         /// </summary>
-        private static unsafe qz* Compose(List<LutElement> definition)
+        private static unsafe LookUpTable* Compose(List<LutElement> definition)
         {
-            qz* table = null;
+            LookUpTable* table = null;
             foreach (LutElement element in definition)
             {
-                qz* next = element.CreateLut(table != null ? table->Entries : null);
+                LookUpTable* next = element.CreateLut(table != null ? table->Entries : null);
                 Marshal.FreeHGlobal((System.IntPtr)table);
                 table = next;
             }

@@ -9,7 +9,7 @@ public partial class GaussLutElement
     /// Entry i is gray value i*Scale: CenterColor and CenterAlpha weighted by the Gauss curve of
     /// (gray - Center) / Radius, then combined with colorScale by Operation.
     /// </summary>
-    public override unsafe qz* CreateLut(ra* colorScale)
+    public override unsafe LookUpTable* CreateLut(LutEntry* colorScale)
     {
         return LutTable.Create(this, colorScale, gray =>
         {
@@ -25,16 +25,16 @@ public partial class LinearLutElement
     /// Entry i is gray value i*Scale: from Start to End the colour and alpha run linearly from the
     /// start values to the end values; outside that range the entry is empty.
     /// </summary>
-    public override unsafe qz* CreateLut(ra* colorScale)
+    public override unsafe LookUpTable* CreateLut(LutEntry* colorScale)
     {
         return LutTable.Create(this, colorScale, gray =>
         {
             if (gray < m_Start || gray > m_End)
             {
-                return new ra();
+                return new LutEntry();
             }
             double t = m_End == m_Start ? 0.0 : (double)(gray - m_Start) / (m_End - m_Start);
-            return new ra
+            return new LutEntry
             {
                 R = (byte)Math.Round(m_StartColor.R + t * (m_EndColor.R - m_StartColor.R)),
                 G = (byte)Math.Round(m_StartColor.G + t * (m_EndColor.G - m_StartColor.G)),
@@ -47,9 +47,9 @@ public partial class LinearLutElement
 
 static class LutTable
 {
-    public static ra Entry(Color color, byte alpha, double weight)
+    public static LutEntry Entry(Color color, byte alpha, double weight)
     {
-        return new ra
+        return new LutEntry
         {
             R = (byte)Math.Round(color.R * weight),
             G = (byte)Math.Round(color.G * weight),
@@ -62,15 +62,15 @@ static class LutTable
     /// Builds the element's LutSize entries and combines each channel with the same entry of
     /// previous, the table of the elements before it (null for the first).
     /// </summary>
-    public static unsafe qz* Create(LutElement element, ra* previous, Func<int, ra> entryAt)
+    public static unsafe LookUpTable* Create(LutElement element, LutEntry* previous, Func<int, LutEntry> entryAt)
     {
         int size = element.LutSize;
-        qz* table = (qz*)Marshal.AllocHGlobal(sizeof(qz) + size * sizeof(ra));
+        LookUpTable* table = (LookUpTable*)Marshal.AllocHGlobal(sizeof(LookUpTable) + size * sizeof(LutEntry));
         table->Count = size;
-        table->Entries = (ra*)(table + 1);
+        table->Entries = (LutEntry*)(table + 1);
         for (int i = 0; i < size; i++)
         {
-            ra entry = entryAt(i * element.Scale);
+            LutEntry entry = entryAt(i * element.Scale);
             if (previous != null)
             {
                 entry.R = Combine(element.Operation, entry.R, previous[i].R);
