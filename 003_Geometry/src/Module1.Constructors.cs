@@ -94,7 +94,7 @@ internal unsafe partial class Module1
         {
             return true;
         }
-        return classId == InteractorTypeId() || classId == ObjectTypeId() || IsBaseObjectFlagged((CJObjectBase*)l, classId);
+        return classId == InteractorTypeId() || classId == ObjectTypeId() || IsKindOfBase((CJObjectBase*)l, classId);
     }
 
     internal static bool IsProjectControlClass(uint classId)
@@ -124,7 +124,7 @@ internal unsafe partial class Module1
 
     private static bool IsDataPluginClass(uint classId)
     {
-        return classId == PluginTypeId() || classId == SharedBaseTypeId() || IsBaseObjectFlagged(null, classId);
+        return classId == PluginTypeId() || classId == SharedBaseTypeId() || IsKindOfBase(null, classId);
     }
 
     /// <summary>

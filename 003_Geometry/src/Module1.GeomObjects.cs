@@ -11,11 +11,11 @@ internal unsafe partial class Module1{
     /// </summary>
     internal static Pnt3dSingle* Add(Pnt3dSingle* left, Pnt3dSingle* result, Pnt3dSingle* right){
         *((float*)result + 0) = default;
-        *((float*)(*(byte**)&result + 4)) = default;
-        *((float*)(*(byte**)&result + 8)) = default;
-        *((float*)result + 0) = ((float)(*((float*)right + 0) + *((float*)left + 0)));
-        *((float*)(*(byte**)&result + 4)) = ((float)(*((float*)(*(byte**)&right + 4)) + *((float*)(*(byte**)&left + 4))));
-        *((float*)(*(byte**)&result + 8)) = ((float)(*((float*)(*(byte**)&right + 8)) + *((float*)(*(byte**)&left + 8))));
+        *((float*)result + 1) = default;
+        *((float*)result + 2) = default;
+        *((float*)result + 0) = *((float*)right + 0) + *((float*)left + 0);
+        *((float*)result + 1) = *((float*)right + 1) + *((float*)left + 1);
+        *((float*)result + 2) = *((float*)right + 2) + *((float*)left + 2);
         return result;
     }
 
@@ -25,26 +25,26 @@ internal unsafe partial class Module1{
     /// </summary>
     internal static Pnt3dSingle* Subtract(Pnt3dSingle* left, Pnt3dSingle* result, Pnt3dSingle* right){
         *((float*)result + 0) = default;
-        *((float*)(*(byte**)&result + 4)) = default;
-        *((float*)(*(byte**)&result + 8)) = default;
-        *((float*)result + 0) = ((float)(*((float*)left + 0) - *((float*)right + 0)));
-        *((float*)(*(byte**)&result + 4)) = ((float)(*((float*)(*(byte**)&left + 4)) - *((float*)(*(byte**)&right + 4))));
-        *((float*)(*(byte**)&result + 8)) = ((float)(*((float*)(*(byte**)&left + 8)) - *((float*)(*(byte**)&right + 8))));
+        *((float*)result + 1) = default;
+        *((float*)result + 2) = default;
+        *((float*)result + 0) = *((float*)left + 0) - *((float*)right + 0);
+        *((float*)result + 1) = *((float*)left + 1) - *((float*)right + 1);
+        *((float*)result + 2) = *((float*)left + 2) - *((float*)right + 2);
         return result;
     }
 
     /// <summary>
-    /// Multiplies each component by the value tVal points to. For example, (1,2,3) scaled by 2
+    /// Multiplies each component by the value factor points to. For example, (1,2,3) scaled by 2
     /// gives (2,4,6). result is cleared first, so it must not overlap point or the float behind
-    /// tVal.
+    /// factor.
     /// </summary>
-    internal static Pnt3dSingle* Scale(Pnt3dSingle* point, Pnt3dSingle* result, float* tVal){
+    internal static Pnt3dSingle* Scale(Pnt3dSingle* point, Pnt3dSingle* result, float* factor){
         *((float*)result + 0) = default;
-        *((float*)(*(byte**)&result + 4)) = default;
-        *((float*)(*(byte**)&result + 8)) = default;
-        *((float*)result + 0) = ((float)(*tVal * *((float*)point + 0)));
-        *((float*)(*(byte**)&result + 4)) = ((float)(*((float*)(*(byte**)&point + 4)) * *tVal));
-        *((float*)(*(byte**)&result + 8)) = ((float)(*((float*)(*(byte**)&point + 8)) * *tVal));
+        *((float*)result + 1) = default;
+        *((float*)result + 2) = default;
+        *((float*)result + 0) = *factor * *((float*)point + 0);
+        *((float*)result + 1) = *((float*)point + 1) * *factor;
+        *((float*)result + 2) = *((float*)point + 2) * *factor;
         return result;
     }
 
@@ -54,11 +54,11 @@ internal unsafe partial class Module1{
     /// </summary>
     internal static Pnt3dSingle* Negate(Pnt3dSingle* point, Pnt3dSingle* result){
         *((float*)result + 0) = default;
-        *((float*)(*(byte**)&result + 4)) = default;
-        *((float*)(*(byte**)&result + 8)) = default;
+        *((float*)result + 1) = default;
+        *((float*)result + 2) = default;
         *((float*)result + 0) = -*((float*)point + 0);
-        *((float*)(*(byte**)&result + 4)) = -*((float*)(*(byte**)&point + 4));
-        *((float*)(*(byte**)&result + 8)) = -*((float*)(*(byte**)&point + 8));
+        *((float*)result + 1) = -*((float*)point + 1);
+        *((float*)result + 2) = -*((float*)point + 2);
         return result;
     }
 
@@ -75,16 +75,16 @@ internal unsafe partial class Module1{
             return true;
         }
         
-        return IsBaseObjectFlagged((CJObjectBase*)obj, classId);
+        return IsKindOfBase((CJObjectBase*)obj, classId);
     }
 
     /// <summary>
-    /// Writes the own id first, then lets SetBaseObjectHandle add the rest. The ids written here
+    /// Writes the own id first, then lets WriteBaseClassIds add the rest. The ids written here
     /// must match the ids IsKindOf accepts outright, so change both together.
     /// </summary>
     internal static void WriteClassIds(BaseObject* obj, ClassIdContainer* rContainer){
-        SetHandleFlags(rContainer, BaseObjectClassId());
-        SetBaseObjectHandle((CJObjectBase*)obj, rContainer);
+        AddClassId(rContainer, BaseObjectClassId());
+        WriteBaseClassIds((CJObjectBase*)obj, rContainer);
     }
 
     /// <summary>
@@ -107,8 +107,6 @@ internal unsafe partial class Module1{
             // The loop runs up to GetPointCount rather than the vector size, and it reads that
             // count again after every point.
             if (0 < GetPointCount(buffer)){
-                Vector3F* translationY = (Vector3F*)((byte*)vTranslation + 4);
-                Vector3F* translationZ = (Vector3F*)((byte*)vTranslation + 8);
                 Int32 offset = 0;
                 do{
                     UInt32 begin = (UInt32)(*(Int32*)((byte*)points + 4));
@@ -122,20 +120,20 @@ internal unsafe partial class Module1{
                     // offset grows by 12 per point, so it always equals index times 12 from the
                     // vector's begin. The begin is read again on each pass.
                     Pnt3dSingle* point = (Pnt3dSingle*)(offset + *(Int32*)((byte*)points + 4));
-                    *((float*)point + 0) = ((float)(*((float*)point + 0) + *((float*)vTranslation + 0)));
-                    *((float*)point + 1) = ((float)(*((float*)point + 1) + *(float*)translationY));
-                    *((float*)point + 2) = ((float)(*(float*)translationZ + *((float*)point + 2)));
+                    *((float*)point + 0) = *((float*)point + 0) + *((float*)vTranslation + 0);
+                    *((float*)point + 1) = *((float*)point + 1) + *((float*)vTranslation + 1);
+                    *((float*)point + 2) = *((float*)vTranslation + 2) + *((float*)point + 2);
                     index = index + 1;
                     offset = offset + 12;
                 } while (index < GetPointCount(buffer));
             }
             
-            *((float*)(*(byte**)&buffer + 4)) = ((float)(*((float*)vTranslation + 0) + *((float*)(*(byte**)&buffer + 4))));
-            *((float*)(*(byte**)&buffer + 4 + 4)) = ((float)(*((float*)(*(byte**)&buffer + 4 + 4)) + *((float*)(*(byte**)&vTranslation + 4))));
-            *((float*)(*(byte**)&buffer + 4 + 8)) = ((float)(*((float*)(*(byte**)&buffer + 4 + 8)) + *((float*)(*(byte**)&vTranslation + 8))));
-            *((float*)(*(byte**)&buffer + 16)) = ((float)(*((float*)(*(byte**)&buffer + 16)) + *((float*)vTranslation + 0)));
-            *((float*)(*(byte**)&buffer + 16 + 4)) = ((float)(*((float*)(*(byte**)&vTranslation + 4)) + *((float*)(*(byte**)&buffer + 16 + 4))));
-            *((float*)(*(byte**)&buffer + 16 + 8)) = ((float)(*((float*)(*(byte**)&vTranslation + 8)) + *((float*)(*(byte**)&buffer + 16 + 8))));
+            *(float*)((byte*)buffer + 4) = *((float*)vTranslation + 0) + *(float*)((byte*)buffer + 4);
+            *(float*)((byte*)buffer + 8) = *(float*)((byte*)buffer + 8) + *((float*)vTranslation + 1);
+            *(float*)((byte*)buffer + 12) = *(float*)((byte*)buffer + 12) + *((float*)vTranslation + 2);
+            *(float*)((byte*)buffer + 16) = *(float*)((byte*)buffer + 16) + *((float*)vTranslation + 0);
+            *(float*)((byte*)buffer + 20) = *((float*)vTranslation + 1) + *(float*)((byte*)buffer + 20);
+            *(float*)((byte*)buffer + 24) = *((float*)vTranslation + 2) + *(float*)((byte*)buffer + 24);
         }
         
     }
@@ -145,9 +143,9 @@ internal unsafe partial class Module1{
     /// Because the values are copied, later changes to the mesh do not reach result.
     /// </summary>
     internal static Vector3F* GetBoundsMin(SurfaceMesh* mesh, Vector3F* result){
-        *((float*)result + 0) = *((float*)(*(byte**)&mesh + 4));
-        *((float*)(*(byte**)&result + 4)) = *((float*)(*(byte**)&mesh + 8));
-        *((float*)(*(byte**)&result + 8)) = *((float*)(*(byte**)&mesh + 12));
+        *((float*)result + 0) = *(float*)((byte*)mesh + 4);
+        *((float*)result + 1) = *(float*)((byte*)mesh + 8);
+        *((float*)result + 2) = *(float*)((byte*)mesh + 12);
         return result;
     }
 
@@ -156,9 +154,9 @@ internal unsafe partial class Module1{
     /// the minimum.
     /// </summary>
     internal static Vector3F* GetBoundsMax(SurfaceMesh* mesh, Vector3F* result){
-        *((float*)result + 0) = *((float*)(*(byte**)&mesh + 16));
-        *((float*)(*(byte**)&result + 4)) = *((float*)(*(byte**)&mesh + 20));
-        *((float*)(*(byte**)&result + 8)) = *((float*)(*(byte**)&mesh + 24));
+        *((float*)result + 0) = *(float*)((byte*)mesh + 16);
+        *((float*)result + 1) = *(float*)((byte*)mesh + 20);
+        *((float*)result + 2) = *(float*)((byte*)mesh + 24);
         return result;
     }
 
@@ -224,15 +222,12 @@ internal unsafe partial class Module1{
             return true;
         }
 
-        bool result;        
         if (classId == ContainerObjectClassId()){
-            result = true;
+            return true;
         }
         else{
-            result = IsBaseObjectFlagged((CJObjectBase*)obj, classId);
+            return IsKindOfBase((CJObjectBase*)obj, classId);
         }
-
-        return result;
     }
 
     /// <summary>
@@ -240,9 +235,9 @@ internal unsafe partial class Module1{
     /// handle.
     /// </summary>
     internal static void WriteClassIds(Pointcloud* obj, ClassIdContainer* rContainer){
-        SetHandleFlags(rContainer, PointcloudClassId());
-        SetHandleFlags(rContainer, ContainerObjectClassId());
-        SetBaseObjectHandle((CJObjectBase*)obj, rContainer);
+        AddClassId(rContainer, PointcloudClassId());
+        AddClassId(rContainer, ContainerObjectClassId());
+        WriteBaseClassIds((CJObjectBase*)obj, rContainer);
     }
 
     internal static UInt32 GetClassId(ContainerObject* obj){
@@ -255,12 +250,12 @@ internal unsafe partial class Module1{
             return true;
         }
         
-        return IsBaseObjectFlagged((CJObjectBase*)obj, classId);
+        return IsKindOfBase((CJObjectBase*)obj, classId);
     }
 
     internal static void WriteClassIds(ContainerObject* obj, ClassIdContainer* rContainer){
-        SetHandleFlags(rContainer, ContainerObjectClassId());
-        SetBaseObjectHandle((CJObjectBase*)obj, rContainer);
+        AddClassId(rContainer, ContainerObjectClassId());
+        WriteBaseClassIds((CJObjectBase*)obj, rContainer);
     }
 
     /// <summary>
@@ -327,21 +322,18 @@ internal unsafe partial class Module1{
             return true;
         }
         
-        bool result;
         if (classId == LayersForABCAttributeClassId()){
-            result = true;
+            return true;
         }
         else{
-            result = IsBaseObjectFlagged((CJObjectBase*)obj, classId);
+            return IsKindOfBase((CJObjectBase*)obj, classId);
         }
-
-        return result;
     }
 
     internal static void WriteClassIds(ProjectAttributeManager* obj, ClassIdContainer* rContainer){
-        SetHandleFlags(rContainer, ProjectAttributeManagerClassId());
-        SetHandleFlags(rContainer, LayersForABCAttributeClassId());
-        SetBaseObjectHandle((CJObjectBase*)obj, rContainer);
+        AddClassId(rContainer, ProjectAttributeManagerClassId());
+        AddClassId(rContainer, LayersForABCAttributeClassId());
+        WriteBaseClassIds((CJObjectBase*)obj, rContainer);
     }
 
     internal static UInt32 GetClassId(LayersForABCAttribute* obj){
@@ -354,12 +346,12 @@ internal unsafe partial class Module1{
             return true;
         }
         
-        return IsBaseObjectFlagged((CJObjectBase*)obj, classId);
+        return IsKindOfBase((CJObjectBase*)obj, classId);
     }
 
     internal static void WriteClassIds(LayersForABCAttribute* obj, ClassIdContainer* rContainer){
-        SetHandleFlags(rContainer, LayersForABCAttributeClassId());
-        SetBaseObjectHandle((CJObjectBase*)obj, rContainer);
+        AddClassId(rContainer, LayersForABCAttributeClassId());
+        WriteBaseClassIds((CJObjectBase*)obj, rContainer);
     }
 
     internal static UInt32 GetClassId(ZMapOptionsAttribute* obj){
@@ -372,21 +364,18 @@ internal unsafe partial class Module1{
             return true;
         }
         
-        bool result;
         if (classId == LayersForABCAttributeClassId()){
-            result = true;
+            return true;
         }
         else{
-            result = IsBaseObjectFlagged((CJObjectBase*)obj, classId);
+            return IsKindOfBase((CJObjectBase*)obj, classId);
         }
-
-        return result;
     }
 
     internal static void WriteClassIds(ZMapOptionsAttribute* obj, ClassIdContainer* rContainer){
-        SetHandleFlags(rContainer, ZMapOptionsAttributeClassId());
-        SetHandleFlags(rContainer, LayersForABCAttributeClassId());
-        SetBaseObjectHandle((CJObjectBase*)obj, rContainer);
+        AddClassId(rContainer, ZMapOptionsAttributeClassId());
+        AddClassId(rContainer, LayersForABCAttributeClassId());
+        WriteBaseClassIds((CJObjectBase*)obj, rContainer);
     }
 
     internal static UInt32 GetClassId(AbsZMapAttribute* obj){
@@ -399,21 +388,18 @@ internal unsafe partial class Module1{
             return true;
         }
         
-        bool result;
         if (classId == SimpleTransAttributeClassId()){
-            result = true;
+            return true;
         }
         else{
-            result = IsBaseObjectFlagged((CJObjectBase*)obj, classId);
+            return IsKindOfBase((CJObjectBase*)obj, classId);
         }
-
-        return result;
     }
 
     internal static void WriteClassIds(AbsZMapAttribute* obj, ClassIdContainer* rContainer){
-        SetHandleFlags(rContainer, AbsZMapAttributeClassId());
-        SetHandleFlags(rContainer, SimpleTransAttributeClassId());
-        SetBaseObjectHandle((CJObjectBase*)obj, rContainer);
+        AddClassId(rContainer, AbsZMapAttributeClassId());
+        AddClassId(rContainer, SimpleTransAttributeClassId());
+        WriteBaseClassIds((CJObjectBase*)obj, rContainer);
     }
 
     internal static UInt32 GetClassId(SimpleTransAttribute* obj){
@@ -426,12 +412,12 @@ internal unsafe partial class Module1{
             return true;
         }
         
-        return IsBaseObjectFlagged((CJObjectBase*)obj, classId);
+        return IsKindOfBase((CJObjectBase*)obj, classId);
     }
 
     internal static void WriteClassIds(SimpleTransAttribute* obj, ClassIdContainer* rContainer){
-        SetHandleFlags(rContainer, SimpleTransAttributeClassId());
-        SetBaseObjectHandle((CJObjectBase*)obj, rContainer);
+        AddClassId(rContainer, SimpleTransAttributeClassId());
+        WriteBaseClassIds((CJObjectBase*)obj, rContainer);
     }
 
     internal static UInt32 GetClassId(SimpleTransRotAttribute* obj){
@@ -444,21 +430,18 @@ internal unsafe partial class Module1{
             return true;
         }
         
-        bool result;
         if (classId == SimpleTransAttributeClassId()){
-            result = true;
+            return true;
         }
         else{
-            result = IsBaseObjectFlagged((CJObjectBase*)obj, classId);
+            return IsKindOfBase((CJObjectBase*)obj, classId);
         }
-
-        return result;
     }
 
     internal static void WriteClassIds(SimpleTransRotAttribute* obj, ClassIdContainer* rContainer){
-        SetHandleFlags(rContainer, SimpleTransRotAttributeClassId());
-        SetHandleFlags(rContainer, SimpleTransAttributeClassId());
-        SetBaseObjectHandle((CJObjectBase*)obj, rContainer);
+        AddClassId(rContainer, SimpleTransRotAttributeClassId());
+        AddClassId(rContainer, SimpleTransAttributeClassId());
+        WriteBaseClassIds((CJObjectBase*)obj, rContainer);
     }
 
     internal static UInt32 GetClassId(ABCGTransAttribute* obj){
@@ -471,21 +454,18 @@ internal unsafe partial class Module1{
             return true;
         }
         
-        bool result;
         if (classId == CoatingFunctionAttributeClassId()){
-            result = true;
+            return true;
         }
         else{
-            result = IsBaseObjectFlagged((CJObjectBase*)obj, classId);
+            return IsKindOfBase((CJObjectBase*)obj, classId);
         }
-
-        return result;
     }
 
     internal static void WriteClassIds(ABCGTransAttribute* obj, ClassIdContainer* rContainer){
-        SetHandleFlags(rContainer, ABCGTransAttributeClassId());
-        SetHandleFlags(rContainer, CoatingFunctionAttributeClassId());
-        SetBaseObjectHandle((CJObjectBase*)obj, rContainer);
+        AddClassId(rContainer, ABCGTransAttributeClassId());
+        AddClassId(rContainer, CoatingFunctionAttributeClassId());
+        WriteBaseClassIds((CJObjectBase*)obj, rContainer);
     }
 
     internal static UInt32 GetClassId(CoatingFunctionAttribute* obj){
@@ -498,12 +478,12 @@ internal unsafe partial class Module1{
             return true;
         }
 
-        return IsBaseObjectFlagged((CJObjectBase*)obj, classId);
+        return IsKindOfBase((CJObjectBase*)obj, classId);
     }
 
     internal static void WriteClassIds(CoatingFunctionAttribute* obj, ClassIdContainer* rContainer){
-        SetHandleFlags(rContainer, CoatingFunctionAttributeClassId());
-        SetBaseObjectHandle((CJObjectBase*)obj, rContainer);
+        AddClassId(rContainer, CoatingFunctionAttributeClassId());
+        WriteBaseClassIds((CJObjectBase*)obj, rContainer);
     }
 
     internal static UInt32 GetClassId(AbsCompensationAttribute* obj){
@@ -516,21 +496,18 @@ internal unsafe partial class Module1{
             return true;
         }
         
-        bool result;
         if (classId == CompensationBaseClassId()){
-            result = true;
+            return true;
         }
         else{
-            result = IsBaseObjectFlagged((CJObjectBase*)obj, classId);
+            return IsKindOfBase((CJObjectBase*)obj, classId);
         }
-
-        return result;
     }
 
     internal static void WriteClassIds(AbsCompensationAttribute* obj, ClassIdContainer* rContainer){
-        SetHandleFlags(rContainer, AbsCompensationAttributeClassId());
-        SetHandleFlags(rContainer, CompensationBaseClassId());
-        SetBaseObjectHandle((CJObjectBase*)obj, rContainer);
+        AddClassId(rContainer, AbsCompensationAttributeClassId());
+        AddClassId(rContainer, CompensationBaseClassId());
+        WriteBaseClassIds((CJObjectBase*)obj, rContainer);
     }
 
     internal static UInt32 GetClassId(CoatingInfoAttribute* obj){
@@ -543,21 +520,18 @@ internal unsafe partial class Module1{
             return true;
         }
         
-        bool result;
         if (classId == ABCGAttributeClassId()){
-            result = true;
+            return true;
         }
         else{
-            result = IsBaseObjectFlagged((CJObjectBase*)obj, classId);
+            return IsKindOfBase((CJObjectBase*)obj, classId);
         }
-
-        return result;
     }
 
     internal static void WriteClassIds(CoatingInfoAttribute* obj, ClassIdContainer* rContainer){
-        SetHandleFlags(rContainer, CoatingInfoAttributeClassId());
-        SetHandleFlags(rContainer, ABCGAttributeClassId());
-        SetBaseObjectHandle((CJObjectBase*)obj, rContainer);
+        AddClassId(rContainer, CoatingInfoAttributeClassId());
+        AddClassId(rContainer, ABCGAttributeClassId());
+        WriteBaseClassIds((CJObjectBase*)obj, rContainer);
     }
 
     internal static UInt32 GetClassId(ABCGAttribute* obj){
@@ -570,12 +544,12 @@ internal unsafe partial class Module1{
             return true;
         }
 
-        return IsBaseObjectFlagged((CJObjectBase*)obj, classId);
+        return IsKindOfBase((CJObjectBase*)obj, classId);
     }
 
     internal static void WriteClassIds(ABCGAttribute* obj, ClassIdContainer* rContainer){
-        SetHandleFlags(rContainer, ABCGAttributeClassId());
-        SetBaseObjectHandle((CJObjectBase*)obj, rContainer);
+        AddClassId(rContainer, ABCGAttributeClassId());
+        WriteBaseClassIds((CJObjectBase*)obj, rContainer);
     }
 
     internal static UInt32 GetClassId(UsedsetupAttribute* obj){
@@ -588,21 +562,18 @@ internal unsafe partial class Module1{
             return true;
         }
         
-        bool result;
         if (classId == ProjectAttributesClassId()){
-            result = true;
+            return true;
         }
         else{
-            result = IsBaseObjectFlagged((CJObjectBase*)obj, classId);
+            return IsKindOfBase((CJObjectBase*)obj, classId);
         }
-
-        return result;
     }
 
     internal static void WriteClassIds(UsedsetupAttribute* obj, ClassIdContainer* rContainer){
-        SetHandleFlags(rContainer, UsedsetupAttributeClassId());
-        SetHandleFlags(rContainer, ProjectAttributesClassId());
-        SetBaseObjectHandle((CJObjectBase*)obj, rContainer);
+        AddClassId(rContainer, UsedsetupAttributeClassId());
+        AddClassId(rContainer, ProjectAttributesClassId());
+        WriteBaseClassIds((CJObjectBase*)obj, rContainer);
     }
 
     internal static UInt32 GetClassId(ProjectAttributes* obj){
@@ -615,12 +586,12 @@ internal unsafe partial class Module1{
             return true;
         }
         
-        return IsBaseObjectFlagged((CJObjectBase*)obj, classId);
+        return IsKindOfBase((CJObjectBase*)obj, classId);
     }
 
     internal static void WriteClassIds(ProjectAttributes* obj, ClassIdContainer* rContainer){
-        SetHandleFlags(rContainer, ProjectAttributesClassId());
-        SetBaseObjectHandle((CJObjectBase*)obj, rContainer);
+        AddClassId(rContainer, ProjectAttributesClassId());
+        WriteBaseClassIds((CJObjectBase*)obj, rContainer);
     }
 
     internal static UInt32 GetClassId(NotchAttribute* obj){
@@ -633,21 +604,18 @@ internal unsafe partial class Module1{
             return true;
         }
         
-        bool result;
         if (classId == AttributeBaseClassId()){
-            result = true;
+            return true;
         }
         else{
-            result = IsBaseObjectFlagged((CJObjectBase*)obj, classId);
+            return IsKindOfBase((CJObjectBase*)obj, classId);
         }
-
-        return result;
     }
 
     internal static void WriteClassIds(NotchAttribute* obj, ClassIdContainer* rContainer){
-        SetHandleFlags(rContainer, NotchAttributeClassId());
-        SetHandleFlags(rContainer, AttributeBaseClassId());
-        SetBaseObjectHandle((CJObjectBase*)obj, rContainer);
+        AddClassId(rContainer, NotchAttributeClassId());
+        AddClassId(rContainer, AttributeBaseClassId());
+        WriteBaseClassIds((CJObjectBase*)obj, rContainer);
     }
 
     internal static UInt32 GetClassId(SourceFsAttribute* obj){
@@ -660,21 +628,18 @@ internal unsafe partial class Module1{
             return true;
         }
         
-        bool result;
         if (classId == SpinlayersAttributeClassId()){
-            result = true;
+            return true;
         }
         else{
-            result = IsBaseObjectFlagged((CJObjectBase*)obj, classId);
+            return IsKindOfBase((CJObjectBase*)obj, classId);
         }
-
-        return result;
     }
 
     internal static void WriteClassIds(SourceFsAttribute* obj, ClassIdContainer* rContainer){
-        SetHandleFlags(rContainer, SourceFsAttributeClassId());
-        SetHandleFlags(rContainer, SpinlayersAttributeClassId());
-        SetBaseObjectHandle((CJObjectBase*)obj, rContainer);
+        AddClassId(rContainer, SourceFsAttributeClassId());
+        AddClassId(rContainer, SpinlayersAttributeClassId());
+        WriteBaseClassIds((CJObjectBase*)obj, rContainer);
     }
 
     internal static UInt32 GetClassId(SpinlayersAttribute* obj){
@@ -687,12 +652,12 @@ internal unsafe partial class Module1{
             return true;
         }
         
-        return IsBaseObjectFlagged((CJObjectBase*)obj, classId);
+        return IsKindOfBase((CJObjectBase*)obj, classId);
     }
 
     internal static void WriteClassIds(SpinlayersAttribute* obj, ClassIdContainer* rContainer){
-        SetHandleFlags(rContainer, SpinlayersAttributeClassId());
-        SetBaseObjectHandle((CJObjectBase*)obj, rContainer);
+        AddClassId(rContainer, SpinlayersAttributeClassId());
+        WriteBaseClassIds((CJObjectBase*)obj, rContainer);
     }
 
     internal static UInt32 GetClassId(TransAttribute* obj){
@@ -705,21 +670,18 @@ internal unsafe partial class Module1{
             return true;
         }
         
-        bool result;
         if (classId == TransRotAttributeClassId()){
-            result = true;
+            return true;
         }
         else{
-            result = IsBaseObjectFlagged((CJObjectBase*)obj, classId);
+            return IsKindOfBase((CJObjectBase*)obj, classId);
         }
-
-        return result;
     }
 
     internal static void WriteClassIds(TransAttribute* obj, ClassIdContainer* rContainer){
-        SetHandleFlags(rContainer, TransAttributeClassId());
-        SetHandleFlags(rContainer, TransRotAttributeClassId());
-        SetBaseObjectHandle((CJObjectBase*)obj, rContainer);
+        AddClassId(rContainer, TransAttributeClassId());
+        AddClassId(rContainer, TransRotAttributeClassId());
+        WriteBaseClassIds((CJObjectBase*)obj, rContainer);
     }
 
     internal static UInt32 GetClassId(TransRotAttribute* obj){
@@ -732,12 +694,12 @@ internal unsafe partial class Module1{
             return true;
         }
 
-        return IsBaseObjectFlagged((CJObjectBase*)obj, classId);
+        return IsKindOfBase((CJObjectBase*)obj, classId);
     }
 
     internal static void WriteClassIds(TransRotAttribute* obj, ClassIdContainer* rContainer){
-        SetHandleFlags(rContainer, TransRotAttributeClassId());
-        SetBaseObjectHandle((CJObjectBase*)obj, rContainer);
+        AddClassId(rContainer, TransRotAttributeClassId());
+        WriteBaseClassIds((CJObjectBase*)obj, rContainer);
     }
 
     internal static UInt32 GetClassId(AbsTransAttribute* obj){
@@ -750,21 +712,18 @@ internal unsafe partial class Module1{
             return true;
         }
         
-        bool result;
         if (classId == SpinlayersAttributeClassId()){
-            result = true;
+            return true;
         }
         else{
-            result = IsBaseObjectFlagged((CJObjectBase*)obj, classId);
+            return IsKindOfBase((CJObjectBase*)obj, classId);
         }
-
-        return result;
     }
 
     internal static void WriteClassIds(AbsTransAttribute* obj, ClassIdContainer* rContainer){
-        SetHandleFlags(rContainer, AbsTransAttributeClassId());
-        SetHandleFlags(rContainer, SpinlayersAttributeClassId());
-        SetBaseObjectHandle((CJObjectBase*)obj, rContainer);
+        AddClassId(rContainer, AbsTransAttributeClassId());
+        AddClassId(rContainer, SpinlayersAttributeClassId());
+        WriteBaseClassIds((CJObjectBase*)obj, rContainer);
     }
 
     internal static UInt32 GetClassId(SubstrateAttribute* obj){
@@ -777,21 +736,18 @@ internal unsafe partial class Module1{
             return true;
         }
         
-        bool result;
         if (classId == TransRotAttributeClassId()){
-            result = true;
+            return true;
         }
         else{
-            result = IsBaseObjectFlagged((CJObjectBase*)obj, classId);
+            return IsKindOfBase((CJObjectBase*)obj, classId);
         }
-
-        return result;
     }
 
     internal static void WriteClassIds(SubstrateAttribute* obj, ClassIdContainer* rContainer){
-        SetHandleFlags(rContainer, SubstrateAttributeClassId());
-        SetHandleFlags(rContainer, TransRotAttributeClassId());
-        SetBaseObjectHandle((CJObjectBase*)obj, rContainer);
+        AddClassId(rContainer, SubstrateAttributeClassId());
+        AddClassId(rContainer, TransRotAttributeClassId());
+        WriteBaseClassIds((CJObjectBase*)obj, rContainer);
     }
 
     internal static UInt32 GetClassId(ProcessAttribute* obj){
@@ -804,21 +760,18 @@ internal unsafe partial class Module1{
             return true;
         }
         
-        bool result;
         if (classId == BaseObjectClassId()){
-            result = true;
+            return true;
         }
         else{
-            result = IsBaseObjectFlagged((CJObjectBase*)obj, classId);
+            return IsKindOfBase((CJObjectBase*)obj, classId);
         }
-
-        return result;
     }
 
     internal static void WriteClassIds(ProcessAttribute* obj, ClassIdContainer* rContainer){
-        SetHandleFlags(rContainer, ProcessAttributeClassId());
-        SetHandleFlags(rContainer, BaseObjectClassId());
-        SetBaseObjectHandle((CJObjectBase*)obj, rContainer);
+        AddClassId(rContainer, ProcessAttributeClassId());
+        AddClassId(rContainer, BaseObjectClassId());
+        WriteBaseClassIds((CJObjectBase*)obj, rContainer);
     }
 
     internal static UInt32 GetClassId(LayerAttribute* obj){
@@ -831,21 +784,18 @@ internal unsafe partial class Module1{
             return true;
         }
         
-        bool result;
         if (classId == BooleanAttributeClassId()){
-            result = true;
+            return true;
         }
         else{
-            result = IsBaseObjectFlagged((CJObjectBase*)obj, classId);
+            return IsKindOfBase((CJObjectBase*)obj, classId);
         }
-
-        return result;
     }
 
     internal static void WriteClassIds(LayerAttribute* obj, ClassIdContainer* rContainer){
-        SetHandleFlags(rContainer, LayerAttributeClassId());
-        SetHandleFlags(rContainer, BooleanAttributeClassId());
-        SetBaseObjectHandle((CJObjectBase*)obj, rContainer);
+        AddClassId(rContainer, LayerAttributeClassId());
+        AddClassId(rContainer, BooleanAttributeClassId());
+        WriteBaseClassIds((CJObjectBase*)obj, rContainer);
     }
 
     internal static UInt32 GetClassId(BooleanAttribute* obj){
@@ -858,12 +808,12 @@ internal unsafe partial class Module1{
             return true;
         }
 
-        return IsBaseObjectFlagged((CJObjectBase*)obj, classId);
+        return IsKindOfBase((CJObjectBase*)obj, classId);
     }
 
     internal static void WriteClassIds(BooleanAttribute* obj, ClassIdContainer* rContainer){
-        SetHandleFlags(rContainer, BooleanAttributeClassId());
-        SetBaseObjectHandle((CJObjectBase*)obj, rContainer);
+        AddClassId(rContainer, BooleanAttributeClassId());
+        WriteBaseClassIds((CJObjectBase*)obj, rContainer);
     }
 
     internal static UInt32 GetClassId(EdgeDeviationAttribute* obj){
@@ -876,21 +826,18 @@ internal unsafe partial class Module1{
             return true;
         }
         
-        bool result;
         if (classId == AttributeBaseClassId()){
-            result = true;
+            return true;
         }
         else{
-            result = IsBaseObjectFlagged((CJObjectBase*)obj, classId);
+            return IsKindOfBase((CJObjectBase*)obj, classId);
         }
-
-        return result;
     }
 
     internal static void WriteClassIds(EdgeDeviationAttribute* obj, ClassIdContainer* rContainer){
-        SetHandleFlags(rContainer, EdgeDeviationAttributeClassId());
-        SetHandleFlags(rContainer, AttributeBaseClassId());
-        SetBaseObjectHandle((CJObjectBase*)obj, rContainer);
+        AddClassId(rContainer, EdgeDeviationAttributeClassId());
+        AddClassId(rContainer, AttributeBaseClassId());
+        WriteBaseClassIds((CJObjectBase*)obj, rContainer);
     }
 
     internal static UInt32 GetClassId(BooleanField* obj){
@@ -903,21 +850,18 @@ internal unsafe partial class Module1{
             return true;
         }
         
-        bool result;
         if (classId == ContainerObjectClassId()){
-            result = true;
+            return true;
         }
         else{
-            result = IsBaseObjectFlagged((CJObjectBase*)obj, classId);
+            return IsKindOfBase((CJObjectBase*)obj, classId);
         }
-
-        return result;
     }
 
     internal static void WriteClassIds(BooleanField* obj, ClassIdContainer* rContainer){
-        SetHandleFlags(rContainer, BooleanFieldClassId());
-        SetHandleFlags(rContainer, ContainerObjectClassId());
-        SetBaseObjectHandle((CJObjectBase*)obj, rContainer);
+        AddClassId(rContainer, BooleanFieldClassId());
+        AddClassId(rContainer, ContainerObjectClassId());
+        WriteBaseClassIds((CJObjectBase*)obj, rContainer);
     }
 
     internal static UInt32 GetClassId(IndexField* obj){
@@ -930,21 +874,18 @@ internal unsafe partial class Module1{
             return true;
         }
         
-        bool result;
         if (classId == ContainerObjectClassId()){
-            result = true;
+            return true;
         }
         else{
-            result = IsBaseObjectFlagged((CJObjectBase*)obj, classId);
+            return IsKindOfBase((CJObjectBase*)obj, classId);
         }
-
-        return result;
     }
 
     internal static void WriteClassIds(IndexField* obj, ClassIdContainer* rContainer){
-        SetHandleFlags(rContainer, IndexFieldClassId());
-        SetHandleFlags(rContainer, ContainerObjectClassId());
-        SetBaseObjectHandle((CJObjectBase*)obj, rContainer);
+        AddClassId(rContainer, IndexFieldClassId());
+        AddClassId(rContainer, ContainerObjectClassId());
+        WriteBaseClassIds((CJObjectBase*)obj, rContainer);
     }
 
     internal static UInt32 GetClassId(MatrixField* obj){
@@ -957,21 +898,18 @@ internal unsafe partial class Module1{
             return true;
         }
         
-        bool result;
         if (classId == StrFieldClassId()){
-            result = true;
+            return true;
         }
         else{
-            result = IsBaseObjectFlagged((CJObjectBase*)obj, classId);
+            return IsKindOfBase((CJObjectBase*)obj, classId);
         }
-
-        return result;
     }
 
     internal static void WriteClassIds(MatrixField* obj, ClassIdContainer* rContainer){
-        SetHandleFlags(rContainer, MatrixFieldClassId());
-        SetHandleFlags(rContainer, StrFieldClassId());
-        SetBaseObjectHandle((CJObjectBase*)obj, rContainer);
+        AddClassId(rContainer, MatrixFieldClassId());
+        AddClassId(rContainer, StrFieldClassId());
+        WriteBaseClassIds((CJObjectBase*)obj, rContainer);
     }
 
     internal static UInt32 GetClassId(StrField* obj){
@@ -984,12 +922,12 @@ internal unsafe partial class Module1{
             return true;
         }
         
-        return IsBaseObjectFlagged((CJObjectBase*)obj, classId);
+        return IsKindOfBase((CJObjectBase*)obj, classId);
     }
 
     internal static void WriteClassIds(StrField* obj, ClassIdContainer* rContainer){
-        SetHandleFlags(rContainer, StrFieldClassId());
-        SetBaseObjectHandle((CJObjectBase*)obj, rContainer);
+        AddClassId(rContainer, StrFieldClassId());
+        WriteBaseClassIds((CJObjectBase*)obj, rContainer);
     }
 
     internal static UInt32 GetClassId(RealField* obj){
@@ -1002,21 +940,18 @@ internal unsafe partial class Module1{
             return true;
         }
         
-        bool result;
         if (classId == RealVectorFieldClassId()){
-            result = true;
+            return true;
         }
         else{
-            result = IsBaseObjectFlagged((CJObjectBase*)obj, classId);
+            return IsKindOfBase((CJObjectBase*)obj, classId);
         }
-
-        return result;
     }
 
     internal static void WriteClassIds(RealField* obj, ClassIdContainer* rContainer){
-        SetHandleFlags(rContainer, RealFieldClassId());
-        SetHandleFlags(rContainer, RealVectorFieldClassId());
-        SetBaseObjectHandle((CJObjectBase*)obj, rContainer);
+        AddClassId(rContainer, RealFieldClassId());
+        AddClassId(rContainer, RealVectorFieldClassId());
+        WriteBaseClassIds((CJObjectBase*)obj, rContainer);
     }
 
     internal static UInt32 GetClassId(RealVectorField* obj){
@@ -1029,12 +964,12 @@ internal unsafe partial class Module1{
             return true;
         }
         
-        return IsBaseObjectFlagged((CJObjectBase*)obj, classId);
+        return IsKindOfBase((CJObjectBase*)obj, classId);
     }
 
     internal static void WriteClassIds(RealVectorField* obj, ClassIdContainer* rContainer){
-        SetHandleFlags(rContainer, RealVectorFieldClassId());
-        SetBaseObjectHandle((CJObjectBase*)obj, rContainer);
+        AddClassId(rContainer, RealVectorFieldClassId());
+        WriteBaseClassIds((CJObjectBase*)obj, rContainer);
     }
 
     internal static UInt32 GetClassId(PositionField* obj){
@@ -1047,21 +982,18 @@ internal unsafe partial class Module1{
             return true;
         }
         
-        bool result;
         if (classId == RealOrdinateFieldClassId()){
-            result = true;
+            return true;
         }
         else{
-            result = IsBaseObjectFlagged((CJObjectBase*)obj, classId);
+            return IsKindOfBase((CJObjectBase*)obj, classId);
         }
-
-        return result;
     }
 
     internal static void WriteClassIds(PositionField* obj, ClassIdContainer* rContainer){
-        SetHandleFlags(rContainer, PositionFieldClassId());
-        SetHandleFlags(rContainer, RealOrdinateFieldClassId());
-        SetBaseObjectHandle((CJObjectBase*)obj, rContainer);
+        AddClassId(rContainer, PositionFieldClassId());
+        AddClassId(rContainer, RealOrdinateFieldClassId());
+        WriteBaseClassIds((CJObjectBase*)obj, rContainer);
     }
 
     internal static UInt32 GetClassId(RealOrdinateField* obj){
@@ -1074,12 +1006,12 @@ internal unsafe partial class Module1{
             return true;
         }
 
-        return IsBaseObjectFlagged((CJObjectBase*)obj, classId);
+        return IsKindOfBase((CJObjectBase*)obj, classId);
     }
 
     internal static void WriteClassIds(RealOrdinateField* obj, ClassIdContainer* rContainer){
-        SetHandleFlags(rContainer, RealOrdinateFieldClassId());
-        SetBaseObjectHandle((CJObjectBase*)obj, rContainer);
+        AddClassId(rContainer, RealOrdinateFieldClassId());
+        WriteBaseClassIds((CJObjectBase*)obj, rContainer);
     }
 
     internal static UInt32 GetClassId(DerivedField* obj){
@@ -1092,21 +1024,18 @@ internal unsafe partial class Module1{
             return true;
         }
         
-        bool result;
         if (classId == BaseFieldClassId()){
-            result = true;
+            return true;
         }
         else{
-            result = IsBaseObjectFlagged((CJObjectBase*)obj, classId);
+            return IsKindOfBase((CJObjectBase*)obj, classId);
         }
-
-        return result;
     }
 
     internal static void WriteClassIds(DerivedField* obj, ClassIdContainer* rContainer){
-        SetHandleFlags(rContainer, DerivedFieldClassId());
-        SetHandleFlags(rContainer, BaseFieldClassId());
-        SetBaseObjectHandle((CJObjectBase*)obj, rContainer);
+        AddClassId(rContainer, DerivedFieldClassId());
+        AddClassId(rContainer, BaseFieldClassId());
+        WriteBaseClassIds((CJObjectBase*)obj, rContainer);
     }
 
     internal static UInt32 GetClassId(BaseField* obj){
@@ -1119,12 +1048,12 @@ internal unsafe partial class Module1{
             return true;
         }
 
-        return IsBaseObjectFlagged((CJObjectBase*)obj, classId);
+        return IsKindOfBase((CJObjectBase*)obj, classId);
     }
 
     internal static void WriteClassIds(BaseField* obj, ClassIdContainer* rContainer){
-        SetHandleFlags(rContainer, BaseFieldClassId());
-        SetBaseObjectHandle((CJObjectBase*)obj, rContainer);
+        AddClassId(rContainer, BaseFieldClassId());
+        WriteBaseClassIds((CJObjectBase*)obj, rContainer);
     }
 
     internal static UInt32 GetClassId(OtherField* obj){

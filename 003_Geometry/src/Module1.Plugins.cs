@@ -6,182 +6,172 @@ using CCProjectSerializer = Norvalin.Isa.Domain.CadCam.CCProjectSerializer;
 
 unsafe internal partial class Module1
 {
-    internal static uint GetGuardedPtrDeletingClassId(CJMsgGuardedPtrDeleting* l)
+    internal static uint GetGuardedPtrDeletingClassId(CJMsgGuardedPtrDeleting* message)
     {
         return GuardedPtrDeletingTypeId();
     }
 
     /// <summary>
     /// Each type has three helpers. Get returns its own ID. Is checks that ID, then the IDs of the
-    /// types it answers for, then falls back to IsBaseObjectFlagged. Write adds those same IDs and
-    /// ends with SetBaseObjectHandle. Is and Write must list the same IDs, or a type test on the
+    /// types it answers for, then falls back to IsKindOfBase. Write adds those same IDs and
+    /// ends with WriteBaseClassIds. Is and Write must list the same IDs, or a type test on the
     /// object and one on its written container would disagree.
     /// </summary>
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool IsGuardedPtrDeletingClass(CJMsgGuardedPtrDeleting* l, uint classId)
+    internal static bool IsGuardedPtrDeletingClass(CJMsgGuardedPtrDeleting* message, uint classId)
     {
         if (classId == GuardedPtrDeletingTypeId())
         {
             return true;
         }
-        return IsBaseObjectFlagged((CJObjectBase*)l, classId);
+        return IsKindOfBase((CJObjectBase*)message, classId);
     }
 
-    internal static void WriteGuardedPtrDeletingClassIds(CJMsgGuardedPtrDeleting* l, ClassIdContainer* rContainer)
+    internal static void WriteGuardedPtrDeletingClassIds(CJMsgGuardedPtrDeleting* message, ClassIdContainer* rContainer)
     {
-        SetHandleFlags(rContainer, GuardedPtrDeletingTypeId());
-        SetBaseObjectHandle((CJObjectBase*)l, rContainer);
+        AddClassId(rContainer, GuardedPtrDeletingTypeId());
+        WriteBaseClassIds((CJObjectBase*)message, rContainer);
     }
 
-    internal static void ReleaseGuardedPtrDeleting(CJMsgGuardedPtrDeleting* l)
+    internal static void ReleaseGuardedPtrDeleting(CJMsgGuardedPtrDeleting* message)
     {
-        ReleaseBaseObject((CJObjectBase*)l);
+        ReleaseBaseObject((CJObjectBase*)message);
     }
 
-    internal static void WritePluginClassIds(CJPlugin* l, ClassIdContainer* rContainer)
+    internal static void WritePluginClassIds(CJPlugin* plugin, ClassIdContainer* rContainer)
     {
-        SetHandleFlags(rContainer, PluginTypeId());
-        SetHandleFlags(rContainer, SharedBaseTypeId());
-        SetBaseObjectHandle((CJObjectBase*)l, rContainer);
+        AddClassId(rContainer, PluginTypeId());
+        AddClassId(rContainer, SharedBaseTypeId());
+        WriteBaseClassIds((CJObjectBase*)plugin, rContainer);
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool IsRendererPluginClass(CJRendererPlugin* l, uint classId)
+    internal static bool IsRendererPluginClass(CJRendererPlugin* renderer, uint classId)
     {
         if (classId == RendererPluginTypeId())
         {
             return true;
         }
-        bool flag;
         if (classId == PluginTypeId())
         {
-            flag = true;
+            return true;
         }
         else
         {
             bool isSharedBase = classId == SharedBaseTypeId();
-            flag = (isSharedBase ? true : IsBaseObjectFlagged((CJObjectBase*)l, classId));
+            return (isSharedBase ? true : IsKindOfBase((CJObjectBase*)renderer, classId));
         }
-        return flag;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool IsHiRendererGLClass(CJHiRendererGL* l, uint classId)
+    internal static bool IsHiRendererGLClass(CJHiRendererGL* renderer, uint classId)
     {
         if (classId == HiRendererGLTypeId())
         {
             return true;
         }
-        bool flag;
-        bool flag1;
         if (classId == RendererPluginTypeId())
         {
-            flag1 = true;
+            return true;
         }
         else
         {
             if (classId == PluginTypeId())
             {
-                flag = true;
+                return true;
             }
             else
             {
                 bool isSharedBase = classId == SharedBaseTypeId();
-                flag = (isSharedBase ? true : IsBaseObjectFlagged((CJObjectBase*)l, classId));
+                return (isSharedBase ? true : IsKindOfBase((CJObjectBase*)renderer, classId));
             }
-            flag1 = flag;
         }
-        return flag1;
     }
 
-    internal static void WriteHiRendererGLClassIds(CJHiRendererGL* l, ClassIdContainer* rContainer)
+    internal static void WriteHiRendererGLClassIds(CJHiRendererGL* renderer, ClassIdContainer* rContainer)
     {
-        SetHandleFlags(rContainer, HiRendererGLTypeId());
-        SetHandleFlags(rContainer, RendererPluginTypeId());
-        SetHandleFlags(rContainer, PluginTypeId());
-        SetHandleFlags(rContainer, SharedBaseTypeId());
-        SetBaseObjectHandle((CJObjectBase*)l, rContainer);
+        AddClassId(rContainer, HiRendererGLTypeId());
+        AddClassId(rContainer, RendererPluginTypeId());
+        AddClassId(rContainer, PluginTypeId());
+        AddClassId(rContainer, SharedBaseTypeId());
+        WriteBaseClassIds((CJObjectBase*)renderer, rContainer);
     }
 
-    internal static uint GetHiRendererLandmarks3DViewClassId(VJHiRendererLandmarks3D* l)
+    internal static uint GetHiRendererLandmarks3DViewClassId(VJHiRendererLandmarks3D* renderer)
     {
         return HiRendererLandmarks3DViewTypeId();
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool IsHiRendererLandmarks3DViewClass(VJHiRendererLandmarks3D* l, uint classId)
+    internal static bool IsHiRendererLandmarks3DViewClass(VJHiRendererLandmarks3D* renderer, uint classId)
     {
         if (classId == HiRendererLandmarks3DViewTypeId())
         {
             return true;
         }
-        bool flag;
         if (classId == HiRendererGLTypeId())
         {
-            flag = true;
+            return true;
         }
         else
         {
             // Delegating to the RendererPlugin check with the same pointer covers RendererPlugin,
             // Plugin, SharedBase and the base fallback, matching what WriteHiRendererGLClassIds
             // adds below.
-            flag = IsRendererPluginClass((CJRendererPlugin*)l, classId);
+            return IsRendererPluginClass((CJRendererPlugin*)renderer, classId);
         }
-        return flag;
     }
 
-    internal static void WriteHiRendererLandmarks3DViewClassIds(VJHiRendererLandmarks3D* l, ClassIdContainer* rContainer)
+    internal static void WriteHiRendererLandmarks3DViewClassIds(VJHiRendererLandmarks3D* renderer, ClassIdContainer* rContainer)
     {
-        SetHandleFlags(rContainer, HiRendererLandmarks3DViewTypeId());
+        AddClassId(rContainer, HiRendererLandmarks3DViewTypeId());
         // Reusing the HiRendererGL writer adds HiRendererGL, RendererPlugin, Plugin, SharedBase
         // and the base handle, the same chain the Is method checks.
-        WriteHiRendererGLClassIds((CJHiRendererGL*)l, rContainer);
+        WriteHiRendererGLClassIds((CJHiRendererGL*)renderer, rContainer);
     }
 
-    internal static uint GetHiRendererLandmarks3DClassId(CJHiRendererLandmarks3D* l)
+    internal static uint GetHiRendererLandmarks3DClassId(CJHiRendererLandmarks3D* renderer)
     {
         return HiRendererLandmarks3DTypeId();
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool IsHiRendererLandmarks3DClass(CJHiRendererLandmarks3D* l, uint classId)
+    internal static bool IsHiRendererLandmarks3DClass(CJHiRendererLandmarks3D* renderer, uint classId)
     {
         if (classId == HiRendererLandmarks3DTypeId())
         {
             return true;
         }
-        bool flag;
         if (classId == HiRendererLandmarks3DViewTypeId())
         {
-            flag = true;
+            return true;
         }
         else
         {
             // The HiRendererGL check covers HiRendererGL through SharedBase plus the fallback,
             // matching the six IDs written below.
-            flag = IsHiRendererGLClass((CJHiRendererGL*)l, classId);
+            return IsHiRendererGLClass((CJHiRendererGL*)renderer, classId);
         }
-        return flag;
     }
 
-    internal static void WriteHiRendererLandmarks3DClassIds(CJHiRendererLandmarks3D* l, ClassIdContainer* rContainer)
+    internal static void WriteHiRendererLandmarks3DClassIds(CJHiRendererLandmarks3D* renderer, ClassIdContainer* rContainer)
     {
-        SetHandleFlags(rContainer, HiRendererLandmarks3DTypeId());
-        SetHandleFlags(rContainer, HiRendererLandmarks3DViewTypeId());
-        SetHandleFlags(rContainer, HiRendererGLTypeId());
-        SetHandleFlags(rContainer, RendererPluginTypeId());
-        SetHandleFlags(rContainer, PluginTypeId());
-        SetHandleFlags(rContainer, SharedBaseTypeId());
-        SetBaseObjectHandle((CJObjectBase*)l, rContainer);
+        AddClassId(rContainer, HiRendererLandmarks3DTypeId());
+        AddClassId(rContainer, HiRendererLandmarks3DViewTypeId());
+        AddClassId(rContainer, HiRendererGLTypeId());
+        AddClassId(rContainer, RendererPluginTypeId());
+        AddClassId(rContainer, PluginTypeId());
+        AddClassId(rContainer, SharedBaseTypeId());
+        WriteBaseClassIds((CJObjectBase*)renderer, rContainer);
     }
 
     /// <summary>
     /// Always reports true, whatever DestroyHiRendererLandmarks3D did.
     /// </summary>
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool TryReleaseHiRendererLandmarks3D(CJHiRendererLandmarks3D* l)
+    internal static bool TryReleaseHiRendererLandmarks3D(CJHiRendererLandmarks3D* renderer)
     {
-        DestroyHiRendererLandmarks3D(l);
+        DestroyHiRendererLandmarks3D(renderer);
         return true;
     }
 
@@ -190,78 +180,79 @@ unsafe internal partial class Module1
     /// never hands out list 0. Resetting it to 0 after the delete stops a second call from deleting
     /// a name that may have been reused. The renderer's GL context must be current.
     /// </summary>
-    internal static void ClearDisplayList(CJHiRendererLandmarks3D* l)
+    internal static void ClearDisplayList(CJHiRendererLandmarks3D* renderer)
     {
-        uint listId = (uint)*((int*)l + 17);
+        uint listId = (uint)*((int*)renderer + 17);
         if (listId != 0)
         {
             glDeleteLists(listId, 1);
-            *((int*)l + 17) = 0;
+            *((int*)renderer + 17) = 0;
         }
     }
 
     /// <summary>
-    /// t receives l + V and is returned for chaining. Components are doubles at byte offsets 0, 8
-    /// and 16. t is zeroed before l and V are read, so it must not overlap either input; with t ==
-    /// l the result would be V alone. Example: (1,2,3) + (4,5,6) gives (5,7,9).
+    /// result receives left + right and is returned for chaining. Components are doubles at byte
+    /// offsets 0, 8 and 16. result is zeroed before left and right are read, so it must not overlap
+    /// either input; with result == left the sum would be right alone. Example: (1,2,3) + (4,5,6)
+    /// gives (5,7,9).
     /// </summary>
-    internal static HiLib.Geometry.Vector3D* AddVector3(HiLib.Geometry.Vector3D* l, HiLib.Geometry.Vector3D* t, HiLib.Geometry.Vector3D* V)
+    internal static HiLib.Geometry.Vector3D* AddVector3(HiLib.Geometry.Vector3D* left, HiLib.Geometry.Vector3D* result, HiLib.Geometry.Vector3D* right)
     {
-        *(double*)t = 0;
-        *(double*)((long)t + (long)8) = 0;
-        *(double*)((long)t + (long)16) = 0;
-        *(double*)t = *(double*)V + *(double*)l;
-        *(double*)((long)t + (long)8) = *(double*)((long)V + (long)8) + *(double*)((long)l + (long)8);
-        *(double*)((long)t + (long)16) = *(double*)((long)V + (long)16) + *(double*)((long)l + (long)16);
-        return t;
+        *(double*)result = 0;
+        *((double*)result + 1) = 0;
+        *((double*)result + 2) = 0;
+        *(double*)result = *(double*)right + *(double*)left;
+        *((double*)result + 1) = *((double*)right + 1) + *((double*)left + 1);
+        *((double*)result + 2) = *((double*)right + 2) + *((double*)left + 2);
+        return result;
     }
 
     /// <summary>
-    /// t receives l - V, under the same no-overlap rule as AddVector3. Example: (5,7,9) - (4,5,6)
-    /// gives (1,2,3).
+    /// result receives left - right, under the same no-overlap rule as AddVector3. Example:
+    /// (5,7,9) - (4,5,6) gives (1,2,3).
     /// </summary>
-    internal static HiLib.Geometry.Vector3D* SubtractVector3(HiLib.Geometry.Vector3D* l, HiLib.Geometry.Vector3D* t, HiLib.Geometry.Vector3D* V)
+    internal static HiLib.Geometry.Vector3D* SubtractVector3(HiLib.Geometry.Vector3D* left, HiLib.Geometry.Vector3D* result, HiLib.Geometry.Vector3D* right)
     {
-        *(double*)t = 0;
-        *(double*)((long)t + (long)8) = 0;
-        *(double*)((long)t + (long)16) = 0;
-        *(double*)t = *(double*)l - *(double*)V;
-        *(double*)((long)t + (long)8) = *(double*)((long)l + (long)8) - *(double*)((long)V + (long)8);
-        *(double*)((long)t + (long)16) = *(double*)((long)l + (long)16) - *(double*)((long)V + (long)16);
-        return t;
+        *(double*)result = 0;
+        *((double*)result + 1) = 0;
+        *((double*)result + 2) = 0;
+        *(double*)result = *(double*)left - *(double*)right;
+        *((double*)result + 1) = *((double*)left + 1) - *((double*)right + 1);
+        *((double*)result + 2) = *((double*)left + 2) - *((double*)right + 2);
+        return result;
     }
 
     /// <summary>
-    /// t receives l scaled by *tVal. Because t is zeroed first, it must overlap neither l nor
-    /// *tVal. Example: (1,2,3) scaled by 2 gives (2,4,6).
+    /// result receives vector scaled by *factor. Because result is zeroed first, it must overlap
+    /// neither vector nor *factor. Example: (1,2,3) scaled by 2 gives (2,4,6).
     /// </summary>
-    internal static HiLib.Geometry.Vector3D* ScaleVector3(HiLib.Geometry.Vector3D* l, HiLib.Geometry.Vector3D* t, double* tVal)
+    internal static HiLib.Geometry.Vector3D* ScaleVector3(HiLib.Geometry.Vector3D* vector, HiLib.Geometry.Vector3D* result, double* factor)
     {
-        *(double*)t = 0;
-        *(double*)((long)t + (long)8) = 0;
-        *(double*)((long)t + (long)16) = 0;
-        *(double*)t = *tVal * *(double*)l;
-        *(double*)((long)t + (long)8) = *(double*)((long)l + (long)8) * *tVal;
-        *(double*)((long)t + (long)16) = *(double*)((long)l + (long)16) * *tVal;
-        return t;
+        *(double*)result = 0;
+        *((double*)result + 1) = 0;
+        *((double*)result + 2) = 0;
+        *(double*)result = *factor * *(double*)vector;
+        *((double*)result + 1) = *((double*)vector + 1) * *factor;
+        *((double*)result + 2) = *((double*)vector + 2) * *factor;
+        return result;
     }
 
     /// <summary>
-    /// t receives the negation of l; with t == l every component would come out as zero, because t
-    /// is cleared first.
+    /// result receives the negation of vector; with result == vector every component would come
+    /// out as zero, because result is cleared first.
     /// </summary>
-    internal static HiLib.Geometry.Vector3D* NegateVector3(HiLib.Geometry.Vector3D* l, HiLib.Geometry.Vector3D* t)
+    internal static HiLib.Geometry.Vector3D* NegateVector3(HiLib.Geometry.Vector3D* vector, HiLib.Geometry.Vector3D* result)
     {
-        *(double*)t = 0;
-        *(double*)((long)t + (long)8) = 0;
-        *(double*)((long)t + (long)16) = 0;
-        *(double*)t = -*(double*)l;
-        *(double*)((long)t + (long)8) = -*(double*)((long)l + (long)8);
-        *(double*)((long)t + (long)16) = -*(double*)((long)l + (long)16);
-        return t;
+        *(double*)result = 0;
+        *((double*)result + 1) = 0;
+        *((double*)result + 2) = 0;
+        *(double*)result = -*(double*)vector;
+        *((double*)result + 1) = -*((double*)vector + 1);
+        *((double*)result + 2) = -*((double*)vector + 2);
+        return result;
     }
 
-    internal static void ReleaseFloatVector3(HiLib.Geometry.Vector3F* l)
+    internal static void ReleaseFloatVector3(HiLib.Geometry.Vector3F* vector)
     {
     }
 
@@ -270,415 +261,396 @@ unsafe internal partial class Module1
     /// root is taken. Lengths under 1e-5 leave the vector unchanged rather than dividing by a
     /// near-zero value. Example: (3,4,0) has length 5 and becomes (0.6,0.8,0).
     /// </summary>
-    internal static void NormalizeFloatVector3(HiLib.Geometry.Point3F* l)
+    internal static void NormalizeFloatVector3(HiLib.Geometry.Point3F* point)
     {
-        float length;
-        double y;
-        double z;
-        double x = (double)(*(float*)l);
-        y = (double)(*((float*)l + 1));
-        z = (double)(*((float*)l + 2));
+        double x = *(float*)point;
+        double y = *((float*)point + 1);
+        double z = *((float*)point + 2);
         float squared = (float)((float)((float)(x * x + 0) + y * y) + z * z);
-        length = (float)Math.Sqrt((double)squared);
+        float length = (float)Math.Sqrt(squared);
         if (length < 1e-05f)
         {
             return;
         }
-        *(float*)l = (float)((double)(*(float*)l) / (double)length);
-        *((float*)l + 1) = (float)((double)(*((float*)l + 1)) / (double)length);
-        *((float*)l + 2) = (float)((double)(*((float*)l + 2)) / (double)length);
+        *(float*)point = (float)((double)(*(float*)point) / (double)length);
+        *((float*)point + 1) = (float)((double)(*((float*)point + 1)) / (double)length);
+        *((float*)point + 2) = (float)((double)(*((float*)point + 2)) / (double)length);
     }
 
-    internal static uint GetCurveSurfaceClassId(CurveSurface* l)
+    internal static uint GetCurveSurfaceClassId(CurveSurface* surface)
     {
         return CurveSurfaceTypeId();
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool IsCurveSurfaceClass(CurveSurface* l, uint classId)
+    internal static bool IsCurveSurfaceClass(CurveSurface* surface, uint classId)
     {
         if (classId == CurveSurfaceTypeId())
         {
             return true;
         }
-        bool flag;
         if (classId == CurveBaseTypeId())
         {
-            flag = true;
+            return true;
         }
         else
         {
-            flag = IsBaseObjectFlagged((CJObjectBase*)l, classId);
+            return IsKindOfBase((CJObjectBase*)surface, classId);
         }
-        return flag;
     }
 
-    internal static void WriteCurveSurfaceClassIds(CurveSurface* l, ClassIdContainer* rContainer)
+    internal static void WriteCurveSurfaceClassIds(CurveSurface* surface, ClassIdContainer* rContainer)
     {
-        SetHandleFlags(rContainer, CurveSurfaceTypeId());
-        SetHandleFlags(rContainer, CurveBaseTypeId());
-        SetBaseObjectHandle((CJObjectBase*)l, rContainer);
+        AddClassId(rContainer, CurveSurfaceTypeId());
+        AddClassId(rContainer, CurveBaseTypeId());
+        WriteBaseClassIds((CJObjectBase*)surface, rContainer);
     }
 
-    internal static uint GetCurveEdgeClassId(CurveEdge* l)
+    internal static uint GetCurveEdgeClassId(CurveEdge* edge)
     {
         return CurveEdgeTypeId();
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool IsCurveEdgeClass(CurveEdge* l, uint classId)
+    internal static bool IsCurveEdgeClass(CurveEdge* edge, uint classId)
     {
         if (classId == CurveEdgeTypeId())
         {
             return true;
         }
-        bool flag;
         if (classId == CurveBaseTypeId())
         {
-            flag = true;
+            return true;
         }
         else
         {
-            flag = IsBaseObjectFlagged((CJObjectBase*)l, classId);
+            return IsKindOfBase((CJObjectBase*)edge, classId);
         }
-        return flag;
     }
 
-    internal static void WriteCurveEdgeClassIds(CurveEdge* l, ClassIdContainer* rContainer)
+    internal static void WriteCurveEdgeClassIds(CurveEdge* edge, ClassIdContainer* rContainer)
     {
-        SetHandleFlags(rContainer, CurveEdgeTypeId());
-        SetHandleFlags(rContainer, CurveBaseTypeId());
-        SetBaseObjectHandle((CJObjectBase*)l, rContainer);
+        AddClassId(rContainer, CurveEdgeTypeId());
+        AddClassId(rContainer, CurveBaseTypeId());
+        WriteBaseClassIds((CJObjectBase*)edge, rContainer);
     }
 
     /// <summary>
     /// Four-float counterpart of ScaleVector3 with the same no-overlap rule. Each product is formed
     /// in double and rounded back to float.
     /// </summary>
-    internal static HiLib.Geometry.Vector4F* ScaleVector4(HiLib.Geometry.Vector4F* l, HiLib.Geometry.Vector4F* t, float* tVal)
+    internal static HiLib.Geometry.Vector4F* ScaleVector4(HiLib.Geometry.Vector4F* vector, HiLib.Geometry.Vector4F* result, float* factor)
     {
-        *(float*)t = 0;
-        *((float*)t + 1) = 0;
-        *((float*)t + 2) = 0;
-        *((float*)t + 3) = 0;
-        *(float*)t = (float)((double)(*tVal) * (double)(*(float*)l));
-        *((float*)t + 1) = (float)((double)(*((float*)l + 1)) * (double)(*tVal));
-        *((float*)t + 2) = (float)((double)(*((float*)l + 2)) * (double)(*tVal));
-        *((float*)t + 3) = (float)((double)(*((float*)l + 3)) * (double)(*tVal));
-        return t;
+        *(float*)result = 0;
+        *((float*)result + 1) = 0;
+        *((float*)result + 2) = 0;
+        *((float*)result + 3) = 0;
+        *(float*)result = (float)((double)(*factor) * (double)(*(float*)vector));
+        *((float*)result + 1) = (float)((double)(*((float*)vector + 1)) * (double)(*factor));
+        *((float*)result + 2) = (float)((double)(*((float*)vector + 2)) * (double)(*factor));
+        *((float*)result + 3) = (float)((double)(*((float*)vector + 3)) * (double)(*factor));
+        return result;
     }
 
-    internal static uint GetSolidBodyClassId(SolidBody* l)
+    internal static uint GetSolidBodyClassId(SolidBody* body)
     {
         return SolidBodyTypeId();
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool IsSolidBodyClass(SolidBody* l, uint classId)
+    internal static bool IsSolidBodyClass(SolidBody* body, uint classId)
     {
         if (classId == SolidBodyTypeId())
         {
             return true;
         }
-        bool flag;
         if (classId == SolidFaceTypeId())
         {
-            flag = true;
+            return true;
         }
         else
         {
-            flag = IsBaseObjectFlagged((CJObjectBase*)l, classId);
+            return IsKindOfBase((CJObjectBase*)body, classId);
         }
-        return flag;
     }
 
-    internal static void WriteSolidBodyClassIds(SolidBody* l, ClassIdContainer* rContainer)
+    internal static void WriteSolidBodyClassIds(SolidBody* body, ClassIdContainer* rContainer)
     {
-        SetHandleFlags(rContainer, SolidBodyTypeId());
-        SetHandleFlags(rContainer, SolidFaceTypeId());
-        SetBaseObjectHandle((CJObjectBase*)l, rContainer);
+        AddClassId(rContainer, SolidBodyTypeId());
+        AddClassId(rContainer, SolidFaceTypeId());
+        WriteBaseClassIds((CJObjectBase*)body, rContainer);
     }
 
-    internal static uint GetSolidFaceClassId(SolidFace* l)
+    internal static uint GetSolidFaceClassId(SolidFace* face)
     {
         return SolidFaceTypeId();
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool IsSolidFaceClass(SolidFace* l, uint classId)
+    internal static bool IsSolidFaceClass(SolidFace* face, uint classId)
     {
         if (classId == SolidFaceTypeId())
         {
             return true;
         }
-        return IsBaseObjectFlagged((CJObjectBase*)l, classId);
+        return IsKindOfBase((CJObjectBase*)face, classId);
     }
 
-    internal static void WriteSolidFaceClassIds(SolidFace* l, ClassIdContainer* rContainer)
+    internal static void WriteSolidFaceClassIds(SolidFace* face, ClassIdContainer* rContainer)
     {
-        SetHandleFlags(rContainer, SolidFaceTypeId());
-        SetBaseObjectHandle((CJObjectBase*)l, rContainer);
+        AddClassId(rContainer, SolidFaceTypeId());
+        WriteBaseClassIds((CJObjectBase*)face, rContainer);
     }
 
-    internal static uint GetSolidLoopClassId(SolidLoop* l)
+    internal static uint GetSolidLoopClassId(SolidLoop* loop)
     {
         return SolidLoopTypeId();
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool IsSolidLoopClass(SolidLoop* l, uint classId)
+    internal static bool IsSolidLoopClass(SolidLoop* loop, uint classId)
     {
         if (classId == SolidLoopTypeId())
         {
             return true;
         }
-        bool flag;
         if (classId == SolidFaceTypeId())
         {
-            flag = true;
+            return true;
         }
         else
         {
-            flag = IsBaseObjectFlagged((CJObjectBase*)l, classId);
+            return IsKindOfBase((CJObjectBase*)loop, classId);
         }
-        return flag;
     }
 
-    internal static void WriteSolidLoopClassIds(SolidLoop* l, ClassIdContainer* rContainer)
+    internal static void WriteSolidLoopClassIds(SolidLoop* loop, ClassIdContainer* rContainer)
     {
-        SetHandleFlags(rContainer, SolidLoopTypeId());
-        SetHandleFlags(rContainer, SolidFaceTypeId());
-        SetBaseObjectHandle((CJObjectBase*)l, rContainer);
+        AddClassId(rContainer, SolidLoopTypeId());
+        AddClassId(rContainer, SolidFaceTypeId());
+        WriteBaseClassIds((CJObjectBase*)loop, rContainer);
     }
 
-    internal static uint GetSolidEdgeClassId(SolidEdge* l)
+    internal static uint GetSolidEdgeClassId(SolidEdge* edge)
     {
         return SolidEdgeTypeId();
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool IsSolidEdgeClass(SolidEdge* l, uint classId)
+    internal static bool IsSolidEdgeClass(SolidEdge* edge, uint classId)
     {
         if (classId == SolidEdgeTypeId())
         {
             return true;
         }
-        bool flag;
         if (classId == SolidVertexTypeId())
         {
-            flag = true;
+            return true;
         }
         else
         {
-            flag = IsBaseObjectFlagged((CJObjectBase*)l, classId);
+            return IsKindOfBase((CJObjectBase*)edge, classId);
         }
-        return flag;
     }
 
-    internal static void WriteSolidEdgeClassIds(SolidEdge* l, ClassIdContainer* rContainer)
+    internal static void WriteSolidEdgeClassIds(SolidEdge* edge, ClassIdContainer* rContainer)
     {
-        SetHandleFlags(rContainer, SolidEdgeTypeId());
-        SetHandleFlags(rContainer, SolidVertexTypeId());
-        SetBaseObjectHandle((CJObjectBase*)l, rContainer);
+        AddClassId(rContainer, SolidEdgeTypeId());
+        AddClassId(rContainer, SolidVertexTypeId());
+        WriteBaseClassIds((CJObjectBase*)edge, rContainer);
     }
 
-    internal static uint GetSolidVertexClassId(SolidVertex* l)
+    internal static uint GetSolidVertexClassId(SolidVertex* vertex)
     {
         return SolidVertexTypeId();
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool IsSolidVertexClass(SolidVertex* l, uint classId)
+    internal static bool IsSolidVertexClass(SolidVertex* vertex, uint classId)
     {
         if (classId == SolidVertexTypeId())
         {
             return true;
         }
-        return IsBaseObjectFlagged((CJObjectBase*)l, classId);
+        return IsKindOfBase((CJObjectBase*)vertex, classId);
     }
 
-    internal static void WriteSolidVertexClassIds(SolidVertex* l, ClassIdContainer* rContainer)
+    internal static void WriteSolidVertexClassIds(SolidVertex* vertex, ClassIdContainer* rContainer)
     {
-        SetHandleFlags(rContainer, SolidVertexTypeId());
-        SetBaseObjectHandle((CJObjectBase*)l, rContainer);
+        AddClassId(rContainer, SolidVertexTypeId());
+        WriteBaseClassIds((CJObjectBase*)vertex, rContainer);
     }
 
-    internal static uint GetSolidShellClassId(SolidShell* l)
+    internal static uint GetSolidShellClassId(SolidShell* shell)
     {
         return SolidShellTypeId();
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool IsSolidShellClass(SolidShell* l, uint classId)
+    internal static bool IsSolidShellClass(SolidShell* shell, uint classId)
     {
         if (classId == SolidShellTypeId())
         {
             return true;
         }
-        bool flag;
         if (classId == SolidVertexTypeId())
         {
-            flag = true;
+            return true;
         }
         else
         {
-            flag = IsBaseObjectFlagged((CJObjectBase*)l, classId);
+            return IsKindOfBase((CJObjectBase*)shell, classId);
         }
-        return flag;
     }
 
-    internal static void WriteSolidShellClassIds(SolidShell* l, ClassIdContainer* rContainer)
+    internal static void WriteSolidShellClassIds(SolidShell* shell, ClassIdContainer* rContainer)
     {
-        SetHandleFlags(rContainer, SolidShellTypeId());
-        SetHandleFlags(rContainer, SolidVertexTypeId());
-        SetBaseObjectHandle((CJObjectBase*)l, rContainer);
+        AddClassId(rContainer, SolidShellTypeId());
+        AddClassId(rContainer, SolidVertexTypeId());
+        WriteBaseClassIds((CJObjectBase*)shell, rContainer);
     }
 
     /// <summary>
     /// Slot 1 (byte offset 4) holds the handle, and 0 means none, so nothing is called. The other
     /// Free*Handle and Free*Buffer methods read the same slot the same way.
     /// </summary>
-    internal static void FreeCurveSurfaceHandle(CurveSurface* l)
+    internal static void FreeCurveSurfaceHandle(CurveSurface* surface)
     {
-        uint handle = (uint)(*((int*)l + 1));
+        uint handle = (uint)(*((int*)surface + 1));
         if (handle != 0)
         {
             ClearObject(handle);
         }
     }
 
-    internal static void FreeCurveSurfaceBuffer(CurveSurface* l)
+    internal static void FreeCurveSurfaceBuffer(CurveSurface* surface)
     {
-        uint handle = (uint)(*((int*)l + 1));
+        uint handle = (uint)(*((int*)surface + 1));
         if (handle != 0)
         {
             ReleaseObjectChildren(handle);
         }
     }
 
-    internal static void ReleaseSolidFace(SolidFace* l)
+    internal static void ReleaseSolidFace(SolidFace* face)
     {
     }
 
-    internal static void DetachSolidFace(SolidFace* l)
+    internal static void DetachSolidFace(SolidFace* face)
     {
     }
 
-    internal static void FreeSolidBodyHandle(SolidBody* l)
+    internal static void FreeSolidBodyHandle(SolidBody* body)
     {
-        uint handle = (uint)(*((int*)l + 1));
+        uint handle = (uint)(*((int*)body + 1));
         if (handle != 0)
         {
             ClearObject(handle);
         }
     }
 
-    internal static void FreeSolidBodyBuffer(SolidBody* l)
+    internal static void FreeSolidBodyBuffer(SolidBody* body)
     {
-        uint handle = (uint)(*((int*)l + 1));
+        uint handle = (uint)(*((int*)body + 1));
         if (handle != 0)
         {
             ReleaseObjectChildren(handle);
         }
     }
 
-    internal static void DetachSolidVertex(SolidVertex* l)
+    internal static void DetachSolidVertex(SolidVertex* vertex)
     {
     }
 
-    internal static void ReleaseSolidVertex(SolidVertex* l)
+    internal static void ReleaseSolidVertex(SolidVertex* vertex)
     {
     }
 
-    internal static void FreeSolidEdgeHandle(SolidEdge* l)
+    internal static void FreeSolidEdgeHandle(SolidEdge* edge)
     {
-        uint handle = (uint)(*((int*)l + 1));
+        uint handle = (uint)(*((int*)edge + 1));
         if (handle != 0)
         {
             ClearObject(handle);
         }
     }
 
-    internal static void FreeSolidEdgeBuffer(SolidEdge* l)
+    internal static void FreeSolidEdgeBuffer(SolidEdge* edge)
     {
-        uint handle = (uint)(*((int*)l + 1));
+        uint handle = (uint)(*((int*)edge + 1));
         if (handle != 0)
         {
             ReleaseObjectChildren(handle);
         }
     }
 
-    internal static uint GetSolidRegionClassId(SolidRegion* l)
+    internal static uint GetSolidRegionClassId(SolidRegion* region)
     {
         return SolidRegionTypeId();
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool IsSolidRegionClass(SolidRegion* l, uint classId)
+    internal static bool IsSolidRegionClass(SolidRegion* region, uint classId)
     {
         if (classId == SolidRegionTypeId())
         {
             return true;
         }
-        bool flag;
         if (classId == SolidCellTypeId())
         {
-            flag = true;
+            return true;
         }
         else
         {
             bool isSharedBase = classId == SharedBaseTypeId();
-            flag = (isSharedBase ? true : IsBaseObjectFlagged((CJObjectBase*)l, classId));
+            return (isSharedBase ? true : IsKindOfBase((CJObjectBase*)region, classId));
         }
-        return flag;
     }
 
-    internal static void WriteSolidRegionClassIds(SolidRegion* l, ClassIdContainer* rContainer)
+    internal static void WriteSolidRegionClassIds(SolidRegion* region, ClassIdContainer* rContainer)
     {
-        SetHandleFlags(rContainer, SolidRegionTypeId());
-        SetHandleFlags(rContainer, SolidCellTypeId());
-        SetHandleFlags(rContainer, SharedBaseTypeId());
-        SetBaseObjectHandle((CJObjectBase*)l, rContainer);
+        AddClassId(rContainer, SolidRegionTypeId());
+        AddClassId(rContainer, SolidCellTypeId());
+        AddClassId(rContainer, SharedBaseTypeId());
+        WriteBaseClassIds((CJObjectBase*)region, rContainer);
     }
 
-    internal static uint GetSolidCellClassId(SolidCell* l)
+    internal static uint GetSolidCellClassId(SolidCell* cell)
     {
         return SolidCellTypeId();
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool IsSolidCellClass(SolidCell* l, uint classId)
+    internal static bool IsSolidCellClass(SolidCell* cell, uint classId)
     {
         if (classId == SolidCellTypeId())
         {
             return true;
         }
-        bool flag;
         if (classId == SharedBaseTypeId())
         {
-            flag = true;
+            return true;
         }
         else
         {
-            flag = IsBaseObjectFlagged((CJObjectBase*)l, classId);
+            return IsKindOfBase((CJObjectBase*)cell, classId);
         }
-        return flag;
     }
 
-    internal static void WriteSolidCellClassIds(SolidCell* l, ClassIdContainer* rContainer)
+    internal static void WriteSolidCellClassIds(SolidCell* cell, ClassIdContainer* rContainer)
     {
-        SetHandleFlags(rContainer, SolidCellTypeId());
-        SetHandleFlags(rContainer, SharedBaseTypeId());
-        SetBaseObjectHandle((CJObjectBase*)l, rContainer);
+        AddClassId(rContainer, SolidCellTypeId());
+        AddClassId(rContainer, SharedBaseTypeId());
+        WriteBaseClassIds((CJObjectBase*)cell, rContainer);
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool CanSolidCellVisit(SolidCell* l, void* t)
+    internal static bool CanSolidCellVisit(SolidCell* cell, void* t)
     {
         return true;
     }
 
-    internal static void delete(void* l, void* t)
+    internal static void delete(void* block, void* place)
     {
     }
 
@@ -698,176 +670,174 @@ unsafe internal partial class Module1
         return Marshal.PtrToStringUni(intPtr, (int)GetStringLength(szString));
     }
 
-    internal static uint GetDataCreatedMessageClassId(CJMsgHiDataCreated* l)
+    internal static uint GetDataCreatedMessageClassId(CJMsgHiDataCreated* message)
     {
         return DataCreatedMessageTypeId();
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool IsDataCreatedMessageClass(CJMsgHiDataCreated* l, uint classId)
+    internal static bool IsDataCreatedMessageClass(CJMsgHiDataCreated* message, uint classId)
     {
         if (classId == DataCreatedMessageTypeId())
         {
             return true;
         }
-        return IsBaseObjectFlagged((CJObjectBase*)l, classId);
+        return IsKindOfBase((CJObjectBase*)message, classId);
     }
 
-    internal static void WriteDataCreatedMessageClassIds(CJMsgHiDataCreated* l, ClassIdContainer* rContainer)
+    internal static void WriteDataCreatedMessageClassIds(CJMsgHiDataCreated* message, ClassIdContainer* rContainer)
     {
-        SetHandleFlags(rContainer, DataCreatedMessageTypeId());
-        SetBaseObjectHandle((CJObjectBase*)l, rContainer);
+        AddClassId(rContainer, DataCreatedMessageTypeId());
+        WriteBaseClassIds((CJObjectBase*)message, rContainer);
     }
 
-    internal static void ReleaseDataCreatedMessage(CJMsgHiDataCreated* l)
+    internal static void ReleaseDataCreatedMessage(CJMsgHiDataCreated* message)
     {
-        ReleaseBaseObject((CJObjectBase*)l);
+        ReleaseBaseObject((CJObjectBase*)message);
     }
 
-    internal static uint GetHiPlanGetDataProviderImportClassId(CJMsgHiPlanGetDataProviderImport* l)
+    internal static uint GetHiPlanGetDataProviderImportClassId(CJMsgHiPlanGetDataProviderImport* message)
     {
         return HiPlanGetDataProviderImportTypeId();
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool IsHiPlanGetDataProviderImportClass(CJMsgHiPlanGetDataProviderImport* l, uint classId)
+    internal static bool IsHiPlanGetDataProviderImportClass(CJMsgHiPlanGetDataProviderImport* message, uint classId)
     {
         if (classId == HiPlanGetDataProviderImportTypeId())
         {
             return true;
         }
-        return IsBaseObjectFlagged((CJObjectBase*)l, classId);
+        return IsKindOfBase((CJObjectBase*)message, classId);
     }
 
-    internal static void WriteHiPlanGetDataProviderImportClassIds(CJMsgHiPlanGetDataProviderImport* l, ClassIdContainer* rContainer)
+    internal static void WriteHiPlanGetDataProviderImportClassIds(CJMsgHiPlanGetDataProviderImport* message, ClassIdContainer* rContainer)
     {
-        SetHandleFlags(rContainer, HiPlanGetDataProviderImportTypeId());
-        SetBaseObjectHandle((CJObjectBase*)l, rContainer);
+        AddClassId(rContainer, HiPlanGetDataProviderImportTypeId());
+        WriteBaseClassIds((CJObjectBase*)message, rContainer);
     }
 
-    internal static void ReleaseHiPlanGetDataProviderImport(CJMsgHiPlanGetDataProviderImport* l)
+    internal static void ReleaseHiPlanGetDataProviderImport(CJMsgHiPlanGetDataProviderImport* message)
     {
-        ReleaseBaseObject((CJObjectBase*)l);
+        ReleaseBaseObject((CJObjectBase*)message);
     }
 
-    internal static uint GetHiCadCamGetDataProviderClassId(CJMsgHiCadCamGetDataProvider* l)
+    internal static uint GetHiCadCamGetDataProviderClassId(CJMsgHiCadCamGetDataProvider* message)
     {
         return HiCadCamGetDataProviderTypeId();
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool IsHiCadCamGetDataProviderClass(CJMsgHiCadCamGetDataProvider* l, uint classId)
+    internal static bool IsHiCadCamGetDataProviderClass(CJMsgHiCadCamGetDataProvider* message, uint classId)
     {
         if (classId == HiCadCamGetDataProviderTypeId())
         {
             return true;
         }
-        return IsBaseObjectFlagged((CJObjectBase*)l, classId);
+        return IsKindOfBase((CJObjectBase*)message, classId);
     }
 
-    internal static void WriteHiCadCamGetDataProviderClassIds(CJMsgHiCadCamGetDataProvider* l, ClassIdContainer* rContainer)
+    internal static void WriteHiCadCamGetDataProviderClassIds(CJMsgHiCadCamGetDataProvider* message, ClassIdContainer* rContainer)
     {
-        SetHandleFlags(rContainer, HiCadCamGetDataProviderTypeId());
-        SetBaseObjectHandle((CJObjectBase*)l, rContainer);
+        AddClassId(rContainer, HiCadCamGetDataProviderTypeId());
+        WriteBaseClassIds((CJObjectBase*)message, rContainer);
     }
 
-    internal static void ReleaseHiCadCamGetDataProvider(CJMsgHiCadCamGetDataProvider* l)
+    internal static void ReleaseHiCadCamGetDataProvider(CJMsgHiCadCamGetDataProvider* message)
     {
-        ReleaseBaseObject((CJObjectBase*)l);
+        ReleaseBaseObject((CJObjectBase*)message);
     }
 
-    internal static uint GetPostCadCamPersistenceChangedClassId(CJMsgOnPostCadCamPersistenceChanged* l)
+    internal static uint GetPostCadCamPersistenceChangedClassId(CJMsgOnPostCadCamPersistenceChanged* message)
     {
         return PostCadCamPersistenceChangedTypeId();
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool IsPostCadCamPersistenceChangedClass(CJMsgOnPostCadCamPersistenceChanged* l, uint classId)
+    internal static bool IsPostCadCamPersistenceChangedClass(CJMsgOnPostCadCamPersistenceChanged* message, uint classId)
     {
         if (classId == PostCadCamPersistenceChangedTypeId())
         {
             return true;
         }
-        return IsBaseObjectFlagged((CJObjectBase*)l, classId);
+        return IsKindOfBase((CJObjectBase*)message, classId);
     }
 
-    internal static void WritePostCadCamPersistenceChangedClassIds(CJMsgOnPostCadCamPersistenceChanged* l, ClassIdContainer* rContainer)
+    internal static void WritePostCadCamPersistenceChangedClassIds(CJMsgOnPostCadCamPersistenceChanged* message, ClassIdContainer* rContainer)
     {
-        SetHandleFlags(rContainer, PostCadCamPersistenceChangedTypeId());
-        SetBaseObjectHandle((CJObjectBase*)l, rContainer);
+        AddClassId(rContainer, PostCadCamPersistenceChangedTypeId());
+        WriteBaseClassIds((CJObjectBase*)message, rContainer);
     }
 
-    internal static void ReleasePostCadCamPersistenceChanged(CJMsgOnPostCadCamPersistenceChanged* l)
+    internal static void ReleasePostCadCamPersistenceChanged(CJMsgOnPostCadCamPersistenceChanged* message)
     {
-        ReleaseBaseObject((CJObjectBase*)l);
+        ReleaseBaseObject((CJObjectBase*)message);
     }
 
-    internal static uint GetHiCadCamProjectControlViewClassId(VJHiCadCamProjectControl* l)
+    internal static uint GetHiCadCamProjectControlViewClassId(VJHiCadCamProjectControl* control)
     {
         return HiCadCamProjectControlViewTypeId();
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool IsHiCadCamProjectControlViewClass(VJHiCadCamProjectControl* l, uint classId)
+    internal static bool IsHiCadCamProjectControlViewClass(VJHiCadCamProjectControl* control, uint classId)
     {
         if (classId == HiCadCamProjectControlViewTypeId())
         {
             return true;
         }
-        bool flag;
         if (classId == PluginTypeId())
         {
-            flag = true;
+            return true;
         }
         else
         {
             bool isSharedBase = classId == SharedBaseTypeId();
-            flag = (isSharedBase ? true : IsBaseObjectFlagged((CJObjectBase*)l, classId));
+            return (isSharedBase ? true : IsKindOfBase((CJObjectBase*)control, classId));
         }
-        return flag;
     }
 
-    internal static void WriteHiCadCamProjectControlViewClassIds(VJHiCadCamProjectControl* l, ClassIdContainer* rContainer)
+    internal static void WriteHiCadCamProjectControlViewClassIds(VJHiCadCamProjectControl* control, ClassIdContainer* rContainer)
     {
-        SetHandleFlags(rContainer, HiCadCamProjectControlViewTypeId());
-        SetHandleFlags(rContainer, PluginTypeId());
-        SetHandleFlags(rContainer, SharedBaseTypeId());
-        SetBaseObjectHandle((CJObjectBase*)l, rContainer);
+        AddClassId(rContainer, HiCadCamProjectControlViewTypeId());
+        AddClassId(rContainer, PluginTypeId());
+        AddClassId(rContainer, SharedBaseTypeId());
+        WriteBaseClassIds((CJObjectBase*)control, rContainer);
     }
 
-    internal static uint GetRefreshCadCamDataMessageClassId(CJMsgHiRefreshCadCamData* l)
+    internal static uint GetRefreshCadCamDataMessageClassId(CJMsgHiRefreshCadCamData* message)
     {
         return RefreshCadCamDataMessageTypeId();
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool IsRefreshCadCamDataMessageClass(CJMsgHiRefreshCadCamData* l, uint classId)
+    internal static bool IsRefreshCadCamDataMessageClass(CJMsgHiRefreshCadCamData* message, uint classId)
     {
         if (classId == RefreshCadCamDataMessageTypeId())
         {
             return true;
         }
-        return IsBaseObjectFlagged((CJObjectBase*)l, classId);
+        return IsKindOfBase((CJObjectBase*)message, classId);
     }
 
-    internal static void WriteRefreshCadCamDataMessageClassIds(CJMsgHiRefreshCadCamData* l, ClassIdContainer* rContainer)
+    internal static void WriteRefreshCadCamDataMessageClassIds(CJMsgHiRefreshCadCamData* message, ClassIdContainer* rContainer)
     {
-        SetHandleFlags(rContainer, RefreshCadCamDataMessageTypeId());
-        SetBaseObjectHandle((CJObjectBase*)l, rContainer);
+        AddClassId(rContainer, RefreshCadCamDataMessageTypeId());
+        WriteBaseClassIds((CJObjectBase*)message, rContainer);
     }
 
-    internal static void ReleaseRefreshCadCamDataMessage(CJMsgHiRefreshCadCamData* l)
+    internal static void ReleaseRefreshCadCamDataMessage(CJMsgHiRefreshCadCamData* message)
     {
-        ReleaseBaseObject((CJObjectBase*)l);
+        ReleaseBaseObject((CJObjectBase*)message);
     }
 
     /// <summary>
     /// Stores the context pointer as a 32-bit int in slot 7 (byte offset 28). Like every pointer
     /// slot here, this layout holds only in a 32-bit process.
     /// </summary>
-    internal static void SetWGExportContext(AbstractJHiWGExportHandler* l, JHiWGExportContext* context)
+    internal static void SetWGExportContext(AbstractJHiWGExportHandler* handler, JHiWGExportContext* context)
     {
-        *((int*)l + 7) = (int)context;
+        *((int*)handler + 7) = (int)context;
     }
 
     /// <summary>
@@ -875,66 +845,60 @@ unsafe internal partial class Module1
     /// Elements are 12 bytes, so begin 0x1000 and end 0x1024 give 36 / 12 = 3. A null list or a
     /// null begin pointer counts as 0.
     /// </summary>
-    internal static int GetTriangleMeshExportCount(TriangleMeshExportCache* l)
+    internal static int GetTriangleMeshExportCount(TriangleMeshExportCache* cache)
     {
-        uint count;
-        uint itemsAddress = (uint)*((int*)l);
+        uint itemsAddress = (uint)*((int*)cache);
         if (itemsAddress != 0)
         {
             std.TriangleMeshItemList* items = (std.TriangleMeshItemList*)itemsAddress;
             uint first = (uint)*((int*)items + 1);
             if (first != 0)
             {
-                count = (uint)((*((int*)items + 2) - (int)first) / 12);
+                return (*((int*)items + 2) - (int)first) / 12;
             }
             else
             {
-                count = 0;
+                return 0;
             }
         }
         else
         {
-            count = 0;
+            return 0;
         }
-        return (int)count;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool IsCadCamProjectControlClass(CJHiCadCamProjectControl* l, uint classId)
+    internal static bool IsCadCamProjectControlClass(CJHiCadCamProjectControl* control, uint classId)
     {
         if (classId == CadCamProjectControlTypeId())
         {
             return true;
         }
-        bool flag;
-        bool flag1;
         if (classId == HiCadCamProjectControlViewTypeId())
         {
-            flag1 = true;
+            return true;
         }
         else
         {
             if (classId == PluginTypeId())
             {
-                flag = true;
+                return true;
             }
             else
             {
                 bool isSharedBase = classId == SharedBaseTypeId();
-                flag = (isSharedBase ? true : IsBaseObjectFlagged((CJObjectBase*)l, classId));
+                return (isSharedBase ? true : IsKindOfBase((CJObjectBase*)control, classId));
             }
-            flag1 = flag;
         }
-        return flag1;
     }
 
-    internal static void WriteCadCamProjectControlClassIds(CJHiCadCamProjectControl* l, ClassIdContainer* rContainer)
+    internal static void WriteCadCamProjectControlClassIds(CJHiCadCamProjectControl* control, ClassIdContainer* rContainer)
     {
-        SetHandleFlags(rContainer, CadCamProjectControlTypeId());
-        SetHandleFlags(rContainer, HiCadCamProjectControlViewTypeId());
-        SetHandleFlags(rContainer, PluginTypeId());
-        SetHandleFlags(rContainer, SharedBaseTypeId());
-        SetBaseObjectHandle((CJObjectBase*)l, rContainer);
+        AddClassId(rContainer, CadCamProjectControlTypeId());
+        AddClassId(rContainer, HiCadCamProjectControlViewTypeId());
+        AddClassId(rContainer, PluginTypeId());
+        AddClassId(rContainer, SharedBaseTypeId());
+        WriteBaseClassIds((CJObjectBase*)control, rContainer);
     }
 
     /// <summary>
@@ -942,28 +906,26 @@ unsafe internal partial class Module1
     /// and the shift divides the byte span by 4. Example: 0x2000 to 0x2010 gives 4. A null begin
     /// pointer gives 0.
     /// </summary>
-    internal static int GetCadCamProjectControlItemCount(CJHiCadCamProjectControl* l)
+    internal static int GetCadCamProjectControlItemCount(CJHiCadCamProjectControl* control)
     {
-        int count;
-        uint first = (uint)*((int*)l + 20);
+        uint first = (uint)*((int*)control + 20);
         if (first != 0)
         {
-            count = (*((int*)l + 21) - (int)first) >> 2;
+            return (*((int*)control + 21) - (int)first) >> 2;
         }
         else
         {
-            count = 0;
+            return 0;
         }
-        return count;
     }
 
     /// <summary>
     /// A single byte at offset 116; any nonzero value counts as set.
     /// </summary>
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool IsCadCamProjectControlFlagSet(CJHiCadCamProjectControl* l)
+    internal static bool IsCadCamProjectControlFlagSet(CJHiCadCamProjectControl* control)
     {
-        return *((byte*)l + 116) != 0;
+        return *((byte*)control + 116) != 0;
     }
 
     /// <summary>
@@ -971,48 +933,47 @@ unsafe internal partial class Module1
     /// (byte offset 124), so later calls return the same instance. That handle must be allocated
     /// beforehand; a zero slot makes the conversion throw.
     /// </summary>
-    internal static CCProjectSerializer GetProjectSerializer(CJHiCadCamProjectControl* l)
+    internal static CCProjectSerializer GetProjectSerializer(CJHiCadCamProjectControl* control)
     {
         System.IntPtr intPtr;
         GCHandle gCHandle;
-        CCProjectSerializer target;
-        intPtr = new System.IntPtr(*((int*)l + 31));
+        CCProjectSerializer serializer;
+        intPtr = new System.IntPtr(*((int*)control + 31));
         gCHandle = (System.Runtime.InteropServices.GCHandle)intPtr;
         if ((gCHandle.Target == null))
         {
-            target = new CCProjectSerializer();
-            intPtr = new System.IntPtr(*((int*)l + 31));
+            serializer = new CCProjectSerializer();
+            intPtr = new System.IntPtr(*((int*)control + 31));
             gCHandle = (System.Runtime.InteropServices.GCHandle)intPtr;
-            gCHandle.Target = target;
+            gCHandle.Target = serializer;
         }
-        intPtr = new System.IntPtr(*((int*)l + 31));
+        intPtr = new System.IntPtr(*((int*)control + 31));
         gCHandle = (System.Runtime.InteropServices.GCHandle)intPtr;
-        target = (CCProjectSerializer)gCHandle.Target;
-        return target;
+        return (CCProjectSerializer)gCHandle.Target;
     }
 
     /// <summary>
     /// Mode 0 reporting. The handle at slot 2 must already be allocated; its previous target is
     /// overwritten, not disposed.
     /// </summary>
-    internal static void InitializeProgressHandler(NewCadCamProgressHandler* l, CadCamModelIO cadCamIO)
+    internal static void InitializeProgressHandler(NewCadCamProgressHandler* handler, CadCamModelIO cadCamIO)
     {
         System.IntPtr intPtr;
-        HiLib.ProgressForwarder forwarder = new HiLib.ProgressForwarder((HiLib.IProgressEventHandler*)l, cadCamIO);
-        intPtr = new System.IntPtr(*((int*)l + 2));
+        HiLib.ProgressForwarder forwarder = new HiLib.ProgressForwarder((HiLib.IProgressEventHandler*)handler, cadCamIO);
+        intPtr = new System.IntPtr(*((int*)handler + 2));
         GCHandle gCHandle = (System.Runtime.InteropServices.GCHandle)intPtr;
         gCHandle.Target = forwarder;
-        *((int*)l + 1) = 0;
+        *((int*)handler + 1) = 0;
     }
 
     /// <summary>
     /// Disposes the forwarder but leaves it and its handle in slot 2; a null target is skipped.
     /// </summary>
-    internal static void DisposeProgressTarget(NewCadCamProgressHandler* l)
+    internal static void DisposeProgressTarget(NewCadCamProgressHandler* handler)
     {
         System.IntPtr intPtr;
         System.IDisposable disposable;
-        intPtr = new System.IntPtr(*((int*)l + 2));
+        intPtr = new System.IntPtr(*((int*)handler + 2));
         GCHandle gCHandle = (System.Runtime.InteropServices.GCHandle)intPtr;
         disposable = (System.IDisposable)gCHandle.Target;
         if (disposable != null)
@@ -1026,28 +987,28 @@ unsafe internal partial class Module1
     /// in slot 5 and mode 2 in slot 1. It then starts the dialog at 800 of 1000, so restoration
     /// reports fill the last fifth.
     /// </summary>
-    internal static void InitializeProgressHandlerWithRestoration(NewCadCamProgressHandler* l, int restorationCount, CadCamModelIO cadCamModelIO)
+    internal static void InitializeProgressHandlerWithRestoration(NewCadCamProgressHandler* handler, int restorationCount, CadCamModelIO cadCamModelIO)
     {
         System.IntPtr intPtr;
-        HiLib.ProgressForwarder forwarder = new HiLib.ProgressForwarder((HiLib.IProgressEventHandler*)l, cadCamModelIO);
-        intPtr = new System.IntPtr(*((int*)l + 2));
+        HiLib.ProgressForwarder forwarder = new HiLib.ProgressForwarder((HiLib.IProgressEventHandler*)handler, cadCamModelIO);
+        intPtr = new System.IntPtr(*((int*)handler + 2));
         GCHandle gCHandle = (System.Runtime.InteropServices.GCHandle)intPtr;
         gCHandle.Target = forwarder;
-        *((int*)l + 4) = restorationCount;
-        *((int*)l + 5) = 1;
-        *((int*)l + 1) = 2;
-        SetProgressValue((QProgressDialog*)*((int*)l + 3), 1000);
-        SetProgressPosition((QProgressDialog*)*((int*)l + 3), 800);
+        *((int*)handler + 4) = restorationCount;
+        *((int*)handler + 5) = 1;
+        *((int*)handler + 1) = 2;
+        SetProgressValue((QProgressDialog*)*((int*)handler + 3), 1000);
+        SetProgressPosition((QProgressDialog*)*((int*)handler + 3), 800);
     }
 
     /// <summary>
     /// Same steps as DisposeProgressTarget; calling both disposes the same forwarder twice.
     /// </summary>
-    internal static void DisposeProgressHandlerTarget(NewCadCamProgressHandler* l)
+    internal static void DisposeProgressHandlerTarget(NewCadCamProgressHandler* handler)
     {
         System.IntPtr intPtr;
         System.IDisposable disposable;
-        intPtr = new System.IntPtr(*((int*)l + 2));
+        intPtr = new System.IntPtr(*((int*)handler + 2));
         GCHandle gCHandle = (System.Runtime.InteropServices.GCHandle)intPtr;
         disposable = (System.IDisposable)gCHandle.Target;
         if (disposable != null)
@@ -1060,11 +1021,11 @@ unsafe internal partial class Module1
     /// The mode is int slot 1 and the dialog pointer is slot 3. InitializeProgressHandler sets mode
     /// 0 and the restoration initializer sets mode 2. Any other mode leaves the dialog untouched.
     /// </summary>
-    internal static void ReportProgress(NewCadCamProgressHandler* l, int currentProgress, int totalCount)
+    internal static void ReportProgress(NewCadCamProgressHandler* handler, int currentProgress, int totalCount)
     {
-        int progressModel = *((int*)l + 1);
-        QProgressDialog* dialog = (QProgressDialog*)*((int*)l + 3);
-        switch (progressModel)
+        int mode = *((int*)handler + 1);
+        QProgressDialog* dialog = (QProgressDialog*)*((int*)handler + 3);
+        switch (mode)
         {
             case 0:
             {
@@ -1091,7 +1052,7 @@ unsafe internal partial class Module1
                 // 200 * 1 / 4 + 800 = 825. A totalCount or slot 4 of 0 divides by zero in float,
                 // giving infinity or NaN rather than an exception, and the int cast of that value
                 // is unspecified.
-                SetProgressPosition(dialog, (int)((float)((double)(float)currentProgress / (double)(float)totalCount) * 200.0 * (float)(*((int*)l + 5)) / (float)(*((int*)l + 4)) + 800.0));
+                SetProgressPosition(dialog, (int)((float)((double)(float)currentProgress / (double)(float)totalCount) * 200.0 * (float)(*((int*)handler + 5)) / (float)(*((int*)handler + 4)) + 800.0));
                 break;
             }
         }
@@ -1100,18 +1061,19 @@ unsafe internal partial class Module1
     /// <summary>
     /// Slot 28 (byte offset 112) is returned without a check, so an unset slot comes back as null.
     /// </summary>
-    internal static CJHiDataCadCamSurfaceModel* GetCadCamSurfaceModel(CJHiCadCamProjectControl* l)
+    internal static CJHiDataCadCamSurfaceModel* GetCadCamSurfaceModel(CJHiCadCamProjectControl* control)
     {
-        return (CJHiDataCadCamSurfaceModel*)*((int*)l + 28);
+        return (CJHiDataCadCamSurfaceModel*)*((int*)control + 28);
     }
 
-    internal static void FreeProgressHandlerHandle(NewCadCamProgressHandler* l)
+    internal static void FreeProgressHandlerHandle(NewCadCamProgressHandler* handler)
     {
-        // Byte offset 8 is the same slot as *((int*)l + 2) read by the other progress methods.
+        // Byte offset 8 is the same slot as *((int*)handler + 2) read by the other progress
+        // methods.
         // Free throws on a zero or already freed handle, so this runs once, after any Dispose
         // call. Zeroing the slot makes later conversions of it throw instead of reaching a
         // recycled handle.
-        ProgressForwarderHandle* handle = (ProgressForwarderHandle*)((long)l + (long)8);
+        ProgressForwarderHandle* handle = (ProgressForwarderHandle*)((byte*)handler + 8);
         System.IntPtr intPtr;
         intPtr = new System.IntPtr(*(int*)handle);
         GCHandle gCHandle = (System.Runtime.InteropServices.GCHandle)intPtr;
@@ -1123,58 +1085,56 @@ unsafe internal partial class Module1
     /// ApplyWagCase runs before slot 32 is read. The result is GetOffsetBase of that slot plus
     /// 1048576, so a base of 5 returns 1048581.
     /// </summary>
-    internal static int ApplyWagCaseAndGetOffset(CJHiCadCamProjectControl* l, [MarshalAs(UnmanagedType.U1)] bool wagCase)
+    internal static int ApplyWagCaseAndGetOffset(CJHiCadCamProjectControl* control, [MarshalAs(UnmanagedType.U1)] bool wagCase)
     {
-        ApplyWagCase(l, wagCase);
-        return GetOffsetBase(*((int*)l + 32)) + ((int)(1048576));
+        ApplyWagCase(control, wagCase);
+        return GetOffsetBase(*((int*)control + 32)) + 1048576;
     }
 
     /// <summary>
     /// Assignment-style copy. Word 0 is copied by value, but for words 1 and 2 only the strings
-    /// behind the GCHandles move into l's own handles. Copying the handle values would leave two
-    /// items sharing one handle, and freeing it through either would strand the other. Both items
-    /// must already hold allocated handles. Returns l so copies can chain.
+    /// behind the GCHandles move into destination's own handles. Copying the handle values would
+    /// leave two items sharing one handle, and freeing it through either would strand the other.
+    /// Both items must already hold allocated handles. Returns destination so copies can chain.
     /// </summary>
-    internal static _tagTRIANGLEMESH_EXPORT_ITEM* CopyTriangleMeshExportItem(_tagTRIANGLEMESH_EXPORT_ITEM* l, _tagTRIANGLEMESH_EXPORT_ITEM* t)
+    internal static _tagTRIANGLEMESH_EXPORT_ITEM* CopyTriangleMeshExportItem(_tagTRIANGLEMESH_EXPORT_ITEM* destination, _tagTRIANGLEMESH_EXPORT_ITEM* source)
     {
-        *(int*)l = *(int*)t;
-        System.String target;
+        *(int*)destination = *(int*)source;
+        System.String secondText;
         System.IntPtr intPtr;
         System.IntPtr intPtr1;
         System.IntPtr intPtr2;
-        System.String target1;
-        intPtr = new System.IntPtr(*((int*)t + 1));
+        System.String firstText;
+        intPtr = new System.IntPtr(*((int*)source + 1));
         GCHandle gCHandle = (System.Runtime.InteropServices.GCHandle)intPtr;
-        target1 = (System.String)gCHandle.Target;
-        intPtr1 = new System.IntPtr(*((int*)l + 1));
+        firstText = (System.String)gCHandle.Target;
+        intPtr1 = new System.IntPtr(*((int*)destination + 1));
         gCHandle = (System.Runtime.InteropServices.GCHandle)intPtr1;
-        gCHandle.Target = target1;
-        intPtr2 = new System.IntPtr(*((int*)t + 2));
+        gCHandle.Target = firstText;
+        intPtr2 = new System.IntPtr(*((int*)source + 2));
         gCHandle = (System.Runtime.InteropServices.GCHandle)intPtr2;
-        target = (System.String)gCHandle.Target;
-        intPtr = new System.IntPtr(*((int*)l + 2));
+        secondText = (System.String)gCHandle.Target;
+        intPtr = new System.IntPtr(*((int*)destination + 2));
         gCHandle = (System.Runtime.InteropServices.GCHandle)intPtr;
-        gCHandle.Target = target;
-        return l;
+        gCHandle.Target = secondText;
+        return destination;
     }
 
     /// <summary>
     /// When GetApplicationWidget returns null, the container wraps IntPtr.Zero.
     /// </summary>
-    internal static WindowHandleContainer GetMainWindowHandleContainer(CJHiCadCamProjectControl* l)
+    internal static WindowHandleContainer GetMainWindowHandleContainer(CJHiCadCamProjectControl* control)
     {
         System.Int32 handle;
-        System.IntPtr intPtr;
-        if ((GetApplicationWidget((QApplication*)*(int*)__imp_qApp) != null))
+        if ((GetApplicationWidget(*__imp_qApp) != null))
         {
-            handle = GetWidgetHandle(GetApplicationWidget((QApplication*)*(int*)__imp_qApp));
+            handle = GetWidgetHandle(GetApplicationWidget(*__imp_qApp));
         }
         else
         {
             handle = 0;
         }
-        intPtr = new System.IntPtr(handle);
-        return new WindowHandleContainer(intPtr);
+        return new WindowHandleContainer(new System.IntPtr(handle));
     }
 
     /// <summary>
@@ -1182,40 +1142,40 @@ unsafe internal partial class Module1
     /// sees an empty list; word 0 is left as allocated. If allocation returns null, slot 0 stays
     /// null, which the count also reads as 0.
     /// </summary>
-    internal static TriangleMeshExportCache* CreateTriangleMeshExportCache(TriangleMeshExportCache* l)
+    internal static TriangleMeshExportCache* CreateTriangleMeshExportCache(TriangleMeshExportCache* cache)
     {
-        std.TriangleMeshItemList* local;
+        std.TriangleMeshItemList* block;
         std.TriangleMeshItemList* items;
-        bool flag;
-        local = (std.TriangleMeshItemList*)AllocateMemory(16u);
-        // flag turns true only once the block has been handed to items, so the finally frees it
-        // only if something throws before then.
-        flag = false;
+        bool handedOver;
+        block = (std.TriangleMeshItemList*)AllocateMemory(16u);
+        // handedOver turns true only once the block has been handed to items, so the finally frees
+        // it only if something throws before then.
+        handedOver = false;
         try
         {
-            if ((local != null))
+            if ((block != null))
             {
-                *((int*)local + 1) = 0;
-                *((int*)local + 2) = 0;
-                *((int*)local + 3) = 0;
-                items = local;
-                flag = true;
+                *((int*)block + 1) = 0;
+                *((int*)block + 2) = 0;
+                *((int*)block + 3) = 0;
+                items = block;
+                handedOver = true;
             }
             else
             {
                 items = null;
-                flag = true;
+                handedOver = true;
             }
         }
         finally
         {
-            if (!(flag))
+            if (!(handedOver))
             {
-                delete((void*)local);
+                delete(block);
             }
         }
-        *(int*)l = (int)items;
-        return l;
+        *(int*)cache = (int)items;
+        return cache;
     }
 
     /// <summary>
@@ -1223,11 +1183,11 @@ unsafe internal partial class Module1
     /// fills it. Each allocation needs a matching FreeGCHandle, or the handle is never released.
     /// </summary>
     [System.Diagnostics.DebuggerStepThrough()]
-    internal static StringHandle* AllocateGCHandle(StringHandle* l)
+    internal static StringHandle* AllocateGCHandle(StringHandle* handle)
     {
         System.IntPtr intPtr = System.Runtime.InteropServices.GCHandle.ToIntPtr(System.Runtime.InteropServices.GCHandle.Alloc(null));
-        *(int*)l = (int)intPtr.ToPointer();
-        return l;
+        *(int*)handle = (int)intPtr.ToPointer();
+        return handle;
     }
 
     /// <summary>
@@ -1235,41 +1195,42 @@ unsafe internal partial class Module1
     /// handle twice.
     /// </summary>
     [System.Diagnostics.DebuggerStepThrough()]
-    internal static void FreeGCHandle(StringHandle* l)
+    internal static void FreeGCHandle(StringHandle* handle)
     {
         System.IntPtr intPtr;
-        intPtr = new System.IntPtr(*(int*)l);
+        intPtr = new System.IntPtr(*(int*)handle);
         GCHandle gCHandle = (System.Runtime.InteropServices.GCHandle)intPtr;
         gCHandle.Free();
-        *(int*)l = 0;
+        *(int*)handle = 0;
     }
 
     [System.Diagnostics.DebuggerStepThrough()]
-    internal static StringHandle* SetHandleTarget(StringHandle* l, string t)
+    internal static StringHandle* SetHandleTarget(StringHandle* handle, string text)
     {
         System.IntPtr intPtr;
-        intPtr = new System.IntPtr(*(int*)l);
+        intPtr = new System.IntPtr(*(int*)handle);
         GCHandle gCHandle = (System.Runtime.InteropServices.GCHandle)intPtr;
-        gCHandle.Target = t;
-        return l;
+        gCHandle.Target = text;
+        return handle;
     }
 
-    internal static System.String GetHandleTarget(StringHandle* l)
+    internal static System.String GetHandleTarget(StringHandle* handle)
     {
         System.IntPtr intPtr;
-        intPtr = new System.IntPtr(*(int*)l);
+        intPtr = new System.IntPtr(*(int*)handle);
         GCHandle gCHandle = (System.Runtime.InteropServices.GCHandle)intPtr;
         return (System.String)gCHandle.Target;
     }
 
     /// <summary>
-    /// Each component is read just before its own write, so l and V may be the same memory.
+    /// Each component is read just before its own write, so destination and source may be the same
+    /// memory.
     /// </summary>
-    internal static HiLib.Geometry.Vector3F* CopyFloatVector3(HiLib.Geometry.Vector3F* l, HiLib.Geometry.Point3F* V)
+    internal static HiLib.Geometry.Vector3F* CopyFloatVector3(HiLib.Geometry.Vector3F* destination, HiLib.Geometry.Point3F* source)
     {
-        *(float*)l = *(float*)V;
-        *((float*)l + 1) = *((float*)V + 1);
-        *((float*)l + 2) = *((float*)V + 2);
-        return l;
+        *(float*)destination = *(float*)source;
+        *((float*)destination + 1) = *((float*)source + 1);
+        *((float*)destination + 2) = *((float*)source + 2);
+        return destination;
     }
 }

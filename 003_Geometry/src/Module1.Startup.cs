@@ -40,17 +40,17 @@ internal partial class Module1
         {
             return true;
         }
-        return IsBaseObjectFlagged((CJObjectBase*)factory, classId);
+        return IsKindOfBase((CJObjectBase*)factory, classId);
     }
 
     internal static unsafe void RegisterProjectControlClasses(Plugins.__l11._CJPluginFactoryCJHiCadCamProjectControl* factory, ClassIdContainer* container)
     {
         // Registers the same three ids that CanCreateCadCamProjectControl accepts, then lets the
         // base object add its own.
-        SetHandleFlags(container, CadCamProjectControlTypeId());
-        SetHandleFlags(container, HiCadCamProjectControlViewTypeId());
-        SetHandleFlags(container, PluginTypeId());
-        SetBaseObjectHandle((CJObjectBase*)factory, container);
+        AddClassId(container, CadCamProjectControlTypeId());
+        AddClassId(container, HiCadCamProjectControlViewTypeId());
+        AddClassId(container, PluginTypeId());
+        WriteBaseClassIds((CJObjectBase*)factory, container);
     }
 
     internal static unsafe CJPlugin* CreateCadCamProjectControl(Plugins.__l11._CJPluginFactoryCJHiCadCamProjectControl* factory)
@@ -73,7 +73,7 @@ internal partial class Module1
             // here so it does not leak, and the exception keeps propagating.
             if (!constructed)
             {
-                delete((void*)memory);
+                delete(memory);
             }
         }
         return (CJPlugin*)control;
@@ -110,7 +110,7 @@ internal partial class Module1
 
     internal static unsafe int KeepAliveCallback(void* cookie)
     {
-        GC.KeepAlive((object)int.MaxValue);
+        GC.KeepAlive(int.MaxValue);
         return 0;
     }
 
@@ -291,7 +291,7 @@ internal partial class Module1
             {
                 HandleInitFailure(support, null);
             }
-            ThrowModuleLoadException(GetHandleTarget((StringHandle*)support), (Exception)null);
+            ThrowModuleLoadException(GetHandleTarget((StringHandle*)support), null);
         }
     }
 
@@ -313,8 +313,7 @@ internal partial class Module1
         // Returns the GCHandle boxed as a ValueType, or null when no pointer is stored.
         if (GcHandleLockPointer != null)
         {
-            IntPtr handle = new IntPtr(GcHandleLockPointer);
-            return GCHandle.FromIntPtr(handle);
+            return GCHandle.FromIntPtr(new IntPtr(GcHandleLockPointer));
         }
         return null;
     }
@@ -457,7 +456,7 @@ internal unsafe struct QChar
     [SpecialName]
     public static void AssignFrom(QChar* target, QChar* source)
     {
-        Module1.SelectChar(target, source);
+        Module1.CopyChar(target, source);
     }
 }
 #nullable restore
@@ -495,7 +494,7 @@ internal unsafe struct QColor
     [SpecialName]
     public static void AssignFrom(QColor* target, QColor* source)
     {
-        Module1.MergeColors(target, source);
+        Module1.CopyColor(target, source);
     }
 }
 #nullable restore
@@ -549,8 +548,8 @@ namespace std
         [SpecialName]
         public static void Destroy(BufferRecord* target)
         {
-            // Cleanup is delegated to DisposeBlock.
-            Module1.DisposeBlock(target);
+            // Cleanup is delegated to DisposeBuffer.
+            Module1.DisposeBuffer(target);
         }
     }
 #nullable restore
@@ -595,7 +594,7 @@ internal unsafe struct NativeHandle
     [SpecialName]
     public static void AssignFrom(NativeHandle* target, NativeHandle* source)
     {
-        Module1.ConcatBuffers(target, source);
+        Module1.CopyHandle(target, source);
     }
 }
 #nullable restore
@@ -619,8 +618,8 @@ namespace std
         [SpecialName]
         public static void Destroy(StateRecord* target)
         {
-            // Cleanup is delegated to ReleaseStream.
-            Module1.ReleaseStream(target);
+            // Cleanup is delegated to DisposeStateRecord.
+            Module1.DisposeStateRecord(target);
         }
     }
 #nullable restore
@@ -675,10 +674,10 @@ namespace norvaLin.DataController
 
         public VolumeProperties()
         {
-            DateTime time1 = DateTime.Now;
+            DateTime now = DateTime.Now;
             // Local time at minute resolution, 12 digits. Two objects created in the same minute
             // get the same stamp.
-            this._strTimeStamp = time1.ToString("yyyyMMddHHmm");
+            this._strTimeStamp = now.ToString("yyyyMMddHHmm");
             // Defaults describe 200 input images of 1024 × 1024 reconstructed into a 512³ volume.
             // Voxel sizes stay 0 and ProjectionMatrices stays null until set.
             this._iInSizeX = 1024;
@@ -1485,9 +1484,9 @@ namespace HiLib
         /// Only the disposing path unsubscribes. With false nothing happens, and the native target
         /// pointer is never freed here.
         /// </summary>
-        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool fAll)
+        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
         {
-            if (fAll)
+            if (disposing)
             {
                 this.m_Source.ProgressUpdate -= new Norvalin.IO.CadCamModelIO.ProgressUpdateEventHandler(this.ProgressUpdateEvent);
             }
@@ -1497,7 +1496,7 @@ namespace HiLib
         {
             this.Dispose(true);
             // Nothing is left for a finalizer once the handler has been removed.
-            GC.SuppressFinalize((object) this);
+            GC.SuppressFinalize(this);
         }
     }
 #nullable restore

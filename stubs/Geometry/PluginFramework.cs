@@ -76,7 +76,7 @@ internal unsafe struct ClassIdContainer
 
 internal unsafe partial class Module1
 {
-    internal static void SetHandleFlags(ClassIdContainer* rContainer, uint classId)
+    internal static void AddClassId(ClassIdContainer* rContainer, uint classId)
     {
         if (rContainer->Contains(classId))
         {
@@ -89,12 +89,12 @@ internal unsafe partial class Module1
         rContainer->Ids[rContainer->Count++] = classId;
     }
 
-    internal static void SetBaseObjectHandle(CJObjectBase* l, ClassIdContainer* rContainer)
+    internal static void WriteBaseClassIds(CJObjectBase* l, ClassIdContainer* rContainer)
     {
-        SetHandleFlags(rContainer, CJObjectBase.RootClassId);
+        AddClassId(rContainer, CJObjectBase.RootClassId);
     }
 
-    internal static bool IsBaseObjectFlagged(CJObjectBase* l, uint classId)
+    internal static bool IsKindOfBase(CJObjectBase* l, uint classId)
     {
         return classId == CJObjectBase.RootClassId;
     }

@@ -94,12 +94,12 @@ internal unsafe partial class Module1
         *(int**)target = null;
     }
 
-    internal static void SelectChar(QChar* target, QChar* source)
+    internal static void CopyChar(QChar* target, QChar* source)
     {
         *(char*)target = *(char*)source;
     }
 
-    internal static void MergeColors(QColor* target, QColor* source)
+    internal static void CopyColor(QColor* target, QColor* source)
     {
         *(long*)target = *(long*)source;
     }

@@ -119,7 +119,7 @@ internal unsafe partial class Module1
         CopyRecord((byte*)target, (byte*)source);
     }
 
-    internal static void DisposeBlock(std.BufferRecord* target)
+    internal static void DisposeBuffer(std.BufferRecord* target)
     {
         FreeRecord((byte*)target);
     }
@@ -129,12 +129,12 @@ internal unsafe partial class Module1
         CopyRecord((byte*)target, (byte*)source);
     }
 
-    internal static void ReleaseStream(std.StateRecord* target)
+    internal static void DisposeStateRecord(std.StateRecord* target)
     {
         FreeRecord((byte*)target);
     }
 
-    internal static void ConcatBuffers(NativeHandle* target, NativeHandle* source)
+    internal static void CopyHandle(NativeHandle* target, NativeHandle* source)
     {
         *(int*)target = *(int*)source;
     }

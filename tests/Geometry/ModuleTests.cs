@@ -110,7 +110,7 @@ namespace Tests.Geometry
             return method.GetParameters().Select(p => p.ParameterType).SequenceEqual(types);
         }
 
-        // G1: start-up, exit lists and shut-down as the host runs them.
+        // Start-up, exit lists and shut-down as the host runs them.
         [Fact]
         public void ModuleStartsAndEndsRunningItsExitListsLastFirst()
         {
@@ -179,7 +179,7 @@ namespace Tests.Geometry
             Assert.Equal(0, ((delegate*<void*, int>)pointer)(null));
         }
 
-        // G2: every class writes exactly the ids its type test accepts, led by its own id.
+        // Every class writes exactly the ids its type test accepts, led by its own id.
         [Fact]
         public void WrittenClassIdsAreExactlyTheIdsTheClassAnswersFor()
         {
@@ -215,7 +215,7 @@ namespace Tests.Geometry
             Assert.True(pairs >= 79, pairs + " pairs");
         }
 
-        // G3: plugin factories and interactors.
+        // Plugin factories and interactors.
         [Fact]
         public void ProjectControlFactoryRegistersWhatItCanCreateAndCreatesTheControl()
         {
@@ -295,7 +295,7 @@ namespace Tests.Geometry
             Assert.True(Module1.CreateSliceInteractor((SliceInteractorCreator*)owner, null) == null);
         }
 
-        // G4: the project control.
+        // The project control.
         [Fact]
         public void ProjectControlCountsItemsAndOffsetsAWagCaseAfterThem()
         {
@@ -395,7 +395,7 @@ namespace Tests.Geometry
             Assert.Equal(new[] { 0, 0, 0, 0, 0, 0, 0, (int)context, 0 }, Enumerable.Range(0, 9).Select(i => handler[i]));
         }
 
-        // G5: progress reporting.
+        // Progress reporting.
         [Fact]
         public void ProgressHandlerFollowsTheReaderUntilDisposed()
         {

@@ -75,7 +75,7 @@ namespace GeometryTests
             return Array.FindAll(Module1.DeletedDisplayLists.ToArray(), deleted => deleted == list).Length;
         }
 
-        // ---- G6 vector and point maths ----
+        // ---- Vector and point maths ----
 
         [Fact]
         public void DoubleVectorsAddSubtractScaleNegateAndCopy()
@@ -171,7 +171,7 @@ namespace GeometryTests
             }
         }
 
-        // ---- G7 geometry buffers ----
+        // ---- Geometry buffers ----
 
         [Fact]
         public void TranslateMovesEveryPointAndTheBounds()
@@ -264,7 +264,7 @@ namespace GeometryTests
             Assert.Equal(new[] { 0, 0, 0 }, Ints(vector, 1, 2, 3));
         }
 
-        // ---- G8 managed objects in native slots ----
+        // ---- Managed objects in native slots ----
 
         [Fact]
         public void StringHandleHoldsItsTargetUntilFreed()
@@ -327,7 +327,7 @@ namespace GeometryTests
             Assert.Null(Module1.ConvertQStringToString((QString*)slot));
         }
 
-        // ---- G9 native containers ----
+        // ---- Native containers ----
 
         [Fact]
         public void ListIteratorsWalkTheTreeBothWays()
@@ -385,23 +385,23 @@ namespace GeometryTests
             byte* tree = stackalloc byte[104];
             ThreeNodeTree(tree);
             std.SliceTree._Node* head = (std.SliceTree._Node*)(tree + 8), a = head + 1, b = head + 2, c = head + 3;
-            Assert.True(*Module1.GetTreeSentinelNodePointer((std.SliceSet*)tree) == b);
-            Assert.True(*Module1.GetTreeHeadNodePointer((std.SliceSet*)tree) == c);
-            Assert.True(*Module1.GetTreeNodeHeadLink(b) == a);
-            Assert.True(*Module1.GetTreeNodeLeftLink(a) == b);
+            Assert.True(*Module1.GetTreeRootPointer((std.SliceSet*)tree) == b);
+            Assert.True(*Module1.GetTreeRightmostPointer((std.SliceSet*)tree) == c);
+            Assert.True(*Module1.GetTreeNodeLeftLink(b) == a);
+            Assert.True(*Module1.GetTreeNodeParentLink(a) == b);
             Assert.True(*Module1.GetTreeNodeRightLink(b) == c);
-            Assert.Equal(1, *Module1.GetTreeNodeLeafFlag(head));
-            Assert.Equal(0, *Module1.GetTreeNodeLeafFlag(b));
+            Assert.Equal(1, *Module1.GetTreeNodeNilFlag(head));
+            Assert.Equal(0, *Module1.GetTreeNodeNilFlag(b));
             Assert.True(Module1.GetTreeNodeValuePointer(b) == (byte*)b + 12);
 
             std.MeshSliceTree._Node* sa = (std.MeshSliceTree._Node*)a, sb = (std.MeshSliceTree._Node*)b, sc = (std.MeshSliceTree._Node*)c;
-            Assert.True(*Module1.GetSetSentinelNodePointer((std.MeshSliceSet*)tree) == sb);
-            Assert.True(*Module1.GetSetHeadNodePointer((std.MeshSliceSet*)tree) == sc);
-            Assert.True(*Module1.GetSetNodeHeadLink(sb) == sa);
-            Assert.True(*Module1.GetSetNodeLeftLink(sa) == sb);
+            Assert.True(*Module1.GetSetRootPointer((std.MeshSliceSet*)tree) == sb);
+            Assert.True(*Module1.GetSetRightmostPointer((std.MeshSliceSet*)tree) == sc);
+            Assert.True(*Module1.GetSetNodeLeftLink(sb) == sa);
+            Assert.True(*Module1.GetSetNodeParentLink(sa) == sb);
             Assert.True(*Module1.GetSetNodeRightLink(sb) == sc);
-            Assert.Equal(1, *Module1.GetSetNodeLeafFlag((std.MeshSliceTree._Node*)head));
-            Assert.Equal(0, *Module1.GetSetNodeLeafFlag(sb));
+            Assert.Equal(1, *Module1.GetSetNodeNilFlag((std.MeshSliceTree._Node*)head));
+            Assert.Equal(0, *Module1.GetSetNodeNilFlag(sb));
             Assert.True(Module1.GetSetTreeNodeValuePointer(sb) == (byte*)b + 12);
         }
 
@@ -451,7 +451,7 @@ namespace GeometryTests
             }
         }
 
-        // ---- G10 native value copies ----
+        // ---- Native value copies ----
 
         [Fact]
         public void PlainValuesAreCopied()
@@ -489,7 +489,7 @@ namespace GeometryTests
             Assert.Equal(new[] { 0, 0 }, Ints(slots, 0, 1));
         }
 
-        // ---- G11 landmarks-3D renderer ----
+        // ---- Landmarks-3D renderer ----
 
         [Fact]
         public void ReleasingTheLandmarksRendererDeletesItsDisplayListOnce()

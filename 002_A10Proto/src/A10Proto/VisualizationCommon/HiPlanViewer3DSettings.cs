@@ -885,10 +885,10 @@ namespace A10Proto.VisualizationCommon
             float transparencyFactor = m_Transparency;
             float metallicFactor = m_Transparency;
             float lightFactor = m_Transparency;
-            Color displayColor = Color.FromArgb((int)((double)(int)baseColor2.A * (double)lightFactor),
-                (int)((double)(int)baseColor.R * (double)metallicFactor),
-                (int)((double)(int)backgroundColor.G * (double)transparencyFactor),
-                (int)((double)(int)m_Color.B * (double)turbidFactor));
+            Color displayColor = Color.FromArgb((int)(baseColor2.A * (double)lightFactor),
+                (int)(baseColor.R * (double)metallicFactor),
+                (int)(backgroundColor.G * (double)transparencyFactor),
+                (int)(m_Color.B * (double)turbidFactor));
 
             // Unlike the other passes, nothing chained after this one is initialized.
             m_RenderSettings.Color = displayColor;
