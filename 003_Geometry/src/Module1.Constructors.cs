@@ -21,49 +21,49 @@ internal unsafe partial class Module1
     /// The project serializer's handle goes to slot 31; items, surface model and WAG offset start
     /// empty.
     /// </summary>
-    internal static CJHiCadCamProjectControl* ConstructCadCamProjectControl(CJHiCadCamProjectControl* l, CJPluginFactory* factory)
+    internal static CJHiCadCamProjectControl* ConstructCadCamProjectControl(CJHiCadCamProjectControl* control, CJPluginFactory* factory)
     {
-        ConstructObject(l, 132u, factory);
-        AllocateGCHandle((StringHandle*)((int*)l + 31));
-        return l;
+        ConstructObject(control, 132u, factory);
+        AllocateGCHandle((StringHandle*)((int*)control + 31));
+        return control;
     }
 
-    internal static CJHiDataOpticalImpression* ConstructOpticalImpression(CJHiDataOpticalImpression* l, CJPluginFactory* factory)
+    internal static CJHiDataOpticalImpression* ConstructOpticalImpression(CJHiDataOpticalImpression* plugin, CJPluginFactory* factory)
     {
-        return (CJHiDataOpticalImpression*)ConstructObject(l, 472u, factory);
+        return (CJHiDataOpticalImpression*)ConstructObject(plugin, 472u, factory);
     }
 
-    internal static CJHiDataRestoration* ConstructRestoration(CJHiDataRestoration* l, CJPluginFactory* factory)
+    internal static CJHiDataRestoration* ConstructRestoration(CJHiDataRestoration* plugin, CJPluginFactory* factory)
     {
-        return (CJHiDataRestoration*)ConstructObject(l, 216u, factory);
+        return (CJHiDataRestoration*)ConstructObject(plugin, 216u, factory);
     }
 
-    internal static CJHiDataLandmarks* ConstructLandmarks(CJHiDataLandmarks* l, CJPluginFactory* factory)
+    internal static CJHiDataLandmarks* ConstructLandmarks(CJHiDataLandmarks* plugin, CJPluginFactory* factory)
     {
-        return (CJHiDataLandmarks*)ConstructObject(l, 168u, factory);
+        return (CJHiDataLandmarks*)ConstructObject(plugin, 168u, factory);
     }
 
     /// <summary>
     /// The renderer starts with no display list (slot 17 is 0).
     /// </summary>
-    internal static CJHiRendererLandmarks3D* ConstructLandmarks3DRenderer(CJHiRendererLandmarks3D* l, CJPluginFactory* factory)
+    internal static CJHiRendererLandmarks3D* ConstructLandmarks3DRenderer(CJHiRendererLandmarks3D* renderer, CJPluginFactory* factory)
     {
-        return (CJHiRendererLandmarks3D*)ConstructObject(l, 72u, factory);
+        return (CJHiRendererLandmarks3D*)ConstructObject(renderer, 72u, factory);
     }
 
-    internal static CJHiInteractorSurfaceModelPanorama* ConstructPanoramaInteractor(CJHiInteractorSurfaceModelPanorama* l, CJHiVis* pParentVis)
+    internal static CJHiInteractorSurfaceModelPanorama* ConstructPanoramaInteractor(CJHiInteractorSurfaceModelPanorama* interactor, CJHiVis* pParentVis)
     {
-        return (CJHiInteractorSurfaceModelPanorama*)ConstructObject(l, 224u, pParentVis);
+        return (CJHiInteractorSurfaceModelPanorama*)ConstructObject(interactor, 224u, pParentVis);
     }
 
-    internal static CJHiInteractorSurfaceModelPanSlice* ConstructPanSliceInteractor(CJHiInteractorSurfaceModelPanSlice* l, CJHiVis* pParentVis)
+    internal static CJHiInteractorSurfaceModelPanSlice* ConstructPanSliceInteractor(CJHiInteractorSurfaceModelPanSlice* interactor, CJHiVis* pParentVis)
     {
-        return (CJHiInteractorSurfaceModelPanSlice*)ConstructObject(l, 240u, pParentVis);
+        return (CJHiInteractorSurfaceModelPanSlice*)ConstructObject(interactor, 240u, pParentVis);
     }
 
-    internal static CJHiInteractorSurfaceModelSlice* ConstructSliceInteractor(CJHiInteractorSurfaceModelSlice* l, CJHiVis* pParentVis)
+    internal static CJHiInteractorSurfaceModelSlice* ConstructSliceInteractor(CJHiInteractorSurfaceModelSlice* interactor, CJHiVis* pParentVis)
     {
-        return (CJHiInteractorSurfaceModelSlice*)ConstructObject(l, 240u, pParentVis);
+        return (CJHiInteractorSurfaceModelSlice*)ConstructObject(interactor, 240u, pParentVis);
     }
 
     /// <summary>
@@ -88,13 +88,13 @@ internal unsafe partial class Module1
     /// The standard interactor answers for its own id, the interactor base and the shared base, the
     /// ids WriteSliceBaseClassIds writes after the slice base.
     /// </summary>
-    internal static bool IsInstanceOfStandardInteractor(CJHiStandardInteractor* l, uint classId)
+    internal static bool IsInstanceOfStandardInteractor(CJHiStandardInteractor* interactor, uint classId)
     {
         if (classId == StandardInteractorTypeId())
         {
             return true;
         }
-        return classId == InteractorTypeId() || classId == ObjectTypeId() || IsKindOfBase((CJObjectBase*)l, classId);
+        return classId == InteractorTypeId() || classId == ObjectTypeId() || IsKindOfBase((CJObjectBase*)interactor, classId);
     }
 
     internal static bool IsProjectControlClass(uint classId)
@@ -130,10 +130,10 @@ internal unsafe partial class Module1
     /// <summary>
     /// The renderer's display list goes first, then its object.
     /// </summary>
-    internal static void DestroyHiRendererLandmarks3D(CJHiRendererLandmarks3D* l)
+    internal static void DestroyHiRendererLandmarks3D(CJHiRendererLandmarks3D* renderer)
     {
-        ClearDisplayList(l);
-        ReleaseBaseObject((CJObjectBase*)l);
+        ClearDisplayList(renderer);
+        ReleaseBaseObject((CJObjectBase*)renderer);
     }
 
     /// <summary>
@@ -149,10 +149,10 @@ internal unsafe partial class Module1
     /// Keeps the case in the flag byte 116. A WAG case numbers its offsets after the control's
     /// items, so slot 32 gets the item count; otherwise 0.
     /// </summary>
-    internal static void ApplyWagCase(CJHiCadCamProjectControl* l, bool wagCase)
+    internal static void ApplyWagCase(CJHiCadCamProjectControl* control, bool wagCase)
     {
-        *((byte*)l + 116) = (byte)(wagCase ? 1 : 0);
-        *((int*)l + 32) = wagCase ? GetCadCamProjectControlItemCount(l) : 0;
+        *((byte*)control + 116) = (byte)(wagCase ? 1 : 0);
+        *((int*)control + 32) = wagCase ? GetCadCamProjectControlItemCount(control) : 0;
     }
 
     /// <summary>

@@ -89,12 +89,12 @@ internal unsafe partial class Module1
         rContainer->Ids[rContainer->Count++] = classId;
     }
 
-    internal static void WriteBaseClassIds(CJObjectBase* l, ClassIdContainer* rContainer)
+    internal static void WriteBaseClassIds(CJObjectBase* obj, ClassIdContainer* rContainer)
     {
         AddClassId(rContainer, CJObjectBase.RootClassId);
     }
 
-    internal static bool IsKindOfBase(CJObjectBase* l, uint classId)
+    internal static bool IsKindOfBase(CJObjectBase* obj, uint classId)
     {
         return classId == CJObjectBase.RootClassId;
     }
@@ -102,15 +102,15 @@ internal unsafe partial class Module1
     /// <summary>
     /// The base part's destructor: releases the child and clears the reference count.
     /// </summary>
-    internal static void ReleaseBaseObject(CJObjectBase* l)
+    internal static void ReleaseBaseObject(CJObjectBase* obj)
     {
-        ReleaseObjectChildren((uint)l);
-        *(int*)l = 0;
+        ReleaseObjectChildren((uint)obj);
+        *(int*)obj = 0;
     }
 
-    internal static void ReleaseObjectChildren(CJObject* l)
+    internal static void ReleaseObjectChildren(CJObject* obj)
     {
-        ReleaseObjectChildren((uint)l);
+        ReleaseObjectChildren((uint)obj);
     }
 
     /// <summary>
@@ -169,11 +169,11 @@ internal unsafe partial class Module1
         return Marshal.AllocHGlobal((int)size).ToPointer();
     }
 
-    internal static void delete(void* l)
+    internal static void delete(void* block)
     {
-        if (l != null)
+        if (block != null)
         {
-            Marshal.FreeHGlobal((IntPtr)l);
+            Marshal.FreeHGlobal((IntPtr)block);
         }
     }
 }

@@ -63,24 +63,24 @@ internal unsafe partial class Module1
         *(byte**)((byte*)iterator + 4) = next;
     }
 
-    internal static void IncrementSliceSetConstIterator(std.SliceSet.const_iterator* l)
+    internal static void IncrementSliceSetConstIterator(std.SliceSet.const_iterator* iterator)
     {
-        StepForward(l);
+        StepForward(iterator);
     }
 
-    internal static void DecrementSliceSetConstIterator(std.SliceSet.const_iterator* l)
+    internal static void DecrementSliceSetConstIterator(std.SliceSet.const_iterator* iterator)
     {
-        StepBack(l);
+        StepBack(iterator);
     }
 
-    internal static void IncrementSetConstIterator(std.MeshSliceSet.const_iterator* l)
+    internal static void IncrementSetConstIterator(std.MeshSliceSet.const_iterator* iterator)
     {
-        StepForward(l);
+        StepForward(iterator);
     }
 
-    internal static void DecrementSetConstIterator(std.MeshSliceSet.const_iterator* l)
+    internal static void DecrementSetConstIterator(std.MeshSliceSet.const_iterator* iterator)
     {
-        StepBack(l);
+        StepBack(iterator);
     }
 
     private static void CopyRecord(byte* target, byte* source)
