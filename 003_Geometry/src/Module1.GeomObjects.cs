@@ -167,15 +167,12 @@ internal unsafe partial class Module1{
     /// </summary>
     internal static UInt32 Size(vectorbase* vector){
         UInt32 first = (UInt32)(*(Int32*)((byte*)vector + 4));
-        Int32 count;
         if (first == 0){
-            count = 0;
+            return 0;
         }
         else{
-            count = (Int32)((*(Int32*)((byte*)vector + 8) - (Int32)first) / 12);
+            return (UInt32)((*(Int32*)((byte*)vector + 8) - (Int32)first) / 12);
         }
-        
-        return (UInt32)count;
     }
 
     /// <summary>
@@ -199,17 +196,14 @@ internal unsafe partial class Module1{
     /// </summary>
     internal static UInt32 Size(vectorFloat* vector){
         UInt32 first = (UInt32)(*(Int32*)((byte*)vector + 4));
-        Int32 count;
         if (first == 0)
         {
-            count = 0;
+            return 0;
         }
         else
         {
-            count = (*(Int32*)((byte*)vector + 8) - (Int32)first >> 2);
+            return (UInt32)(*(Int32*)((byte*)vector + 8) - (Int32)first >> 2);
         }
-        
-        return (UInt32)count;
     }
 
     internal static UInt32 GetClassId(Pointcloud* obj){

@@ -81,21 +81,21 @@ namespace GeometryTests
         public void DoubleVectorsAddSubtractScaleNegateAndCopy()
         {
             double* block = stackalloc double[13];
-            Vector3D* l = (Vector3D*)block, v = (Vector3D*)(block + 3), t = (Vector3D*)(block + 6);
+            Vector3D* left = (Vector3D*)block, right = (Vector3D*)(block + 3), result = (Vector3D*)(block + 6);
             Vector3D* copy = (Vector3D*)(block + 9);
-            Set(l, 1.0, 2, 3);
-            Set(v, 10.0, 20, 40);
+            Set(left, 1.0, 2, 3);
+            Set(right, 10.0, 20, 40);
             block[12] = 2.5;
 
-            Assert.True(Module1.AddVector3(l, t, v) == t);
-            Assert.Equal(new double[] { 11, 22, 43 }, Doubles(t, 3));
-            Assert.True(Module1.SubtractVector3(l, t, v) == t);
-            Assert.Equal(new double[] { -9, -18, -37 }, Doubles(t, 3));
-            Assert.True(Module1.ScaleVector3(l, t, block + 12) == t);
-            Assert.Equal(new double[] { 2.5, 5, 7.5 }, Doubles(t, 3));
-            Assert.True(Module1.NegateVector3(l, t) == t);
-            Assert.Equal(new double[] { -1, -2, -3 }, Doubles(t, 3));
-            Vector3D.AssignFrom(copy, v);
+            Assert.True(Module1.AddVector3(left, result, right) == result);
+            Assert.Equal(new double[] { 11, 22, 43 }, Doubles(result, 3));
+            Assert.True(Module1.SubtractVector3(left, result, right) == result);
+            Assert.Equal(new double[] { -9, -18, -37 }, Doubles(result, 3));
+            Assert.True(Module1.ScaleVector3(left, result, block + 12) == result);
+            Assert.Equal(new double[] { 2.5, 5, 7.5 }, Doubles(result, 3));
+            Assert.True(Module1.NegateVector3(left, result) == result);
+            Assert.Equal(new double[] { -1, -2, -3 }, Doubles(result, 3));
+            Vector3D.AssignFrom(copy, right);
             Assert.Equal(new double[] { 10, 20, 40 }, Doubles(copy, 3));
         }
 
@@ -141,13 +141,13 @@ namespace GeometryTests
         {
             double* doubles = stackalloc double[6];
             float* floats = stackalloc float[9];
-            Vector2D* l = (Vector2D*)doubles, v = (Vector2D*)(doubles + 2), sum = (Vector2D*)(doubles + 4);
+            Vector2D* left = (Vector2D*)doubles, right = (Vector2D*)(doubles + 2), sum = (Vector2D*)(doubles + 4);
             Vector4F* four = (Vector4F*)floats, scaled = (Vector4F*)(floats + 4);
-            Set(l, 1.0, 2);
-            Set(v, 10.0, 40);
+            Set(left, 1.0, 2);
+            Set(right, 10.0, 40);
             Set(four, 1f, 2, 3, 4, 0, 0, 0, 0, 0.5f);
 
-            Assert.True(Module1.AddVector2D(l, sum, v) == sum);
+            Assert.True(Module1.AddVector2D(left, sum, right) == sum);
             Assert.Equal(new double[] { 11, 42 }, Doubles(sum, 2));
             Assert.True(Module1.ScaleVector4(four, scaled, floats + 8) == scaled);
             Assert.Equal(new[] { 0.5f, 1, 1.5f, 2 }, Floats(scaled, 4));
